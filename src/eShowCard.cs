@@ -1,0 +1,16 @@
+public enum eShowCard
+{
+	EQUIPPED_WEAPON_CARD,
+	NEW_WEAPON_CARD,
+	EQUIPPED_ARMOR_CARD,
+	NEW_ARMOR_CARD,
+	EQUIPPED_ZOMBIE_CARD,
+	OWNED_OTHER_ZOMBIE_CARD,
+	NEW_BRUTE_CARD,
+	NEW_MAULER_CARD,
+	NEW_STALKER_CARD,
+	/// <summary>
+	/// NO_CARD is last (9); the zero default is EQUIPPED_WEAPON_CARD, not NO_CARD.
+	/// </summary>
+	NO_CARD
+}

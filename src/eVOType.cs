@@ -1,0 +1,25 @@
+public enum eVOType
+{
+	CREEPYLAUGH,
+	CREEPYLAUGHNARR,
+	SHORTLAUGH,
+	MARVELOUS,
+	MARVELOUSWIN,
+	WELCOMEFREAK,
+	FRNDTAUNT,
+	KNOCKTAUNT,
+	KNOCKTAUNTCOMMON,
+	HURTTAUNTFIGHT3,
+	HURTTAUNT,
+	CAREFULTAUNT,
+	NOOOOOO,
+	FIGHT,
+	YOUWIN,
+	ENEMYWIN,
+	FINISHHIM,
+	RESTINPIECES,
+	/// <summary>
+	/// NONE is pinned at 999, far above the cues at 0–17, so it is no count; there are 18 cues.
+	/// </summary>
+	NONE = 999
+}
