@@ -1,6 +1,7 @@
 using UnityEngine;
 using SecureData;
 using I2.Loc;
+using RG.POPUP;
 
 /// <summary>
 /// Gacha display.

@@ -18,7 +18,7 @@ public class InsufficientEnergyPopup : RG.POPUP.PopUp
 		base.Start ();
 	}
 
-	void OnDisbale()
+	void OnDisable()
 	{
 		m_onBuy = null;
 		m_onFreeRefill = null;

@@ -41,7 +41,7 @@ public abstract class LabItemBase : MonoBehaviour
 
     protected void SetActiveBtn(GameObject a_btnGO, bool a_flag)
     {
-        a_btnGO.SetActive(false);
+        a_btnGO.SetActive(a_flag);
     }
 
     /// <summary>

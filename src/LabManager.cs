@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using SecureData;
+using RG.POPUP;
 
 public class LabManager : SecureData.UIManagerbase
 {
@@ -952,10 +953,13 @@ public class LabManager : SecureData.UIManagerbase
         SecureData.UpgradeBase _zombieUpgrade = m_selectedZombieConfig.MyZombie.NextHealthUpgrade;
         if (_zombieUpgrade != null)
         {
-            // When the caller has already charged the player, the price becomes a zero holder so
-            // the shared purchase path runs without charging twice.
-            _zombieUpgrade.Cost = a_isCostPreChecked ? new SecureData.CurrencyHolder(0, 0) : _zombieUpgrade.Cost;
-            return UpdateZombieUpgrades(_zombieUpgrade, a_type);
+            // When the caller has already charged the player, the price is a zero holder for this
+            // purchase only, so the shared purchase path runs without charging twice.
+            SecureData.CurrencyHolder l_cost = _zombieUpgrade.Cost;
+            _zombieUpgrade.Cost = a_isCostPreChecked ? new SecureData.CurrencyHolder(0, 0) : l_cost;
+            bool l_isUpgraded = UpdateZombieUpgrades(_zombieUpgrade, a_type);
+            _zombieUpgrade.Cost = l_cost;
+            return l_isUpgraded;
         }
         return false;
     }
@@ -984,15 +988,15 @@ public class LabManager : SecureData.UIManagerbase
 	public bool BuyZombieBrainPower(bool a_isCostPreChecked = false)
     {
         BattleUseBase battleUse = SecureData.GameManager.Instance.PlayerProfile.GetNextBrainPower(SecureData.GameManager.Instance.PlayerProfile.CurrentBrainPowerKey);
-        // The currency is picked from the real price before Cost may be replaced by a zero holder
-        // below, so a pre-checked purchase still reports the right currency to analytics.
+        // The currency is picked from the real price before a pre-checked purchase is priced at a
+        // zero holder below, so it still reports the right currency to analytics.
         SecureData.eCurrencyType currencyType = m_uiController.CheckCurrencyType(battleUse.Cost);
 
-        battleUse.Cost = a_isCostPreChecked ? new SecureData.CurrencyHolder(0, 0) : battleUse.Cost;
+        SecureData.CurrencyHolder l_cost = a_isCostPreChecked ? new SecureData.CurrencyHolder(0, 0) : battleUse.Cost;
 
         int currentBattleSlots = SecureData.GameManager.Instance.PlayerProfile.CurrentBrainPower.BattleUseSlot;
 
-        if (GameMgr.PlayerProfile.Currency.ExecutePurchase(currencyType, battleUse.Cost))
+        if (GameMgr.PlayerProfile.Currency.ExecutePurchase(currencyType, l_cost))
         {
             battleUse.IsPurchased = true;
             SecureData.GameManager.Instance.PlayerProfile.BrainPowerFilledSlots = SecureData.GameManager.Instance.PlayerProfile.CurrentBrainPower.BattleUseSlot;
@@ -1001,7 +1005,7 @@ public class LabManager : SecureData.UIManagerbase
             m_uiController.UpdateTint();
 
             //analytics
-            AnalyticsEventHandler.BuyZombieEnergy(m_selectedZombieConfig.MyZombie, currencyType, battleUse.Cost);
+            AnalyticsEventHandler.BuyZombieEnergy(m_selectedZombieConfig.MyZombie, currencyType, l_cost);
 
             return true;
         }

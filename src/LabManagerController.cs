@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using Custom.UFE;
 using SecureData;
+using RG.POPUP;
 
 public class LabManagerController : SecureData.UIManagerControllerBase
 {
@@ -394,7 +395,7 @@ public class LabManagerController : SecureData.UIManagerControllerBase
         {
             case eStoreTab.Zombies:
                 m_zombieClassSelector.SetVisibilityOfClassButtons(true);
-                m_labStateMachine.ChangeState((int)eLabStates.ZOMBIE);
+                m_labStateMachine.ChangeState((int)eLabScreenStates.Zombies);
                 m_currentLabScreenStates = eLabScreenStates.Zombies;
                 AnalyticsEventHandler.VirtualItemShop("Zombie");
                 break;
@@ -409,7 +410,7 @@ public class LabManagerController : SecureData.UIManagerControllerBase
                     AnalyticsEventHandler.VirtualItemShop("Weapons");
                 }
                 m_zombieClassSelector.SetVisibilityOfClassButtons(true);
-                m_labStateMachine.ChangeState((int)eLabStates.EQUIPMENT);
+                m_labStateMachine.ChangeState((int)eLabScreenStates.Equipment);
                 m_currentLabScreenStates = eLabScreenStates.Equipment;
                 break;
             // Reset forces the selected tab back to Zombies before the main screen is entered, so
@@ -571,7 +572,7 @@ public class LabManagerController : SecureData.UIManagerControllerBase
 
     public void UnRegisterTopBarCallbacks()
     {
-        m_topBarController.UnRegisterCallBacks((MyDelegates.DelegateVoidSingleParam<MenuTopBarController.eStateMachineEnum>)m_labStateMachine.ChangeStateToPreviousState);
+        m_topBarController.UnRegisterCallBacks((MyDelegates.DelegateVoidSingleParam<MenuTopBarController.eStateMachineEnum>)OnBackPressed);
     }
 
     /// <summary>
@@ -585,8 +586,8 @@ public class LabManagerController : SecureData.UIManagerControllerBase
             (
             (m_labManager.SelectedTab == eStoreTab.New && m_newStateController.NewTabState == NewStateController.eNewTabState.NewTabScreen) ||
             ((m_labManager.SelectedTab == eStoreTab.Armors || m_labManager.SelectedTab == eStoreTab.Weapons)
-            && m_equipmentController.EquipState == LabEquipmentController.eEquipmentStates.Equipments) ||
-            (m_labManager.SelectedTab == eStoreTab.Zombies && m_zombieScreenController.ZombieState == LabZombieScreenController.eZombieLabStates.ZombieSelectionList)
+            && m_equipmentController.EquipState == LabEquipmentController.eEquipmentStates.SelectionScreen) ||
+            (m_labManager.SelectedTab == eStoreTab.Zombies && m_zombieScreenController.ZombieState == LabZombieScreenController.eZombieLabStates.SelectionScreen)
             )
             )
         {

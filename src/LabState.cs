@@ -97,11 +97,11 @@ public class LabState : SecureData.UIStateBase
                 Debug.Log("BACK KEY PRESSED");
                 Debug.Log("Result prev State..");
                 if ((((LabController)m_stateController).LabManagerController.LabStateMachine.CurrentState == LabManagerController.eLabScreenStates.Zombies
-                     && ((LabController)m_stateController).LabManagerController.LabZombieScreenController.ZombieState == LabZombieScreenState.eZombieState.SELECTION)
+                     && ((LabController)m_stateController).LabManagerController.LabZombieScreenController.ZombieState == LabZombieScreenController.eZombieLabStates.SelectionScreen)
                     || (((LabController)m_stateController).LabManagerController.LabStateMachine.CurrentState == LabManagerController.eLabScreenStates.Equipment
-                        && ((LabController)m_stateController).LabManagerController.LabEquipmentScreenController.EquipState == LabEquipmentStatsState.eEquipState.SELECTION)
+                        && ((LabController)m_stateController).LabManagerController.LabEquipmentScreenController.EquipState == LabEquipmentController.eEquipmentStates.SelectionScreen)
                     || (((LabController)m_stateController).LabManagerController.LabStateMachine.CurrentState == LabManagerController.eLabScreenStates.New
-                        && ((LabController)m_stateController).LabManagerController.NewStateController.NewTabState == NewState.eNewTabState.HOME))
+                        && ((LabController)m_stateController).LabManagerController.NewStateController.NewTabState == NewStateController.eNewTabState.NewTabScreen))
                 {
                     ((LabController)m_stateController).LabManagerController.ChangeState(eStoreTab.Next);
                 }

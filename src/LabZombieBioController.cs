@@ -1,6 +1,7 @@
 using SecureData;
 using System;
 using UnityEngine;
+using RG.POPUP;
 
 /// <summary>
 /// View Model for ZombieBio page.

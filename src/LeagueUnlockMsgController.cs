@@ -1,4 +1,5 @@
 using UnityEngine;
+using SecureData;
 
 /// <summary>
 /// Shows an NPC animation, then the label. Messages advance on the Ok button or a screen tap.

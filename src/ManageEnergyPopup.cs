@@ -36,7 +36,7 @@ public class ManageEnergyPopup : RG.POPUP.PopUp
 
 	}
 
-	void OnDisbale()
+	void OnDisable()
 	{
 		m_onFreeRefill = null;
 		m_onRecharge = null;

@@ -683,11 +683,11 @@ public class MenuTopBarController : MonoBehaviour
                 }
             }
 
-            List<FightModeBase> allLeagues = SecureData.GameManager.Instance.CurrentGameModeManager.ModeList[(int)GameMode.LEAGUE].AllFights;
+            LeagueMode l_sewerLeague = (LeagueMode)SecureData.GameManager.Instance.CurrentGameModeManager.ModeList[(int)League.SEWER_LEAGUE];
             // While the sewer league is unfinished, the store collider is disabled and greyed out
             // here. A later EnableTopBarButton(true) turns the collider back on until the next
             // call to this method.
-            if (allLeagues[(int)League.SEWER_LEAGUE].IsFinished == false)
+            if (l_sewerLeague.IsFinished == false)
             {
                 BoxCollider l_onlyButton = m_storeBtn.GetComponent<BoxCollider>();
                 l_onlyButton.enabled = false;

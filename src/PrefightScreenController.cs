@@ -3,6 +3,7 @@ using SecureData;
 using System;
 using I2.Loc;
 using RGPlugins;
+using RG.POPUP;
 
 
 public class PrefightScreenController : MonoBehaviour

@@ -3,6 +3,7 @@ using SecureData;
 using I2.Loc;
 using RGPlugins.ReedemRewardAPI;
 using System.Collections.Generic;
+using RG.POPUP;
 
 /// <summary>
 /// Redeem screen. It sends the typed code online, lists the granted items in a grid and adds them

@@ -76,9 +76,9 @@ public class SecondaryObjectivesManager
 
 		// The literal string "NULL" marks a fight with no challenges. Every method below checks
 		// this same value before touching the fight collection.
+		m_CollectionCurrentFightSecondaryObjectives = new Dictionary<string, SecondaryObjective>();
 		if(m_CurrentFightMode.ObjectiveKeys != "NULL")
 		{
-			m_CollectionCurrentFightSecondaryObjectives = new Dictionary<string, SecondaryObjective>();
 
 			// Keys are comma separated and trimmed, so "A, B" gives "A" and "B". An empty entry
 			// from a trailing comma fails the lookup.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using SecureDataConstants;
 using CodeStage.AntiCheat.ObscuredTypes;
 //////////////////////////////////////////////////////////////////////////
 //// <filename>
@@ -314,7 +313,7 @@ namespace SecureData
         void SaveDeliveryStatus()
         {
             BattleUseDataManager manager = new BattleUseDataManager(this);
-            manager.SavePurchaseStatus();
+            manager.SaveDeliveryStatus();
         }
         void SetDeliveryStatusFromSaveData()
         {
@@ -330,6 +329,7 @@ namespace SecureData
             m_isDelivered = true;
             m_parentRef.IncrementSelfLevel(m_levelGained);
             SetSelfAsCurrentUpgrade();
+            SaveDeliveryStatus();
         }
         void SetSelfAsCurrentUpgrade() // must be called only when upgrade is Delivered. and must be done for every level
         {
@@ -355,7 +355,7 @@ namespace SecureData
         }
         public float GetDeliveryTimerRemaining()
         {
-            return GameMgr.TimerMgr.GetTimeRemainingInSeconds(LevelKey + m_deliveryTimerKey);
+            return (float)GameMgr.TimerMgr.GetTimeRemainingInSeconds(LevelKey + m_deliveryTimerKey);
         }
         void IncrementXP()
         {
@@ -395,7 +395,12 @@ namespace SecureData
                         SaveLockStatus();
                         SavePurchaseStatus();
 
-                        GameManager.Instance.MonitorSys.RemoveDelegate_Zombie(WranglerCallBack);
+                        if (m_parentRef.EntityType == eEntityType.TYPE_ZOMBIE)
+                            GameManager.Instance.MonitorSys.RemoveDelegate_Zombie(WranglerCallBack);
+                        if (m_parentRef.EntityType == eEntityType.TYPE_ARMOR)
+                            GameManager.Instance.MonitorSys.RemoveDelegate_Armor(WranglerCallBack);
+                        if (m_parentRef.EntityType == eEntityType.TYPE_WEAPON)
+                            GameManager.Instance.MonitorSys.RemoveDelegate_Weapon(WranglerCallBack);
                     }
                 }
             }

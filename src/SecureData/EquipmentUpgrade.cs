@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using SecureDataConstants;
-using QuickStats;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 namespace SecureData

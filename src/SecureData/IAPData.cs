@@ -26,11 +26,6 @@ namespace SecureData
 		ENERGY_SLOTS,
 		Max
 	}
-	public enum IAPStorePackType
-	{
-		Consumable,
-		NonConsumable
-	}
 	public enum eBoostType
 	{
 		HEALTHBOOST,

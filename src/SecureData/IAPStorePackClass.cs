@@ -16,23 +16,6 @@ namespace SecureData
         None
     }
 
-    /// <summary>
-    /// Parsed by name from the data file like IAPStorePackType, so names must stay in step with the
-    /// file.
-    /// </summary>
-    public enum IAPStorePackItemCatagery
-    {
-        CURRENCY,
-        ZOMBIE,
-        ZOMBIE_ARMOR,
-        ZOMBIE_WEAPON,
-        WEAPON_BLUEPRINT,
-        UPGRADE_POINTS,
-        BOOST,
-        SPIN,
-        RANDOM_OFFER,
-    }
-
     [System.Serializable]
     public class IAPStorePackManager
     {

@@ -1,10 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using SecureDataConstants;
 using CodeStage.AntiCheat.ObscuredTypes;
 
-using QuickStats;
 //////////////////////////////////////////////////////////////////////////
 //// <filename>
 ////      UpgradeBase.cs
@@ -309,7 +307,7 @@ namespace SecureData
         void SaveDeliveryStatus()
         {
             UpgradeDataManager manager = new UpgradeDataManager(this);
-            manager.SavePurchaseStatus();
+            manager.SaveDeliveryStatus();
         }
         void SetDeliveryStatusFromSaveData()
         {
@@ -362,7 +360,7 @@ namespace SecureData
         }
         public float GetDeliveryTimerRemaining()
         {
-            return GameMgr.TimerMgr.GetTimeRemainingInSeconds(LevelIdentifier + m_deliveryTimerKey);
+            return (float)GameMgr.TimerMgr.GetTimeRemainingInSeconds(LevelIdentifier + m_deliveryTimerKey);
         }
         void IncrementXP()
         {
@@ -402,7 +400,12 @@ namespace SecureData
                         SaveLockStatus();
                         SavePurchaseStatus();
 
-                        GameManager.Instance.MonitorSys.RemoveDelegate_Zombie(WranglerCallBack);
+                        if (m_parentRef.EntityType == eEntityType.TYPE_ZOMBIE)
+                            GameManager.Instance.MonitorSys.RemoveDelegate_Zombie(WranglerCallBack);
+                        if (m_parentRef.EntityType == eEntityType.TYPE_ARMOR)
+                            GameManager.Instance.MonitorSys.RemoveDelegate_Armor(WranglerCallBack);
+                        if (m_parentRef.EntityType == eEntityType.TYPE_WEAPON)
+                            GameManager.Instance.MonitorSys.RemoveDelegate_Weapon(WranglerCallBack);
                     }
                 }
             }

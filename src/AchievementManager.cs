@@ -1,0 +1,240 @@
+using System.Collections.Generic;
+using SecureData;
+
+/// <summary>
+/// The player's achievements. Definitions come from "Achievements/AchievementData" (one
+/// "ID,Type,Param,Target,GoldReward,SilverReward,TitleKey" a line, '#' lines skipped); Param is
+/// ANY, an item key or a zombie class. Counting types complete when their count reaches Target;
+/// HEALTH completes on a win with at least Target percent health left, FIGHT_TIME on a win within
+/// Target seconds. A completed achievement pays its reward when claimed. Progress is saved by
+/// SaveAllAchievementData (a claim is saved at once).
+/// </summary>
+public class AchievementManager
+{
+	#region Variables
+	const string m_progressKey = "_achProgress";
+	const string m_stateKey = "_achState";
+	const string m_anyParam = "ANY";
+
+	enum eAchievementType
+	{
+		ZOMBIES_OWNED,
+		WEAPONS_BOUGHT,
+		ARMORS_BOUGHT,
+		UPGRADES_BOUGHT,
+		BOSSES_DEFEATED,
+		ZOMBIES_DEFEATED,
+		HEALTH,
+		FIGHT_TIME,
+		MAX
+	}
+
+	enum eAchievementState
+	{
+		OPEN,
+		COMPLETED,
+		CLAIMED
+	}
+
+	class Achievement
+	{
+		public string m_id;
+		public eAchievementType m_type;
+		public string m_param;
+		public int m_target;
+		public CurrencyHolder m_reward;
+		public string m_titleKey;
+		public int m_progress;
+		public eAchievementState m_state;
+	}
+
+	class AchievementReader : TextReaderBase
+	{
+		public AchievementReader()
+			: base("Achievements/", "AchievementData", eFileExtension.txt, eParserType.GAME_VAR_DATA, true)
+		{
+		}
+	}
+
+	List<Achievement> m_achievements = new List<Achievement>();
+	/// <summary>Completed since launch and not yet claimed.</summary>
+	List<Achievement> m_newlyCompleted = new List<Achievement>();
+	#endregion
+
+	#region Properties
+	/// <summary>
+	/// Achievements completed since launch that are still unclaimed (the result flow shows them).
+	/// </summary>
+	public int AchievementCount
+	{
+		get { return m_newlyCompleted.Count; }
+	}
+	#endregion
+
+	#region Public methods
+	/// <summary>
+	/// Reads the definitions and the saved progress.
+	/// </summary>
+	public void Init()
+	{
+		m_achievements.Clear();
+		m_newlyCompleted.Clear();
+		foreach (string l_line in new AchievementReader().FileData.Split('\n'))
+		{
+			string[] l_parts = l_line.Trim().Split(',');
+			if (l_parts.Length < 7 || l_parts[0].StartsWith("#"))
+				continue;
+
+			Achievement l_achievement = new Achievement();
+			l_achievement.m_id = l_parts[0].Trim();
+			l_achievement.m_type = Utility.ParseEnum<eAchievementType>(eAchievementType.MAX, l_parts[1].Trim());
+			l_achievement.m_param = l_parts[2].Trim();
+			l_achievement.m_target = Utility.ParseStrToInt(l_parts[3].Trim(), 1);
+			l_achievement.m_reward = new CurrencyHolder(Utility.ParseStrToInt(l_parts[4].Trim(), 0), Utility.ParseStrToInt(l_parts[5].Trim(), 0));
+			l_achievement.m_titleKey = l_parts[6].Trim();
+			l_achievement.m_progress = DataUtility.GetInt(l_achievement.m_id + m_progressKey, 0);
+			l_achievement.m_state = (eAchievementState)DataUtility.GetInt(l_achievement.m_id + m_stateKey, (int)eAchievementState.OPEN);
+			m_achievements.Add(l_achievement);
+		}
+	}
+
+	/// <summary>
+	/// Saves every achievement's progress and state.
+	/// </summary>
+	public void SaveAllAchievementData()
+	{
+		foreach (Achievement l_achievement in m_achievements)
+		{
+			SaveAchievement(l_achievement);
+		}
+	}
+
+	/// <summary>
+	/// Completed achievements whose reward has not been claimed (the top bar's badge).
+	/// </summary>
+	public int GetUnclaimedAchievementCount()
+	{
+		int l_count = 0;
+		foreach (Achievement l_achievement in m_achievements)
+		{
+			if (l_achievement.m_state == eAchievementState.COMPLETED)
+				l_count++;
+		}
+		return l_count;
+	}
+
+	/// <summary>
+	/// Pays a completed achievement's reward once. False when it is not completed or already
+	/// claimed.
+	/// </summary>
+	public bool ClaimAchievement(string a_id)
+	{
+		foreach (Achievement l_achievement in m_achievements)
+		{
+			if (l_achievement.m_id == a_id && l_achievement.m_state == eAchievementState.COMPLETED)
+			{
+				CurrencyHolder l_currency = GameManager.Instance.PlayerProfile.Currency;
+				l_currency.AddCurrency(eCurrencyType.CURRENCY_GOLD_COINS, l_achievement.m_reward.GoldCoins);
+				l_currency.AddCurrency(eCurrencyType.CURRENCY_SILVER_COINS, l_achievement.m_reward.SilverCoins);
+				l_achievement.m_state = eAchievementState.CLAIMED;
+				m_newlyCompleted.Remove(l_achievement);
+				SaveAchievement(l_achievement);
+				return true;
+			}
+		}
+		return false;
+	}
+
+	/// <summary>A zombie was bought.</summary>
+	public void CheckAchievementsForZombiesOwned(Zombie a_zombie)
+	{
+		Count(eAchievementType.ZOMBIES_OWNED, a_zombie.Key, a_zombie.Type.ToString());
+	}
+
+	/// <summary>A weapon was bought.</summary>
+	public void CheckAchievementsForWeapon(string a_key)
+	{
+		Count(eAchievementType.WEAPONS_BOUGHT, a_key, a_key);
+	}
+
+	/// <summary>An armour was bought.</summary>
+	public void CheckAchievementsForArmor(string a_key)
+	{
+		Count(eAchievementType.ARMORS_BOUGHT, a_key, a_key);
+	}
+
+	/// <summary>An equipment upgrade was bought.</summary>
+	public void CheckAchievementsForUpgrades()
+	{
+		Count(eAchievementType.UPGRADES_BOUGHT, m_anyParam, m_anyParam);
+	}
+
+	/// <summary>A fight ended: a won boss fight counts for the player's zombie.</summary>
+	public void CheckAchievementsForBosses(Zombie a_myZombie)
+	{
+		if (GameManager.Instance.CurrentFightMode.FightType == eFightType.BOSS_FIGHT && GameManager.Instance.ScoreMgr.IsWin)
+			Count(eAchievementType.BOSSES_DEFEATED, a_myZombie.Key, a_myZombie.Type.ToString());
+	}
+
+	/// <summary>A fight ended with a_healthPercent of the player's health left.</summary>
+	public void CheckAchievementsForHealth(float a_healthPercent)
+	{
+		if (!GameManager.Instance.ScoreMgr.IsWin)
+			return;
+		foreach (Achievement l_achievement in m_achievements)
+		{
+			if (l_achievement.m_type == eAchievementType.HEALTH && a_healthPercent >= l_achievement.m_target)
+				Complete(l_achievement);
+		}
+	}
+
+	/// <summary>A fight was won: the opponent's zombie counts as defeated.</summary>
+	public void CheckAchievementsForZombiesDefeated(Zombie a_opponentZombie, Zombie a_myZombie)
+	{
+		Count(eAchievementType.ZOMBIES_DEFEATED, a_opponentZombie.Key, a_opponentZombie.Type.ToString());
+	}
+
+	/// <summary>A fight was won after a_elapsed of its a_total seconds.</summary>
+	public void ChechAchievementForTime(float a_elapsed, float a_total)
+	{
+		foreach (Achievement l_achievement in m_achievements)
+		{
+			if (l_achievement.m_type == eAchievementType.FIGHT_TIME && a_elapsed <= l_achievement.m_target)
+				Complete(l_achievement);
+		}
+	}
+	#endregion
+
+	#region Private methods
+	/// <summary>
+	/// Adds one to every open achievement of the type whose param is ANY, a_key or a_class.
+	/// </summary>
+	void Count(eAchievementType a_type, string a_key, string a_class)
+	{
+		foreach (Achievement l_achievement in m_achievements)
+		{
+			if (l_achievement.m_type == a_type && l_achievement.m_state == eAchievementState.OPEN
+			    && (l_achievement.m_param == m_anyParam || l_achievement.m_param == a_key || l_achievement.m_param == a_class))
+			{
+				l_achievement.m_progress++;
+				if (l_achievement.m_progress >= l_achievement.m_target)
+					Complete(l_achievement);
+			}
+		}
+	}
+
+	void Complete(Achievement a_achievement)
+	{
+		if (a_achievement.m_state != eAchievementState.OPEN)
+			return;
+		a_achievement.m_state = eAchievementState.COMPLETED;
+		m_newlyCompleted.Add(a_achievement);
+	}
+
+	void SaveAchievement(Achievement a_achievement)
+	{
+		DataUtility.SetInt(a_achievement.m_id + m_progressKey, a_achievement.m_progress);
+		DataUtility.SetInt(a_achievement.m_id + m_stateKey, (int)a_achievement.m_state);
+	}
+	#endregion
+}

@@ -1,0 +1,33 @@
+using System.Collections;
+using System.Collections.Generic;
+
+/// <summary>
+/// Battle-use definitions by key, kept as two parallel lists so an asset can store them. Enumerates in
+/// the order they were added.
+/// </summary>
+[System.Serializable]
+public class BattleUseDic : IEnumerable<KeyValuePair<string, BattleUse>>
+{
+    public List<string> m_keys = new List<string>();
+    public List<BattleUse> m_values = new List<BattleUse>();
+
+    /// <summary>Adds one definition under its key.</summary>
+    public void Add(string a_key, BattleUse a_value)
+    {
+        m_keys.Add(a_key);
+        m_values.Add(a_value);
+    }
+
+    public IEnumerator<KeyValuePair<string, BattleUse>> GetEnumerator()
+    {
+        for (int i = 0; i < m_keys.Count; i++)
+        {
+            yield return new KeyValuePair<string, BattleUse>(m_keys[i], m_values[i]);
+        }
+    }
+
+    IEnumerator IEnumerable.GetEnumerator()
+    {
+        return GetEnumerator();
+    }
+}

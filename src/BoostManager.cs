@@ -1,0 +1,71 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// All boosts, read from StringIdentifier.PATH_BOOST_DATA + FILE_BOOST_DATA (one boost a line:
+/// string id, name key, icon sprite), and the boosts chosen for the next fight.
+/// </summary>
+public class BoostManager
+{
+    #region Variables
+    Dictionary<string, BoostBase> m_boostCollection;
+    BoostBase m_currentNormalBoost;
+    BoostBase m_currentSPBoost;
+    #endregion
+
+    #region Constructors
+    public BoostManager()
+    {
+        m_boostCollection = new Dictionary<string, BoostBase>();
+    }
+    #endregion
+
+    #region Properties
+    /// <summary>Normal boost taken into the next fight, or null.</summary>
+    public BoostBase CurrentNormalBoost
+    {
+        get { return m_currentNormalBoost; }
+        set { m_currentNormalBoost = value; }
+    }
+
+    /// <summary>Special-move boost taken into the next fight, or null.</summary>
+    public BoostBase CurrentSPBoost
+    {
+        get { return m_currentSPBoost; }
+        set { m_currentSPBoost = value; }
+    }
+    #endregion
+
+    #region Public methods
+    /// <summary>
+    /// Reads the boost data and each boost's saved count. Lines starting with "#" are skipped.
+    /// </summary>
+    public void Initialize()
+    {
+        m_boostCollection.Clear();
+        TextAsset l_file = AssetBundles.LoadResource(StringIdentifier.PATH_BOOST_DATA + StringIdentifier.FILE_BOOST_DATA) as TextAsset;
+        string[] l_lines = l_file.text.Split('\n');
+        for (int i = 0; i < l_lines.Length; i++)
+        {
+            string l_line = l_lines[i].Trim();
+            if (l_line == string.Empty || l_line.StartsWith(StringIdentifier.CHAR_COMMENT_SHELL_STYLE))
+                continue;
+
+            string[] l_values = l_line.Split(',');
+            BoostBase l_boost = new BoostBase(l_values[0].Trim(), l_values[1].Trim(), l_values[2].Trim());
+            l_boost.LoadCount();
+            m_boostCollection.Add(l_boost.BoostStringID, l_boost);
+        }
+    }
+
+    /// <summary>
+    /// The boost with this string id, or null.
+    /// </summary>
+    public BoostBase GetBoostByStringID(string a_stringID)
+    {
+        BoostBase l_boost;
+        m_boostCollection.TryGetValue(a_stringID, out l_boost);
+        return l_boost;
+    }
+    #endregion
+}

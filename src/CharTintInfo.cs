@@ -1,0 +1,61 @@
+using System.Collections.Generic;
+using UnityEngine;
+using SecureData;
+
+/// <summary>
+/// The zombie tint palette, read from "CharacterTint/CharTintInfo": one "r,g,b,a" colour (0-255)
+/// a line, '#' lines skipped. A colour is picked by its index, such as an opponent's ColorIndex.
+/// </summary>
+public class CharTintInfo
+{
+	private List<Color> m_tints = new List<Color>();
+
+	private class TintReader : TextReaderBase
+	{
+		public TintReader()
+			: base(StringIdentifier.PATH_COLOR_TINT, "CharTintInfo", eFileExtension.txt, eParserType.GAME_VAR_DATA, true)
+		{
+		}
+	}
+
+	/// <summary>
+	/// Number of tints in the palette.
+	/// </summary>
+	public int TintCount
+	{
+		get { return m_tints.Count; }
+	}
+
+	/// <summary>
+	/// Reads the palette.
+	/// </summary>
+	public void Initialize()
+	{
+		m_tints.Clear();
+		foreach (string l_line in new TintReader().FileData.Split('\n'))
+		{
+			string[] l_parts = l_line.Trim().Split(',');
+			if (l_parts.Length < 4 || l_parts[0].StartsWith("#"))
+			{
+				continue;
+			}
+
+			m_tints.Add(new Color(Utility.ParseStrToInt(l_parts[0], 255) / 255f,
+			                      Utility.ParseStrToInt(l_parts[1], 255) / 255f,
+			                      Utility.ParseStrToInt(l_parts[2], 255) / 255f,
+			                      Utility.ParseStrToInt(l_parts[3], 255) / 255f));
+		}
+	}
+
+	/// <summary>
+	/// Returns the tint at the index; white (no tint) for an index outside the palette.
+	/// </summary>
+	public Color GetTintColor(int a_index)
+	{
+		if (a_index < 0 || a_index >= m_tints.Count)
+		{
+			return Color.white;
+		}
+		return m_tints[a_index];
+	}
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// The leagues in the order of League/LeagueInfo, so a value indexes the league manager's ModeList.
+/// </summary>
+public enum League
+{
+	SEWER_LEAGUE,
+	GRAVEYARD_LEAGUE,
+	SALVAGE_LEAGUE
+}

@@ -1,0 +1,41 @@
+using UnityEngine;
+
+/// <summary>
+/// Loads the game's scenes by their eScene, in the given style.
+/// </summary>
+public class LoadingManager
+{
+	/// <summary>
+	/// Loads a scene: direct styles replace the loaded scenes, additive ones add to them.
+	/// </summary>
+	public void LoadScene(eScene a_scene, eLoadStyle a_style)
+	{
+		string l_sceneName = SceneIdentifier.GetSceneString(a_scene);
+
+		switch (a_style)
+		{
+			case eLoadStyle.LOAD_DIRECT:
+				Application.LoadLevel(l_sceneName);
+				break;
+			case eLoadStyle.LOAD_ASYNC:
+				Application.LoadLevelAsync(l_sceneName);
+				break;
+			case eLoadStyle.LOAD_ADDITIVE:
+				Application.LoadLevelAdditive(l_sceneName);
+				break;
+			case eLoadStyle.LOAD_ASYNC_ADDITIVE:
+				Application.LoadLevelAdditiveAsync(l_sceneName);
+				break;
+		}
+	}
+
+	/// <summary>
+	/// Shows the loading scene on top of the current one, then loads the target scene in the
+	/// given style.
+	/// </summary>
+	public void LoadSceneWithLoading(eScene a_scene, eLoadStyle a_style, eScene a_loadingScene)
+	{
+		LoadScene(a_loadingScene, eLoadStyle.LOAD_ADDITIVE);
+		LoadScene(a_scene, a_style);
+	}
+}

@@ -1,0 +1,33 @@
+using System.Collections;
+using System.Collections.Generic;
+
+/// <summary>
+/// Special-move level definitions by key, kept as two parallel lists so an asset can store them.
+/// Enumerates in the order they were added.
+/// </summary>
+[System.Serializable]
+public class SpecialUpgradeDic : IEnumerable<KeyValuePair<string, SpecialUpgrade>>
+{
+    public List<string> m_keys = new List<string>();
+    public List<SpecialUpgrade> m_values = new List<SpecialUpgrade>();
+
+    /// <summary>Adds one definition under its key.</summary>
+    public void Add(string a_key, SpecialUpgrade a_value)
+    {
+        m_keys.Add(a_key);
+        m_values.Add(a_value);
+    }
+
+    public IEnumerator<KeyValuePair<string, SpecialUpgrade>> GetEnumerator()
+    {
+        for (int i = 0; i < m_keys.Count; i++)
+        {
+            yield return new KeyValuePair<string, SpecialUpgrade>(m_keys[i], m_values[i]);
+        }
+    }
+
+    IEnumerator IEnumerable.GetEnumerator()
+    {
+        return GetEnumerator();
+    }
+}

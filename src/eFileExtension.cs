@@ -1,0 +1,9 @@
+/// <summary>
+/// Extension of a data file read by TextReaderBase.
+/// </summary>
+public enum eFileExtension
+{
+	txt,
+	csv,
+	xml
+}

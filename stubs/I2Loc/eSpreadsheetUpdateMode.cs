@@ -1,0 +1,12 @@
+// Stand-in for I2 Localization's eSpreadsheetUpdateMode (how Import_CSV treats the terms already in a source).
+namespace I2.Loc
+{
+    /// <summary>How an import treats the terms a source already holds.</summary>
+    public enum eSpreadsheetUpdateMode
+    {
+        None = 0,
+        Replace = 1,
+        Merge = 2,
+        AddNewTerms = 3
+    }
+}

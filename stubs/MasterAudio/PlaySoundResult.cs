@@ -1,0 +1,10 @@
+// Stand-in for Master Audio's PlaySoundResult (what PlaySound answers; nothing plays here).
+namespace DarkTonic.MasterAudio
+{
+    /// <summary>The outcome of a PlaySound call.</summary>
+    public class PlaySoundResult
+    {
+        /// <summary>Whether a sound started; no audio device here, so never.</summary>
+        public bool SoundPlayed;
+    }
+}

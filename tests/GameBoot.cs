@@ -1,0 +1,67 @@
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Boots the game as the host does, with saved data in a folder of the test's own.
+/// </summary>
+public static class GameBoot
+{
+    /// <summary>Points saved data at a new empty folder and forgets the running game.</summary>
+    public static string NewDataFolder()
+    {
+        string l_folder = Path.Combine(Path.GetTempPath(), "gametest_" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(l_folder);
+        Environment.SetEnvironmentVariable("GAME_DATA_PATH", l_folder);
+        Restart();
+        return l_folder;
+    }
+
+    /// <summary>As if the process ended and started again: the engine and every singleton of the game are forgotten.</summary>
+    public static void Restart()
+    {
+        EngineLoop.Reset();
+        foreach (Type l_type in typeof(GameController).Assembly.GetTypes())
+        {
+            if (l_type.IsGenericTypeDefinition || l_type.IsValueType)
+            {
+                continue;
+            }
+            foreach (FieldInfo l_field in l_type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+            {
+                if (l_field.FieldType == l_type && l_field.IsInitOnly == false && l_field.IsLiteral == false)
+                {
+                    l_field.SetValue(null, null);
+                }
+            }
+        }
+    }
+
+    /// <summary>Creates (GameManagerController) with GameController and steps the given frames.</summary>
+    public static void Launch(int a_frames)
+    {
+        GameObject l_controller = new GameObject("(GameManagerController)");
+        l_controller.AddComponent<GameController>();
+        Step(a_frames);
+    }
+
+    /// <summary>Steps the player loop.</summary>
+    public static void Step(int a_frames)
+    {
+        for (int i = 0; i < a_frames; i++)
+        {
+            EngineLoop.Step();
+        }
+    }
+
+    /// <summary>Ends the run the way the host does: OnApplicationQuit, every object destroyed, data written.</summary>
+    public static void Quit()
+    {
+        EngineLoop.Shutdown();
+        Restart();
+    }
+}

@@ -1,0 +1,40 @@
+using SecureData;
+using UnityEngine;
+using Xunit;
+
+/// <summary>J2: the start-up on a first and on a later launch.</summary>
+public class StartUpTests
+{
+    [Fact]
+    public void FirstLaunchLoadsTheDataAndAsksForTheTutorialFight()
+    {
+        GameBoot.NewDataFolder();
+        GameBoot.Launch(3);
+        GameManager l_game = GameManager.Instance;
+
+        Assert.True(l_game.CurrentGameConfig.IsGameFirstLaunch);
+        Assert.True(l_game.CurrentGameModeManager.ModeList.Count >= 2);
+        // The tutorial is the first fight of the first league, played with the borrowed mauler_4.
+        Assert.Same(l_game.CurrentGameModeManager.ModeList[0].AllFights[0], l_game.CurrentFightMode);
+        Assert.Equal("mauler_4", l_game.PlayerProfile.ZombieConfigMgr.SelectedZombieConfig.MyZombie.Key);
+        Assert.Equal(new[] { "LoadingScene", "FightScene" }, EngineLoop.LoadedScenes);
+    }
+
+    [Fact]
+    public void LaterLaunchIsNotFirstAndAsksForTheTutorialUntilItIsPlayed()
+    {
+        GameBoot.NewDataFolder();
+        GameBoot.Launch(3);
+        GameBoot.Quit();
+
+        GameBoot.Launch(3);
+        Assert.False(GameManager.Instance.CurrentGameConfig.IsGameFirstLaunch);
+        Assert.Equal(new[] { "LoadingScene", "FightScene" }, EngineLoop.LoadedScenes);
+
+        // Once the tutorials are over, the start asks for the menu.
+        GameManager.Instance.MyFtueManager.CurrentStage = eFtuePhases.FTUE_COMPLET;
+        GameBoot.Quit();
+        GameBoot.Launch(3);
+        Assert.Equal(new[] { "LoadingScene", "MenuScene" }, EngineLoop.LoadedScenes);
+    }
+}
