@@ -32,8 +32,7 @@ public class AchievementManager
 	enum eAchievementState
 	{
 		OPEN,
-		COMPLETED,
-		CLAIMED
+		COMPLETED
 	}
 
 	class Achievement
@@ -121,28 +120,6 @@ public class AchievementManager
 				l_count++;
 		}
 		return l_count;
-	}
-
-	/// <summary>
-	/// Pays a completed achievement's reward once. False when it is not completed or already
-	/// claimed.
-	/// </summary>
-	public bool ClaimAchievement(string a_id)
-	{
-		foreach (Achievement l_achievement in m_achievements)
-		{
-			if (l_achievement.m_id == a_id && l_achievement.m_state == eAchievementState.COMPLETED)
-			{
-				CurrencyHolder l_currency = GameManager.Instance.PlayerProfile.Currency;
-				l_currency.AddCurrency(eCurrencyType.CURRENCY_GOLD_COINS, l_achievement.m_reward.GoldCoins);
-				l_currency.AddCurrency(eCurrencyType.CURRENCY_SILVER_COINS, l_achievement.m_reward.SilverCoins);
-				l_achievement.m_state = eAchievementState.CLAIMED;
-				m_newlyCompleted.Remove(l_achievement);
-				SaveAchievement(l_achievement);
-				return true;
-			}
-		}
-		return false;
 	}
 
 	/// <summary>A zombie was bought.</summary>

@@ -43,14 +43,6 @@ public class AnimationsCustom : MonoBehaviour
 	}
 
 	/// <summary>
-	/// True from PlayAnimation until the timeline ends.
-	/// </summary>
-	public bool IsPlaying
-	{
-		get { return m_isPlaying; }
-	}
-
-	/// <summary>
 	/// Stops the timeline and sets every step back to waiting.
 	/// </summary>
 	public void Reset()

@@ -6,22 +6,11 @@ using UnityEngine;
 /// </summary>
 public class AudioPlaylistController : MonoBehaviour
 {
-	private bool m_isLeagueState;
-
-	/// <summary>
-	/// True while the league playlist is playing.
-	/// </summary>
-	public bool IsLeagueState
-	{
-		get { return m_isLeagueState; }
-	}
-
 	/// <summary>
 	/// Switches between the league playlist (true) and the menu playlist (false). No audio device
-	/// here, so only the choice is kept.
+	/// here, so nothing changes.
 	/// </summary>
 	public void ToggleLeagueState(bool a_isLeague)
 	{
-		m_isLeagueState = a_isLeague;
 	}
 }

@@ -39,12 +39,6 @@ public class BoostBase
     {
         get { return m_boostIconName; }
     }
-
-    /// <summary>How many of this boost are held.</summary>
-    public int Count
-    {
-        get { return m_count; }
-    }
     #endregion
 
     #region Public methods

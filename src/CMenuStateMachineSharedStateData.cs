@@ -5,21 +5,10 @@ using SecureData;
 /// </summary>
 public class CMenuStateMachineSharedStateData : CZF_SharedStateData
 {
-	private UIStateMachineBase m_stateMachine;
-
 	/// <summary>
 	/// Created by the machine before its states, since each state constructor takes it.
 	/// </summary>
 	public CMenuStateMachineSharedStateData(UIStateMachineBase a_stateMachine)
 	{
-		m_stateMachine = a_stateMachine;
-	}
-
-	/// <summary>
-	/// The machine whose states share this data.
-	/// </summary>
-	public UIStateMachineBase StateMachine
-	{
-		get { return m_stateMachine; }
 	}
 }

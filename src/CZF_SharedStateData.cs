@@ -1,8 +1,7 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// Data the states of one state machine share: the machine and its states, so a state can reach
-/// its siblings.
+/// Data the states of one state machine share: its states, so a state can reach its siblings.
 /// </summary>
 public class CZF_SharedStateData
 {

@@ -1,17 +1,13 @@
 /// <summary>
-/// A state of a state machine: its number and name, and the steps the machine runs on it.
+/// A state of a state machine: its number, and the steps the machine runs on it.
 /// </summary>
 public class CZF_StateBase
 {
 	private uint m_stateNumber;
-	private string m_stateName;
-	protected CZF_SharedStateData m_sharedStateData;
 
 	public CZF_StateBase(uint a_stateNumber, string a_stateName, CZF_SharedStateData a_sharedStateData)
 	{
 		m_stateNumber = a_stateNumber;
-		m_stateName = a_stateName;
-		m_sharedStateData = a_sharedStateData;
 	}
 
 	/// <summary>
@@ -20,11 +16,6 @@ public class CZF_StateBase
 	public uint StateNumber
 	{
 		get { return m_stateNumber; }
-	}
-
-	public string StateName
-	{
-		get { return m_stateName; }
 	}
 
 	/// <summary>

@@ -19,14 +19,6 @@ public class CharTintInfo
 	}
 
 	/// <summary>
-	/// Number of tints in the palette.
-	/// </summary>
-	public int TintCount
-	{
-		get { return m_tints.Count; }
-	}
-
-	/// <summary>
 	/// Reads the palette.
 	/// </summary>
 	public void Initialize()
@@ -45,17 +37,5 @@ public class CharTintInfo
 			                      Utility.ParseStrToInt(l_parts[2], 255) / 255f,
 			                      Utility.ParseStrToInt(l_parts[3], 255) / 255f));
 		}
-	}
-
-	/// <summary>
-	/// Returns the tint at the index; white (no tint) for an index outside the palette.
-	/// </summary>
-	public Color GetTintColor(int a_index)
-	{
-		if (a_index < 0 || a_index >= m_tints.Count)
-		{
-			return Color.white;
-		}
-		return m_tints[a_index];
 	}
 }

@@ -4,7 +4,4 @@
 /// </summary>
 public abstract class DataHandlerBase
 {
-	protected DataHandlerBase()
-	{
-	}
 }

@@ -56,7 +56,6 @@ public abstract class FightModeBase
 	private int m_fightAttempts;
 	private int m_ripOffCount;
 	private bool m_isSunShineCollected;
-	private bool m_isGachaRewardCollected;
 	private bool m_collectSunShineThisAttempt;
 	private bool m_isRipOffDone;
 	private int m_totalStars;
@@ -168,9 +167,6 @@ public abstract class FightModeBase
 	/// <summary>Whether a rip-off was done in the current attempt.</summary>
 	public bool IsRipOffDone { get { return m_isRipOffDone; } set { m_isRipOffDone = value; } }
 
-	/// <summary>Whether the post-fight canister reward was claimed.</summary>
-	public bool IsGachaRewardCollected { get { return m_isGachaRewardCollected; } }
-
 	/// <summary>Stars already won per challenge key (0 while not won).</summary>
 	public Dictionary<string, int> ObjCollection { get { return m_objCollection; } }
 
@@ -255,7 +251,6 @@ public abstract class FightModeBase
 		m_fightAttempts = DataUtility.GetInt(m_key + m_attemptsKey, 0);
 		m_ripOffCount = DataUtility.GetInt(m_key + m_ripOffCountKey, 0);
 		m_isSunShineCollected = DataUtility.GetBool(m_key + m_sunShineCollectedKey, false);
-		m_isGachaRewardCollected = DataUtility.GetBool(m_key + m_gachaRewardKey, false);
 	}
 
 	/// <summary>
@@ -324,11 +319,10 @@ public abstract class FightModeBase
 	}
 
 	/// <summary>
-	/// Records and saves whether the post-fight canister reward was claimed.
+	/// Saves whether the post-fight canister reward was claimed.
 	/// </summary>
 	public void SaveFightGachaRewardStatus(bool a_isCollected)
 	{
-		m_isGachaRewardCollected = a_isCollected;
 		DataUtility.SetBool(m_key + m_gachaRewardKey, a_isCollected);
 	}
 

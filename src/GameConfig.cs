@@ -1,5 +1,3 @@
-using RGPlugins.Utilities;
-
 /// <summary>
 /// The game's own settings: first launch, build version and the sound volumes, saved through
 /// DataSaveUtility.
@@ -10,7 +8,6 @@ public class GameConfig
 	private const string KEY_MUSIC_VOLUME = "MusicVolume";
 
 	private bool m_isGameFirstLaunch;
-	private bool m_isGameUpdated;
 	private string m_versionNo = string.Empty;
 	private float m_sfx = 1f;
 	private float m_music = 1f;
@@ -21,14 +18,6 @@ public class GameConfig
 	public bool IsGameFirstLaunch
 	{
 		get { return m_isGameFirstLaunch; }
-	}
-
-	/// <summary>
-	/// Whether the build version differs from the one saved by the last run; set by ManageUpdates.
-	/// </summary>
-	public bool IsGameUpdated
-	{
-		get { return m_isGameUpdated; }
 	}
 
 	/// <summary>
@@ -81,12 +70,10 @@ public class GameConfig
 	}
 
 	/// <summary>
-	/// Compares the running build's version with the one the last run saved.
+	/// Build updates: nothing in the game reacts to one, so nothing is checked.
 	/// </summary>
 	public void ManageUpdates()
 	{
-		string l_savedVersion = DataSaveUtility.Instance.GetString(StringIdentifier.VERSION_NUMBER);
-		m_isGameUpdated = l_savedVersion != string.Empty && l_savedVersion != DeviceInfoManager.GetBuildVersion();
 	}
 
 	/// <summary>

@@ -12,7 +12,6 @@ public class InGameEventManager
 {
 	#region Variables
 	private MonoBehaviour m_myController;
-	private MonoBehaviour m_oppController;
 	private float m_fightStartTime;
 	private float m_fightEndTime;
 	private bool m_isFightOver;
@@ -92,7 +91,6 @@ public class InGameEventManager
 	public InGameEventManager(MonoBehaviour a_myController, MonoBehaviour a_oppController)
 	{
 		m_myController = a_myController;
-		m_oppController = a_oppController;
 	}
 
 	#region Properties

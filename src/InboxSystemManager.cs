@@ -1,23 +1,12 @@
 /// <summary>
-/// Keeps the count of inbox rewards not yet seen, read from the inbox service.
+/// The inbox: the menu reads the count of new rewards from the inbox service itself.
 /// </summary>
 public class InboxSystemManager
 {
-	private int m_newRewardCount = 0;
-
 	/// <summary>
-	/// Inbox rewards not yet seen, as of the last Initialize.
-	/// </summary>
-	public int NewRewardCount
-	{
-		get { return m_newRewardCount; }
-	}
-
-	/// <summary>
-	/// Reads the count of new inbox rewards.
+	/// Nothing to read ahead: the menu asks the inbox service when it shows the count.
 	/// </summary>
 	public void Initialize()
 	{
-		m_newRewardCount = RGPlugins.InboxSystem.InboxSystem.GetNewRewardCount();
 	}
 }

@@ -3,7 +3,5 @@
 /// </summary>
 public enum League
 {
-	SEWER_LEAGUE,
-	GRAVEYARD_LEAGUE,
-	SALVAGE_LEAGUE
+	SEWER_LEAGUE
 }

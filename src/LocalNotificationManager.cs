@@ -22,14 +22,6 @@ public class LocalNotificationManager
 	}
 
 	/// <summary>
-	/// The reminders scheduled at the last pause: timer key and time it fires.
-	/// </summary>
-	public List<KeyValuePair<string, DateTime>> ScheduledReminders
-	{
-		get { return m_scheduled; }
-	}
-
-	/// <summary>
 	/// On pause, schedules a reminder for the end of each running timer; on resume, cancels them.
 	/// </summary>
 	public void OnApplicationPause(bool a_pauseStatus)

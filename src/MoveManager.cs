@@ -29,25 +29,6 @@ public class MoveManager
     }
     #endregion
 
-    #region Properties
-    public List<BasicMove> MoveList
-    {
-        get { return m_moveList; }
-    }
-
-    /// <summary>Set by PopulateMoveNameInfo for the player's zombie.</summary>
-    public Dictionary<eAnimationMovesState, string> PlayerMoveNames
-    {
-        get { return m_playerMoveNames; }
-    }
-
-    /// <summary>Set by PopulateMoveNameInfo for the opponent's zombie.</summary>
-    public Dictionary<eAnimationMovesState, string> OpponentMoveNames
-    {
-        get { return m_opponentMoveNames; }
-    }
-    #endregion
-
     #region Public methods
     /// <summary>
     /// Reads the move data.

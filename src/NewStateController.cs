@@ -7,8 +7,7 @@ public class NewStateController : MonoBehaviour
 {
     public enum eNewTabState
     {
-        NewTabScreen,
-        Max
+        NewTabScreen
     }
 
     private eNewTabState m_newTabState = eNewTabState.NewTabScreen;

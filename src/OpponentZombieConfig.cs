@@ -10,15 +10,12 @@ public class OpponentZombieConfig : AbstractZombieConfig
 {
     #region Variables
     const string m_none = "NULL";
-    OppZombieConfigDefinition m_definition;
     #endregion
 
     #region Constructors
     public OpponentZombieConfig(OppZombieConfigDefinition a_definition)
         : base(GameManager.Instance.WareHouse.ZombieMgr.CreateZombie(a_definition.ZombieKey))
     {
-        m_definition = a_definition;
-
         SetUpgrade(a_definition.ZombieHealthUpgradeKey);
         SetUpgrade(a_definition.ZombieDamageUpgradeKey);
         string[] l_specialKeys = { a_definition.Sp1_Key, a_definition.Sp2_Key, a_definition.Sp3_Key };
@@ -34,14 +31,6 @@ public class OpponentZombieConfig : AbstractZombieConfig
         SetEquippedWeaponFromKey(a_definition.WeaponKey);
         if (m_weapon != null && a_definition.WeaponUpgradeKey != m_none)
             m_weapon.SetUpgradeFromKey(a_definition.WeaponUpgradeKey);
-    }
-    #endregion
-
-    #region Properties
-    /// <summary>The opponent data this config was built from (AI, boosts, multipliers).</summary>
-    public OppZombieConfigDefinition Definition
-    {
-        get { return m_definition; }
     }
     #endregion
 

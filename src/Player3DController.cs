@@ -75,14 +75,6 @@ public class Player3DController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The config of the model shown, or null.
-	/// </summary>
-	public AbstractZombieConfig ZombieConfig
-	{
-		get { return m_zombieConfig; }
-	}
-
-	/// <summary>
 	/// Loads the zombie's model (kept when it is the one already shown) and places it at the spot
 	/// of the given eUICharLocation value; a location without a spot leaves it where it is.
 	/// </summary>

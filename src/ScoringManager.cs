@@ -53,12 +53,6 @@ public class ScoringManager
 	{
 		get { return m_totalRewardWithFightEndChallengesOnly; }
 	}
-
-	/// <summary>Everything the fight earned, including challenges paid during it.</summary>
-	public Reward TotalRewardAllChallengesIncluded
-	{
-		get { return m_totalRewardAllChallengesIncluded; }
-	}
 	#endregion
 
 	#region Public methods

@@ -5,6 +5,5 @@ public enum eEntityType
 {
     TYPE_ZOMBIE,
     TYPE_WEAPON,
-    TYPE_ARMOR,
-    MAX
+    TYPE_ARMOR
 }

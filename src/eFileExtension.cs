@@ -4,6 +4,5 @@
 public enum eFileExtension
 {
 	txt,
-	csv,
-	xml
+	csv
 }

@@ -9,6 +9,5 @@ public enum ePassiveType
     BASIC_DAMAGE,
     SPECIAL_DAMAGE,
     HEALTH,
-    ADDITIONAL_DAMAGE,
-    MAX
+    ADDITIONAL_DAMAGE
 }

@@ -9,10 +9,12 @@ public class StartUpTests
     public void FirstLaunchLoadsTheDataAndAsksForTheTutorialFight()
     {
         GameBoot.NewDataFolder();
+        RGPlugins.PluginsManager.SentEvents.Clear();
         GameBoot.Launch(3);
         GameManager l_game = GameManager.Instance;
 
         Assert.True(l_game.CurrentGameConfig.IsGameFirstLaunch);
+        Assert.Equal(new[] { "Game_First_Launch=", "Game_Launch=" }, RGPlugins.PluginsManager.SentEvents);
         Assert.True(l_game.CurrentGameModeManager.ModeList.Count >= 2);
         // The tutorial is the first fight of the first league, played with the borrowed mauler_4.
         Assert.Same(l_game.CurrentGameModeManager.ModeList[0].AllFights[0], l_game.CurrentFightMode);
@@ -21,14 +23,19 @@ public class StartUpTests
     }
 
     [Fact]
-    public void LaterLaunchIsNotFirstAndAsksForTheTutorialUntilItIsPlayed()
+    public void LaterLaunchKeepsTheProfileAndAsksForTheTutorialUntilItIsPlayed()
     {
         GameBoot.NewDataFolder();
         GameBoot.Launch(3);
+        int l_gold = GameManager.Instance.PlayerProfile.Currency.GoldCoins + 7;
+        GameManager.Instance.PlayerProfile.Currency.AddCurrency(eCurrencyType.CURRENCY_GOLD_COINS, 7);
         GameBoot.Quit();
 
+        RGPlugins.PluginsManager.SentEvents.Clear();
         GameBoot.Launch(3);
         Assert.False(GameManager.Instance.CurrentGameConfig.IsGameFirstLaunch);
+        Assert.Equal(new[] { "Game_Launch=" }, RGPlugins.PluginsManager.SentEvents);
+        Assert.Equal(l_gold, GameManager.Instance.PlayerProfile.Currency.GoldCoins);
         Assert.Equal(new[] { "LoadingScene", "FightScene" }, EngineLoop.LoadedScenes);
 
         // Once the tutorials are over, the start asks for the menu.

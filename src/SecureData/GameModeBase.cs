@@ -32,10 +32,6 @@ namespace SecureData
 		protected FightModeBase m_currentFight;
 		#endregion
 
-		protected GameModeBase ()
-		{
-		}
-
 		#region Properties
 		/// <summary>Which mode this is.</summary>
 		public eGameMode ModeType {

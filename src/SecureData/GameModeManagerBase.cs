@@ -20,10 +20,6 @@ namespace SecureData
 		protected bool m_checkBossUnlock;
 		#endregion
 
-		protected GameModeManagerBase ()
-		{
-		}
-
 		#region Properties
 		/// <summary>The modes, in data order.</summary>
 		public List<GameModeBase> ModeList {

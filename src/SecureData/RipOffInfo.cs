@@ -13,20 +13,6 @@ namespace SecureData
         int m_fightsRippedOff;
         #endregion
 
-        #region Properties
-        /// <summary>Rip-offs done in all fights.</summary>
-        public int TotalRipOffs
-        {
-            get { return m_totalRipOffs; }
-        }
-
-        /// <summary>Fights with at least one rip-off.</summary>
-        public int FightsRippedOff
-        {
-            get { return m_fightsRippedOff; }
-        }
-        #endregion
-
         #region Public methods
         /// <summary>
         /// Reads the saved counts.

@@ -375,12 +375,6 @@ namespace SecureData
             get { return m_baseDamage + BoostOf(CurrentDamageUpgradeLevel); }
         }
 
-        /// <summary>Health after the next upgrade; the current health at the top.</summary>
-        public int NextHealthUpgradeValue
-        {
-            get { return NextHealthUpgrade == null ? Health : m_baseHealth + NextHealthUpgrade.Boost; }
-        }
-
         /// <summary>Damage after the next upgrade; the current damage at the top.</summary>
         public int NextDamageUpgradeValue
         {

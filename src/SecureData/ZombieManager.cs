@@ -109,20 +109,6 @@ namespace SecureData
         }
 
         /// <summary>
-        /// Every zombie of one class, in the order of the data.
-        /// </summary>
-        public List<Zombie> GetAllZombiesOfType(eZombieType a_type)
-        {
-            List<Zombie> l_zombies = new List<Zombie>();
-            foreach (KeyValuePair<string, Zombie> l_pair in m_zombieCollection)
-            {
-                if (l_pair.Value.Type == a_type)
-                    l_zombies.Add(l_pair.Value);
-            }
-            return l_zombies;
-        }
-
-        /// <summary>
         /// True when the player owns a zombie of this class.
         /// </summary>
         public bool IsZombieOwnedOfType(eZombieType a_type)

@@ -21,16 +21,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
             return a_value.m_value;
         }
 
-        public static ObscuredInt operator ++(ObscuredInt a_value)
-        {
-            return new ObscuredInt(a_value.m_value + 1);
-        }
-
-        public static ObscuredInt operator --(ObscuredInt a_value)
-        {
-            return new ObscuredInt(a_value.m_value - 1);
-        }
-
         public bool Equals(ObscuredInt a_other)
         {
             return m_value == a_other.m_value;

@@ -9,9 +9,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// <summary>How strictly saves are tied to the device.</summary>
         public enum DeviceLockLevel
         {
-            None = 0,
-            Soft = 1,
-            Strict = 2
+            None = 0
         }
 
         /// <summary>Saves are not tied to the device.</summary>
@@ -28,14 +26,10 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 
         public static void SetInt(string a_key, int a_value) { PlayerPrefs.SetInt(a_key, a_value); }
         public static int GetInt(string a_key, int a_default = 0) { return PlayerPrefs.GetInt(a_key, a_default); }
-        public static void SetFloat(string a_key, float a_value) { PlayerPrefs.SetFloat(a_key, a_value); }
-        public static float GetFloat(string a_key, float a_default = 0f) { return PlayerPrefs.GetFloat(a_key, a_default); }
         public static void SetString(string a_key, string a_value) { PlayerPrefs.SetString(a_key, a_value); }
         public static string GetString(string a_key, string a_default = "") { return PlayerPrefs.GetString(a_key, a_default); }
         public static void SetBool(string a_key, bool a_value) { PlayerPrefs.SetInt(a_key, a_value ? 1 : 0); }
         public static bool GetBool(string a_key, bool a_default = false) { return PlayerPrefs.GetInt(a_key, a_default ? 1 : 0) == 1; }
-        public static bool HasKey(string a_key) { return PlayerPrefs.HasKey(a_key); }
-        public static void DeleteKey(string a_key) { PlayerPrefs.DeleteKey(a_key); }
         public static void Save() { PlayerPrefs.Save(); }
     }
 }

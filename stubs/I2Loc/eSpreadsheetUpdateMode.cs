@@ -4,9 +4,7 @@ namespace I2.Loc
     /// <summary>How an import treats the terms a source already holds.</summary>
     public enum eSpreadsheetUpdateMode
     {
-        None = 0,
         Replace = 1,
-        Merge = 2,
         AddNewTerms = 3
     }
 }

@@ -4,7 +4,5 @@ namespace DarkTonic.MasterAudio
     /// <summary>The outcome of a PlaySound call.</summary>
     public class PlaySoundResult
     {
-        /// <summary>Whether a sound started; no audio device here, so never.</summary>
-        public bool SoundPlayed;
     }
 }

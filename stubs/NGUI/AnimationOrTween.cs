@@ -5,16 +5,12 @@ namespace AnimationOrTween
     public enum Trigger
     {
         OnClick,
-        OnHover,
-        OnPress,
-        OnDoubleClick,
     }
 
     /// <summary>The way a tween plays.</summary>
     public enum Direction
     {
         Reverse = -1,
-        Toggle = 0,
         Forward = 1,
     }
 

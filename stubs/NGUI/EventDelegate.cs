@@ -22,8 +22,6 @@ public class EventDelegate
     /// <summary>Removed from its list once it has run.</summary>
     public bool oneShot = false;
 
-    public EventDelegate() { }
-
     /// <summary>Calls a_call (by its target and method name when the target is a behaviour, as NGUI keeps it).</summary>
     public EventDelegate(Callback a_call)
     {
@@ -40,18 +38,6 @@ public class EventDelegate
     {
         m_target = a_target;
         m_methodName = a_methodName;
-    }
-
-    /// <summary>The behaviour the method is called on (null for a plain delegate).</summary>
-    public MonoBehaviour target
-    {
-        get { return m_target; }
-    }
-
-    /// <summary>The name of the method called on the target.</summary>
-    public string methodName
-    {
-        get { return m_methodName; }
     }
 
     /// <summary>True when there is something to call.</summary>

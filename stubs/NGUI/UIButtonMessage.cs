@@ -8,11 +8,6 @@ public class UIButtonMessage : MonoBehaviour
     public enum Trigger
     {
         OnClick,
-        OnMouseOver,
-        OnMouseOut,
-        OnPress,
-        OnRelease,
-        OnDoubleClick,
     }
 
     /// <summary>The object the message goes to (this object when left empty).</summary>

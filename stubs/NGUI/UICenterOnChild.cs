@@ -21,12 +21,6 @@ public class UICenterOnChild : MonoBehaviour
     UIScrollView mScrollView;
     GameObject mCenteredObject;
 
-    /// <summary>The child last chosen.</summary>
-    public GameObject centeredObject
-    {
-        get { return mCenteredObject; }
-    }
-
     void Start()
     {
         Recenter();

@@ -36,21 +36,6 @@ public class UIGrid : UIWidgetContainer
     /// <summary>Called after each layout.</summary>
     public OnReposition onReposition;
 
-    bool mReposition = false;
-
-    /// <summary>Lays the children out on the next Update.</summary>
-    public bool repositionNow
-    {
-        set
-        {
-            if (value)
-            {
-                mReposition = true;
-                enabled = true;
-            }
-        }
-    }
-
     protected virtual void Start()
     {
         Reposition();
@@ -59,7 +44,6 @@ public class UIGrid : UIWidgetContainer
 
     protected virtual void Update()
     {
-        if (mReposition) Reposition();
         enabled = false;
     }
 
@@ -89,7 +73,6 @@ public class UIGrid : UIWidgetContainer
     /// <summary>Lays the children out now, then calls onReposition.</summary>
     public virtual void Reposition()
     {
-        mReposition = false;
         BetterList<Transform> l_list = GetChildList();
         int l_x = 0;
         int l_y = 0;

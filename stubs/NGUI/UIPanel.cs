@@ -26,13 +26,6 @@ public class UIPanel : UIRect
         set { mClipOffset = value; }
     }
 
-    /// <summary>The clip region before its offset: centre x, y and size z (width), w (height).</summary>
-    public Vector4 baseClipRegion
-    {
-        get { return mClipRange; }
-        set { mClipRange = value; }
-    }
-
     /// <summary>The clip region's corners in world space: bottom-left, top-left, top-right, bottom-right.</summary>
     public Vector3[] worldCorners
     {

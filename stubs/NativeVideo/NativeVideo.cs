@@ -5,8 +5,6 @@ public class NativeVideo : MonoBehaviour
 {
     private static NativeVideo m_instance;
 
-    private string m_lastVideo;
-
     /// <summary>The player, made on first use and kept across scene loads.</summary>
     public static NativeVideo Instance
     {
@@ -22,16 +20,9 @@ public class NativeVideo : MonoBehaviour
         }
     }
 
-    /// <summary>Name of the last video asked for, or null.</summary>
-    public string LastVideo
-    {
-        get { return m_lastVideo; }
-    }
-
     /// <summary>Prints the video's name; it ends at once.</summary>
     public void PlayVideo(string a_videoName)
     {
-        m_lastVideo = a_videoName;
         Debug.Log("Video: " + a_videoName);
     }
 

@@ -26,15 +26,8 @@ namespace RG.POPUP
         };
 
         private static Dictionary<string, Type> m_popupTypes = new Dictionary<string, Type>();
-        private static PopUpManager m_instance;
 
         private List<PopUp> m_openPopups = new List<PopUp>();
-
-        /// <summary>The last PopUpManager woken, or null.</summary>
-        public static PopUpManager Instance
-        {
-            get { return m_instance; }
-        }
 
         /// <summary>The popup on top, or null when none is open.</summary>
         public PopUp CurrentPopup
@@ -51,19 +44,6 @@ namespace RG.POPUP
         public bool IsPopUpActive
         {
             get { return CurrentPopup != null; }
-        }
-
-        void Awake()
-        {
-            m_instance = this;
-        }
-
-        void OnDestroy()
-        {
-            if (m_instance == this)
-            {
-                m_instance = null;
-            }
         }
 
         /// <summary>

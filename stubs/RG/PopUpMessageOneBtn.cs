@@ -17,17 +17,5 @@ namespace RG.POPUP
         {
             set { m_message = value; }
         }
-
-        /// <summary>The title shown.</summary>
-        public string Title
-        {
-            get { return m_title; }
-        }
-
-        /// <summary>The message shown.</summary>
-        public string Message
-        {
-            get { return m_message; }
-        }
     }
 }

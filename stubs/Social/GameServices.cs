@@ -7,8 +7,6 @@ namespace RGPlugins
     {
         private static GameServices m_instance;
 
-        private bool m_isInitialised;
-
         /// <summary>The wrapper, made on first use.</summary>
         public static GameServices Instance
         {
@@ -22,22 +20,15 @@ namespace RGPlugins
             }
         }
 
-        /// <summary>Whether Initialised has been called.</summary>
-        public bool IsInitialised
-        {
-            get { return m_isInitialised; }
-        }
-
         /// <summary>Whether a Google account is signed in; never here.</summary>
         public bool IsUserAuthenticated
         {
             get { return false; }
         }
 
-        /// <summary>Records that the services were started.</summary>
+        /// <summary>Prints that the services were started.</summary>
         public void Initialised()
         {
-            m_isInitialised = true;
             Debug.Log("Google Play: services started, not signed in");
         }
 

@@ -1,7 +1,5 @@
 // Stand-in for Unibill's PurchaseType (kind of product).
 public enum PurchaseType
 {
-    Consumable = 0,
-    NonConsumable = 1,
-    Subscription = 2
+    Consumable = 0
 }

@@ -24,12 +24,6 @@ public static class Unibiller
         get { return m_initialised; }
     }
 
-    /// <summary>The store's products; no product list reaches the stand-in, so none.</summary>
-    public static PurchasableItem[] AllPurchasableItems
-    {
-        get { return new PurchasableItem[0]; }
-    }
-
     /// <summary>Connects to the store: here it is ready at once, with no products.</summary>
     public static void Initialise()
     {

@@ -1,34 +1,19 @@
-// Stands in for the Unity engine: Application (scene loads, data path, quit) and RuntimePlatform.
+// Stands in for the Unity engine: Application (scene loads, data path, quit) and NetworkReachability.
 using System;
 using System.IO;
 
 namespace UnityEngine
 {
-    /// <summary>Platforms the engine runs on.</summary>
-    public enum RuntimePlatform
-    {
-        OSXEditor = 0,
-        OSXPlayer = 1,
-        WindowsPlayer = 2,
-        WindowsEditor = 7,
-        IPhonePlayer = 8,
-        Android = 11,
-        LinuxPlayer = 13
-    }
-
     /// <summary>Kinds of network connection.</summary>
     public enum NetworkReachability
     {
         NotReachable = 0,
-        ReachableViaCarrierDataNetwork = 1,
         ReachableViaLocalAreaNetwork = 2
     }
 
     /// <summary>The running player: scene loads, saved-data folder, quit.</summary>
     public static class Application
     {
-        internal static string m_loadedLevelName = "";
-
         /// <summary>Folder for saved data: $GAME_DATA_PATH when set, else LocalApplicationData/GameData; created if missing.</summary>
         public static string persistentDataPath
         {
@@ -42,24 +27,6 @@ namespace UnityEngine
                 Directory.CreateDirectory(l_path);
                 return l_path;
             }
-        }
-
-        /// <summary>Name of the last scene loaded.</summary>
-        public static string loadedLevelName
-        {
-            get { return m_loadedLevelName; }
-        }
-
-        /// <summary>The platform the player runs on.</summary>
-        public static RuntimePlatform platform
-        {
-            get { return RuntimePlatform.Android; }
-        }
-
-        /// <summary>False: this is a player, not the editor.</summary>
-        public static bool isEditor
-        {
-            get { return false; }
         }
 
         /// <summary>The application's version.</summary>
@@ -94,26 +61,14 @@ namespace UnityEngine
         /// <summary>Loads the scene at the end of the frame; every object not kept by DontDestroyOnLoad is destroyed.</summary>
         public static void LoadLevel(string a_name) { EngineLoop.QueueLoad(a_name, false, false); }
 
-        /// <summary>Loads the scene of that build index at the end of the frame.</summary>
-        public static void LoadLevel(int a_index) { LoadLevel(a_index.ToString()); }
-
         /// <summary>Loads the scene next frame; every object not kept by DontDestroyOnLoad is destroyed.</summary>
         public static AsyncOperation LoadLevelAsync(string a_name) { return EngineLoop.QueueLoad(a_name, false, true); }
-
-        /// <summary>Loads the scene of that build index next frame.</summary>
-        public static AsyncOperation LoadLevelAsync(int a_index) { return LoadLevelAsync(a_index.ToString()); }
 
         /// <summary>Adds the scene at the end of the frame, keeping every object.</summary>
         public static void LoadLevelAdditive(string a_name) { EngineLoop.QueueLoad(a_name, true, false); }
 
-        /// <summary>Adds the scene of that build index at the end of the frame.</summary>
-        public static void LoadLevelAdditive(int a_index) { LoadLevelAdditive(a_index.ToString()); }
-
         /// <summary>Adds the scene next frame, keeping every object.</summary>
         public static AsyncOperation LoadLevelAdditiveAsync(string a_name) { return EngineLoop.QueueLoad(a_name, true, true); }
-
-        /// <summary>Adds the scene of that build index next frame.</summary>
-        public static AsyncOperation LoadLevelAdditiveAsync(int a_index) { return LoadLevelAdditiveAsync(a_index.ToString()); }
 
         #endregion
     }

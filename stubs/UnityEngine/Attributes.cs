@@ -40,7 +40,6 @@ namespace UnityEngine
     {
         public Type m_Type0;
         public Type m_Type1;
-        public Type m_Type2;
 
         public RequireComponent(Type a_requiredComponent)
         {
@@ -51,13 +50,6 @@ namespace UnityEngine
         {
             m_Type0 = a_requiredComponent;
             m_Type1 = a_requiredComponent2;
-        }
-
-        public RequireComponent(Type a_requiredComponent, Type a_requiredComponent2, Type a_requiredComponent3)
-        {
-            m_Type0 = a_requiredComponent;
-            m_Type1 = a_requiredComponent2;
-            m_Type2 = a_requiredComponent3;
         }
     }
 

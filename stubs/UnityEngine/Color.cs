@@ -24,13 +24,11 @@ namespace UnityEngine
         }
 
         public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
-        public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
         public static Color red { get { return new Color(1f, 0f, 0f, 1f); } }
         public static Color green { get { return new Color(0f, 1f, 0f, 1f); } }
         public static Color blue { get { return new Color(0f, 0f, 1f, 1f); } }
         public static Color yellow { get { return new Color(1f, 0.921568632f, 0.0156862754f, 1f); } }
         public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
-        public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
 
         /// <summary>Colour between a_a and a_b (a_t clamped to 0..1).</summary>
         public static Color Lerp(Color a_a, Color a_b, float a_t)
@@ -39,10 +37,6 @@ namespace UnityEngine
             return new Color(a_a.r + (a_b.r - a_a.r) * a_t, a_a.g + (a_b.g - a_a.g) * a_t, a_a.b + (a_b.b - a_a.b) * a_t, a_a.a + (a_b.a - a_a.a) * a_t);
         }
 
-        public static Color operator +(Color a_x, Color a_y) { return new Color(a_x.r + a_y.r, a_x.g + a_y.g, a_x.b + a_y.b, a_x.a + a_y.a); }
-        public static Color operator -(Color a_x, Color a_y) { return new Color(a_x.r - a_y.r, a_x.g - a_y.g, a_x.b - a_y.b, a_x.a - a_y.a); }
-        public static Color operator *(Color a_x, Color a_y) { return new Color(a_x.r * a_y.r, a_x.g * a_y.g, a_x.b * a_y.b, a_x.a * a_y.a); }
-        public static Color operator *(Color a_x, float a_d) { return new Color(a_x.r * a_d, a_x.g * a_d, a_x.b * a_d, a_x.a * a_d); }
         public static bool operator ==(Color a_x, Color a_y) { return (Vector4)a_x == (Vector4)a_y; }
         public static bool operator !=(Color a_x, Color a_y) { return !(a_x == a_y); }
         public static implicit operator Vector4(Color a_c) { return new Vector4(a_c.r, a_c.g, a_c.b, a_c.a); }

@@ -1,5 +1,4 @@
 // Stands in for the Unity engine: Component and Behaviour.
-using System;
 
 namespace UnityEngine
 {
@@ -23,19 +22,6 @@ namespace UnityEngine
             get { return m_gameObject.m_transform; }
         }
 
-        /// <summary>The tag of this component's object.</summary>
-        public string tag
-        {
-            get { return m_gameObject.tag; }
-            set { m_gameObject.tag = value; }
-        }
-
-        /// <summary>True when the object's tag is a_tag.</summary>
-        public bool CompareTag(string a_tag)
-        {
-            return m_gameObject.CompareTag(a_tag);
-        }
-
         /// <summary>The Camera on this object (Unity 4 shortcut).</summary>
         public Camera camera
         {
@@ -48,56 +34,14 @@ namespace UnityEngine
             get { return m_gameObject.GetComponent<Collider>(); }
         }
 
-        /// <summary>The Renderer on this object (Unity 4 shortcut).</summary>
-        public Renderer renderer
-        {
-            get { return m_gameObject.GetComponent<Renderer>(); }
-        }
-
         /// <summary>First component of the type on this object, or null.</summary>
         public T GetComponent<T>() { return m_gameObject.GetComponent<T>(); }
-
-        /// <summary>First component of the type on this object, or null.</summary>
-        public Component GetComponent(Type a_type) { return m_gameObject.GetComponent(a_type); }
-
-        /// <summary>Every component of the type on this object.</summary>
-        public T[] GetComponents<T>() { return m_gameObject.GetComponents<T>(); }
 
         /// <summary>First component of the type on this object or its active children.</summary>
         public T GetComponentInChildren<T>() { return m_gameObject.GetComponentInChildren<T>(); }
 
-        /// <summary>First component of the type on this object or its active children.</summary>
-        public Component GetComponentInChildren(Type a_type) { return m_gameObject.GetComponentInChildren(a_type); }
-
         /// <summary>Every component of the type on this object and its active children.</summary>
         public T[] GetComponentsInChildren<T>() { return m_gameObject.GetComponentsInChildren<T>(); }
-
-        /// <summary>Every component of the type on this object and its children.</summary>
-        public T[] GetComponentsInChildren<T>(bool a_includeInactive) { return m_gameObject.GetComponentsInChildren<T>(a_includeInactive); }
-
-        /// <summary>First component of the type on this object or its parents.</summary>
-        public T GetComponentInParent<T>() { return m_gameObject.GetComponentInParent<T>(); }
-
-        /// <summary>Every component of the type on this object and its parents.</summary>
-        public T[] GetComponentsInParent<T>() { return m_gameObject.GetComponentsInParent<T>(); }
-
-        /// <summary>Calls the named method on every behaviour of this object.</summary>
-        public void SendMessage(string a_methodName) { m_gameObject.SendMessage(a_methodName); }
-
-        /// <summary>Calls the named method with a_value on every behaviour of this object.</summary>
-        public void SendMessage(string a_methodName, object a_value) { m_gameObject.SendMessage(a_methodName, a_value); }
-
-        /// <summary>Calls the named method with a_value on every behaviour of this object.</summary>
-        public void SendMessage(string a_methodName, object a_value, SendMessageOptions a_options) { m_gameObject.SendMessage(a_methodName, a_value, a_options); }
-
-        /// <summary>Calls the named method on every behaviour of this object and its active children.</summary>
-        public void BroadcastMessage(string a_methodName) { m_gameObject.BroadcastMessage(a_methodName); }
-
-        /// <summary>Calls the named method with a_value on every behaviour of this object and its active children.</summary>
-        public void BroadcastMessage(string a_methodName, object a_value) { m_gameObject.BroadcastMessage(a_methodName, a_value); }
-
-        /// <summary>Calls the named method with a_value on every behaviour of this object and its active children.</summary>
-        public void BroadcastMessage(string a_methodName, object a_value, SendMessageOptions a_options) { m_gameObject.BroadcastMessage(a_methodName, a_value, a_options); }
     }
 
     /// <summary>A component that can be enabled or disabled.</summary>

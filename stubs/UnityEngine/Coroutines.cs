@@ -35,7 +35,6 @@ namespace UnityEngine
     {
         internal MonoBehaviour m_owner;
         internal IEnumerator m_routine;
-        internal string m_methodName;
         internal bool m_done;
         internal object m_waitFor;
         internal int m_readyFrame;
@@ -51,7 +50,6 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         internal bool m_done;
-        internal float m_progress;
 
         /// <summary>True once the operation has completed.</summary>
         public bool isDone
@@ -59,16 +57,7 @@ namespace UnityEngine
             get { return m_done; }
         }
 
-        /// <summary>Progress from 0 to 1 (a scene held back by allowSceneActivation stops at 0.9).</summary>
-        public float progress
-        {
-            get { return m_progress; }
-        }
-
-        /// <summary>Loading priority (kept only).</summary>
-        public int priority { get; set; }
-
-        /// <summary>When false, a scene load waits at 0.9 until it is set true.</summary>
+        /// <summary>When false, a scene load waits until it is set true.</summary>
         public bool allowSceneActivation { get; set; } = true;
     }
 }

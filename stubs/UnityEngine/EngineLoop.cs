@@ -10,20 +10,18 @@ namespace UnityEngine
     /// <summary>The player loop: steps frames and delivers the Unity messages to the behaviours.</summary>
     public static class EngineLoop
     {
-        /// <summary>A pending Invoke/InvokeRepeating (a_repeat below 0: once).</summary>
+        /// <summary>A pending Invoke.</summary>
         internal sealed class InvokeCall
         {
             internal MonoBehaviour m_owner;
             internal string m_method;
             internal float m_time;
-            internal float m_repeat;
 
-            internal InvokeCall(MonoBehaviour a_owner, string a_method, float a_time, float a_repeat)
+            internal InvokeCall(MonoBehaviour a_owner, string a_method, float a_time)
             {
                 m_owner = a_owner;
                 m_method = a_method;
                 m_time = a_time;
-                m_repeat = a_repeat;
             }
         }
 
@@ -139,8 +137,7 @@ namespace UnityEngine
             foreach (InvokeCall l_call in m_invokes.ToArray())
             {
                 if (Time.time < l_call.m_time || !m_invokes.Contains(l_call)) continue;
-                if (l_call.m_repeat < 0f) m_invokes.Remove(l_call);
-                else l_call.m_time += l_call.m_repeat;
+                m_invokes.Remove(l_call);
                 if (l_call.m_owner.m_destroyed) { m_invokes.Remove(l_call); continue; }
                 if (!CallMessage(l_call.m_owner, l_call.m_method, null, false))
                 {
@@ -226,7 +223,6 @@ namespace UnityEngine
             m_frameCount = 0;
             m_quitRequested = false;
             m_stepping = false;
-            Application.m_loadedLevelName = "";
             Time.Reset();
             Input.Reset();
             PlayerPrefs.Forget();
@@ -388,12 +384,11 @@ namespace UnityEngine
 
         #region Coroutines
 
-        internal static Coroutine StartRoutine(MonoBehaviour a_owner, IEnumerator a_routine, string a_methodName)
+        internal static Coroutine StartRoutine(MonoBehaviour a_owner, IEnumerator a_routine)
         {
             Coroutine l_co = new Coroutine();
             l_co.m_owner = a_owner;
             l_co.m_routine = a_routine;
-            l_co.m_methodName = a_methodName;
             m_coroutines.Add(l_co);
             Advance(l_co);
             return l_co;
@@ -447,7 +442,7 @@ namespace UnityEngine
             }
             else if (l_yield is IEnumerator)
             {
-                Coroutine l_child = StartRoutine(a_co.m_owner, (IEnumerator)l_yield, null);
+                Coroutine l_child = StartRoutine(a_co.m_owner, (IEnumerator)l_yield);
                 a_co.m_waitFor = l_child;
                 if (!l_child.m_done) l_child.m_waiters.Add(a_co);
             }
@@ -498,14 +493,9 @@ namespace UnityEngine
             foreach (SceneLoad l_load in m_pendingLoads.ToArray())
             {
                 if (l_load.m_operation == null || l_load.m_frame >= m_frameCount) continue;
-                if (!l_load.m_operation.allowSceneActivation)
-                {
-                    l_load.m_operation.m_progress = 0.9f;
-                    continue;
-                }
+                if (!l_load.m_operation.allowSceneActivation) continue;
                 m_pendingLoads.Remove(l_load);
                 LoadScene(l_load);
-                l_load.m_operation.m_progress = 1f;
                 l_load.m_operation.m_done = true;
             }
         }
@@ -524,7 +514,6 @@ namespace UnityEngine
         private static void LoadScene(SceneLoad a_load)
         {
             m_loadedScenes.Add(a_load.m_name);
-            Application.m_loadedLevelName = a_load.m_name;
             if (!a_load.m_additive)
             {
                 foreach (GameObject l_go in m_objects.ToArray())

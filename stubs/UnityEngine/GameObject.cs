@@ -30,12 +30,6 @@ namespace UnityEngine
         {
         }
 
-        /// <summary>Creates an active object in the scene with the given components added.</summary>
-        public GameObject(string a_name, params Type[] a_components) : this(a_name, true)
-        {
-            foreach (Type l_type in a_components) AddComponent(l_type);
-        }
-
         /// <summary>Creates an object; a_inScene false makes an asset (not found, not updated).</summary>
         internal GameObject(string a_name, bool a_inScene)
         {
@@ -52,12 +46,6 @@ namespace UnityEngine
 
         /// <summary>The object's layer.</summary>
         public int layer { get; set; }
-
-        /// <summary>True when the object's tag is a_tag.</summary>
-        public bool CompareTag(string a_tag)
-        {
-            return tag == a_tag;
-        }
 
         /// <summary>The object's transform.</summary>
         public Transform transform
@@ -117,7 +105,7 @@ namespace UnityEngine
         {
             foreach (RequireComponent l_require in a_type.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                foreach (Type l_needed in new Type[] { l_require.m_Type0, l_require.m_Type1, l_require.m_Type2 })
+                foreach (Type l_needed in new Type[] { l_require.m_Type0, l_require.m_Type1 })
                 {
                     if (l_needed != null && GetComponent(l_needed) == null) AddComponent(l_needed);
                 }
@@ -170,14 +158,6 @@ namespace UnityEngine
             return l_found.Count > 0 ? l_found[0] : default(T);
         }
 
-        /// <summary>First component of the type on this object or its active children, depth first.</summary>
-        public Component GetComponentInChildren(Type a_type)
-        {
-            List<Component> l_found = new List<Component>();
-            Collect(this, true, false, l_found);
-            return l_found.Find(a_c => a_type.IsInstanceOfType(a_c));
-        }
-
         /// <summary>Every component of the type on this object and its active children.</summary>
         public T[] GetComponentsInChildren<T>()
         {
@@ -204,14 +184,6 @@ namespace UnityEngine
             return default(T);
         }
 
-        /// <summary>Every component of the type on this object and its parents.</summary>
-        public T[] GetComponentsInParent<T>()
-        {
-            List<T> l_found = new List<T>();
-            for (Transform l_t = m_transform; !(l_t is null); l_t = l_t.m_parent) Collect(l_t.m_gameObject, false, false, l_found);
-            return l_found.ToArray();
-        }
-
         private static void Collect<T>(GameObject a_go, bool a_children, bool a_includeInactive, List<T> a_found)
         {
             if (!a_includeInactive && !a_go.activeInHierarchy) return;
@@ -231,18 +203,6 @@ namespace UnityEngine
         #region Messages
 
         /// <summary>Calls the named method on every behaviour of this object.</summary>
-        public void SendMessage(string a_methodName)
-        {
-            SendMessage(a_methodName, null, SendMessageOptions.RequireReceiver);
-        }
-
-        /// <summary>Calls the named method with a_value on every behaviour of this object.</summary>
-        public void SendMessage(string a_methodName, object a_value)
-        {
-            SendMessage(a_methodName, a_value, SendMessageOptions.RequireReceiver);
-        }
-
-        /// <summary>Calls the named method on every behaviour of this object.</summary>
         public void SendMessage(string a_methodName, SendMessageOptions a_options)
         {
             SendMessage(a_methodName, null, a_options);
@@ -256,39 +216,6 @@ namespace UnityEngine
             {
                 Debug.LogError("SendMessage " + a_methodName + " has no receiver!");
             }
-        }
-
-        /// <summary>Calls the named method on every behaviour of this object and its active children.</summary>
-        public void BroadcastMessage(string a_methodName)
-        {
-            BroadcastMessage(a_methodName, null, SendMessageOptions.RequireReceiver);
-        }
-
-        /// <summary>Calls the named method with a_value on every behaviour of this object and its active children.</summary>
-        public void BroadcastMessage(string a_methodName, object a_value)
-        {
-            BroadcastMessage(a_methodName, a_value, SendMessageOptions.RequireReceiver);
-        }
-
-        /// <summary>Calls the named method with a_value on every behaviour of this object and its active children.</summary>
-        public void BroadcastMessage(string a_methodName, object a_value, SendMessageOptions a_options)
-        {
-            bool l_received = Broadcast(this, a_methodName, a_value);
-            if (!l_received && a_options == SendMessageOptions.RequireReceiver)
-            {
-                Debug.LogError("BroadcastMessage " + a_methodName + " has no receiver!");
-            }
-        }
-
-        private static bool Broadcast(GameObject a_go, string a_methodName, object a_value)
-        {
-            if (!a_go.activeInHierarchy) return false;
-            bool l_received = Send(a_go, a_methodName, a_value);
-            foreach (Transform l_child in a_go.m_transform.m_children.ToArray())
-            {
-                l_received |= Broadcast(l_child.m_gameObject, a_methodName, a_value);
-            }
-            return l_received;
         }
 
         private static bool Send(GameObject a_go, string a_methodName, object a_value)

@@ -22,37 +22,7 @@ namespace UnityEngine
         /// <summary>Calls the named method after a_time seconds (game time).</summary>
         public void Invoke(string a_methodName, float a_time)
         {
-            EngineLoop.m_invokes.Add(new EngineLoop.InvokeCall(this, a_methodName, Time.time + a_time, -1f));
-        }
-
-        /// <summary>Calls the named method after a_time seconds, then every a_repeatRate seconds.</summary>
-        public void InvokeRepeating(string a_methodName, float a_time, float a_repeatRate)
-        {
-            EngineLoop.m_invokes.Add(new EngineLoop.InvokeCall(this, a_methodName, Time.time + a_time, Mathf.Max(0f, a_repeatRate)));
-        }
-
-        /// <summary>Cancels every Invoke of this behaviour.</summary>
-        public void CancelInvoke()
-        {
-            EngineLoop.m_invokes.RemoveAll(a_call => ReferenceEquals(a_call.m_owner, this));
-        }
-
-        /// <summary>Cancels the Invokes of the named method on this behaviour.</summary>
-        public void CancelInvoke(string a_methodName)
-        {
-            EngineLoop.m_invokes.RemoveAll(a_call => ReferenceEquals(a_call.m_owner, this) && a_call.m_method == a_methodName);
-        }
-
-        /// <summary>True when any Invoke of this behaviour is pending.</summary>
-        public bool IsInvoking()
-        {
-            return EngineLoop.m_invokes.Exists(a_call => ReferenceEquals(a_call.m_owner, this));
-        }
-
-        /// <summary>True when an Invoke of the named method is pending.</summary>
-        public bool IsInvoking(string a_methodName)
-        {
-            return EngineLoop.m_invokes.Exists(a_call => ReferenceEquals(a_call.m_owner, this) && a_call.m_method == a_methodName);
+            EngineLoop.m_invokes.Add(new EngineLoop.InvokeCall(this, a_methodName, Time.time + a_time));
         }
 
         #endregion
@@ -62,7 +32,7 @@ namespace UnityEngine
         /// <summary>Starts a coroutine: it runs at once up to its first yield.</summary>
         public Coroutine StartCoroutine(IEnumerator a_routine)
         {
-            return StartRoutine(a_routine, null);
+            return StartRoutine(a_routine);
         }
 
         /// <summary>Starts the coroutine method of that name.</summary>
@@ -81,10 +51,10 @@ namespace UnityEngine
                 return null;
             }
             object[] l_args = l_method.GetParameters().Length == 0 ? null : new object[] { a_value };
-            return StartRoutine((IEnumerator)l_method.Invoke(this, l_args), a_methodName);
+            return StartRoutine((IEnumerator)l_method.Invoke(this, l_args));
         }
 
-        private Coroutine StartRoutine(IEnumerator a_routine, string a_methodName)
+        private Coroutine StartRoutine(IEnumerator a_routine)
         {
             if (a_routine == null) return null;
             if (m_gameObject is null || !m_gameObject.activeInHierarchy || m_destroyed)
@@ -92,31 +62,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
                 return null;
             }
-            return EngineLoop.StartRoutine(this, a_routine, a_methodName);
-        }
-
-        /// <summary>Stops the coroutine running this enumerator.</summary>
-        public void StopCoroutine(IEnumerator a_routine)
-        {
-            EngineLoop.StopRoutines(a_co => ReferenceEquals(a_co.m_owner, this) && ReferenceEquals(a_co.m_routine, a_routine));
-        }
-
-        /// <summary>Stops the coroutines started by this method name.</summary>
-        public void StopCoroutine(string a_methodName)
-        {
-            EngineLoop.StopRoutines(a_co => ReferenceEquals(a_co.m_owner, this) && a_co.m_methodName == a_methodName);
-        }
-
-        /// <summary>Stops this coroutine.</summary>
-        public void StopCoroutine(Coroutine a_routine)
-        {
-            EngineLoop.StopRoutines(a_co => ReferenceEquals(a_co, a_routine));
-        }
-
-        /// <summary>Stops every coroutine of this behaviour.</summary>
-        public void StopAllCoroutines()
-        {
-            EngineLoop.StopRoutines(a_co => ReferenceEquals(a_co.m_owner, this));
+            return EngineLoop.StartRoutine(this, a_routine);
         }
 
         #endregion

@@ -10,15 +10,7 @@ namespace UnityEngine
     [Flags]
     public enum HideFlags
     {
-        None = 0,
-        HideInHierarchy = 1,
-        HideInInspector = 2,
-        DontSaveInEditor = 4,
-        NotEditable = 8,
-        DontSaveInBuild = 16,
-        DontUnloadUnusedAsset = 32,
-        DontSave = 52,
-        HideAndDontSave = 61
+        DontSave = 52
     }
 
     /// <summary>Base of everything the engine owns. A destroyed object compares equal to null.</summary>
@@ -135,12 +127,6 @@ namespace UnityEngine
             return l_all.Length > 0 ? l_all[0] : null;
         }
 
-        /// <summary>First active object of the type in the scene, or null.</summary>
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            return (T)FindObjectOfType(typeof(T));
-        }
-
         /// <summary>Every active object of the type in the scene.</summary>
         public static Object[] FindObjectsOfType(Type a_type)
         {
@@ -155,15 +141,6 @@ namespace UnityEngine
                 }
             }
             return l_found.ToArray();
-        }
-
-        /// <summary>Every active object of the type in the scene.</summary>
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            Object[] l_all = FindObjectsOfType(typeof(T));
-            T[] l_result = new T[l_all.Length];
-            for (int l_i = 0; l_i < l_all.Length; l_i++) l_result[l_i] = (T)l_all[l_i];
-            return l_result;
         }
 
         #endregion

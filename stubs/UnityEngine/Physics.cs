@@ -12,9 +12,6 @@ namespace UnityEngine
             get { return m_enabled; }
             set { m_enabled = value; }
         }
-
-        /// <summary>Whether the collider is a trigger.</summary>
-        public bool isTrigger { get; set; }
     }
 
     /// <summary>A box collision shape.</summary>
@@ -38,9 +35,6 @@ namespace UnityEngine
             m_origin = a_origin;
             m_direction = a_direction.normalized;
         }
-
-        public Vector3 origin { get { return m_origin; } set { m_origin = value; } }
-        public Vector3 direction { get { return m_direction; } set { m_direction = value.normalized; } }
     }
 
     /// <summary>What a ray hit.</summary>
@@ -48,12 +42,6 @@ namespace UnityEngine
     {
         /// <summary>The collider hit.</summary>
         public Collider collider { get; internal set; }
-
-        /// <summary>Where it was hit.</summary>
-        public Vector3 point { get; internal set; }
-
-        /// <summary>Distance from the ray's origin.</summary>
-        public float distance { get; internal set; }
     }
 
     /// <summary>Physics queries (no physics runs here).</summary>

@@ -13,7 +13,6 @@ namespace UnityEngine
         private sealed class Store
         {
             public Dictionary<string, int> ints { get; set; } = new Dictionary<string, int>();
-            public Dictionary<string, float> floats { get; set; } = new Dictionary<string, float>();
             public Dictionary<string, string> strings { get; set; } = new Dictionary<string, string>();
         }
 
@@ -39,37 +38,18 @@ namespace UnityEngine
             }
         }
 
-        public static int GetInt(string a_key) { return GetInt(a_key, 0); }
         public static int GetInt(string a_key, int a_defaultValue) { int l_v; return Values.ints.TryGetValue(a_key, out l_v) ? l_v : a_defaultValue; }
-        public static float GetFloat(string a_key) { return GetFloat(a_key, 0f); }
-        public static float GetFloat(string a_key, float a_defaultValue) { float l_v; return Values.floats.TryGetValue(a_key, out l_v) ? l_v : a_defaultValue; }
-        public static string GetString(string a_key) { return GetString(a_key, ""); }
         public static string GetString(string a_key, string a_defaultValue) { string l_v; return Values.strings.TryGetValue(a_key, out l_v) ? l_v : a_defaultValue; }
 
         public static void SetInt(string a_key, int a_value) { DeleteKey(a_key); Values.ints[a_key] = a_value; }
-        public static void SetFloat(string a_key, float a_value) { DeleteKey(a_key); Values.floats[a_key] = a_value; }
         public static void SetString(string a_key, string a_value) { DeleteKey(a_key); Values.strings[a_key] = a_value; }
-
-        /// <summary>True when the key holds a value.</summary>
-        public static bool HasKey(string a_key)
-        {
-            Store l_s = Values;
-            return l_s.ints.ContainsKey(a_key) || l_s.floats.ContainsKey(a_key) || l_s.strings.ContainsKey(a_key);
-        }
 
         /// <summary>Removes the key.</summary>
         public static void DeleteKey(string a_key)
         {
             Store l_s = Values;
             l_s.ints.Remove(a_key);
-            l_s.floats.Remove(a_key);
             l_s.strings.Remove(a_key);
-        }
-
-        /// <summary>Removes every key.</summary>
-        public static void DeleteAll()
-        {
-            m_store = new Store();
         }
 
         /// <summary>Writes the values to the file.</summary>

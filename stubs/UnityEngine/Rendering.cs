@@ -8,8 +8,6 @@ namespace UnityEngine
     public enum FullScreenMovieControlMode
     {
         Full = 0,
-        Minimal = 1,
-        CancelOnInput = 2,
         Hidden = 3
     }
 
@@ -63,9 +61,6 @@ namespace UnityEngine
         /// <summary>Turns a global shader keyword off.</summary>
         public static void DisableKeyword(string a_keyword) { m_keywords.Remove(a_keyword); }
 
-        /// <summary>Turns a global shader keyword on.</summary>
-        public static void EnableKeyword(string a_keyword) { m_keywords.Add(a_keyword); }
-
         /// <summary>Sets a global shader float (kept only).</summary>
         public static void SetGlobalFloat(string a_propertyName, float a_value) { m_globalFloats[a_propertyName] = a_value; }
     }
@@ -81,13 +76,6 @@ namespace UnityEngine
             shader = a_shader;
         }
 
-        public Material(Material a_source)
-        {
-            shader = a_source.shader;
-            m_values = new Dictionary<string, object>(a_source.m_values);
-            m_offsets = new Dictionary<string, Vector2>(a_source.m_offsets);
-        }
-
         /// <summary>The material's shader.</summary>
         public Shader shader { get; set; }
 
@@ -95,29 +83,12 @@ namespace UnityEngine
         public bool HasProperty(string a_name) { return true; }
 
         public void SetFloat(string a_name, float a_value) { m_values[a_name] = a_value; }
-        public float GetFloat(string a_name) { object l_v; return m_values.TryGetValue(a_name, out l_v) && l_v is float ? (float)l_v : 0f; }
         public void SetColor(string a_name, Color a_value) { m_values[a_name] = a_value; }
-        public Color GetColor(string a_name) { object l_v; return m_values.TryGetValue(a_name, out l_v) && l_v is Color ? (Color)l_v : Color.clear; }
         public void SetVector(string a_name, Vector4 a_value) { m_values[a_name] = a_value; }
-        public Vector4 GetVector(string a_name) { object l_v; return m_values.TryGetValue(a_name, out l_v) && l_v is Vector4 ? (Vector4)l_v : Vector4.zero; }
         public void SetTexture(string a_name, Texture a_value) { m_values[a_name] = a_value; }
         public Texture GetTexture(string a_name) { object l_v; m_values.TryGetValue(a_name, out l_v); return l_v as Texture; }
         public void SetTextureOffset(string a_name, Vector2 a_offset) { m_offsets[a_name] = a_offset; }
         public Vector2 GetTextureOffset(string a_name) { Vector2 l_v; return m_offsets.TryGetValue(a_name, out l_v) ? l_v : Vector2.zero; }
-
-        /// <summary>The "_Color" property.</summary>
-        public Color color
-        {
-            get { return GetColor("_Color"); }
-            set { SetColor("_Color", value); }
-        }
-
-        /// <summary>The "_MainTex" property.</summary>
-        public Texture mainTexture
-        {
-            get { return GetTexture("_MainTex"); }
-            set { SetTexture("_MainTex", value); }
-        }
     }
 
     /// <summary>Drawing (nothing is drawn).</summary>
@@ -179,9 +150,6 @@ namespace UnityEngine
         /// <summary>Half the view height in orthographic mode.</summary>
         public float orthographicSize { get; set; } = 5f;
 
-        /// <summary>Whether the camera is orthographic.</summary>
-        public bool orthographic { get; set; }
-
         /// <summary>A ray from the camera through the screen point.</summary>
         public Ray ScreenPointToRay(Vector3 a_position)
         {
@@ -197,7 +165,6 @@ namespace UnityEngine
 
         public void Play() { Play(true); }
         public void Play(bool a_withChildren) { isPlaying = true; }
-        public void Stop() { Stop(true); }
         public void Stop(bool a_withChildren) { isPlaying = false; }
     }
 }

@@ -14,11 +14,6 @@ namespace UnityEngine
     {
         private readonly byte[] m_bytes;
 
-        public TextAsset(string a_text)
-        {
-            m_bytes = Encoding.UTF8.GetBytes(a_text ?? "");
-        }
-
         internal TextAsset(byte[] a_bytes)
         {
             m_bytes = a_bytes;
@@ -28,12 +23,6 @@ namespace UnityEngine
         public string text
         {
             get { return new UTF8Encoding(false).GetString(m_bytes).TrimStart('\uFEFF'); }
-        }
-
-        /// <summary>The file's bytes.</summary>
-        public byte[] bytes
-        {
-            get { return m_bytes; }
         }
 
         public override string ToString()
@@ -52,12 +41,6 @@ namespace UnityEngine
         public static Object Load(string a_path)
         {
             return Load(a_path, typeof(Object));
-        }
-
-        /// <summary>The asset of the type at the path, or null.</summary>
-        public static T Load<T>(string a_path) where T : Object
-        {
-            return Load(a_path, typeof(T)) as T;
         }
 
         /// <summary>The asset of the type at the path, or null.</summary>
@@ -135,7 +118,6 @@ namespace UnityEngine
         {
             AsyncOperation l_op = new AsyncOperation();
             l_op.m_done = true;
-            l_op.m_progress = 1f;
             return l_op;
         }
 

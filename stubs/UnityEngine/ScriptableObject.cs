@@ -7,25 +7,10 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-    /// <summary>A data asset. Created with CreateInstance; Awake and OnEnable run on creation.</summary>
+    /// <summary>A data asset, read from its JSON file; Awake and OnEnable run on creation.</summary>
     public class ScriptableObject : Object
     {
         private static readonly Dictionary<string, Type> m_typesByName = new Dictionary<string, Type>();
-
-        /// <summary>A new instance of the type.</summary>
-        public static T CreateInstance<T>() where T : ScriptableObject
-        {
-            return (T)CreateInstance(typeof(T));
-        }
-
-        /// <summary>A new instance of the type.</summary>
-        public static ScriptableObject CreateInstance(Type a_type)
-        {
-            ScriptableObject l_so = (ScriptableObject)Activator.CreateInstance(a_type, true);
-            EngineLoop.CallMessage(l_so, "Awake", null, false);
-            EngineLoop.CallMessage(l_so, "OnEnable", null, false);
-            return l_so;
-        }
 
         #region JSON (Resources stand-in)
 
@@ -58,7 +43,7 @@ namespace UnityEngine
             return l_type != null && a_base.IsAssignableFrom(l_type) && !l_type.IsAbstract ? l_type : null;
         }
 
-        /// <summary>CreateInstance of the type with its public and [SerializeField] fields read from the JSON
+        /// <summary>An instance of the type with its public and [SerializeField] fields read from the JSON
         /// (field names as keys; lists, arrays, nested classes; enums by name; assets by Resources path).</summary>
         internal static ScriptableObject FromJson(Type a_type, string a_json)
         {

@@ -31,22 +31,10 @@ namespace UnityEngine
             get { return c_frameSeconds; }
         }
 
-        /// <summary>Seconds since the start, not scaled.</summary>
-        public static float unscaledTime
-        {
-            get { return m_unscaledTime; }
-        }
-
         /// <summary>Real seconds since the start (advances with the frames).</summary>
         public static float realtimeSinceStartup
         {
             get { return m_unscaledTime; }
-        }
-
-        /// <summary>Game time of the current fixed step.</summary>
-        public static float fixedTime
-        {
-            get { return m_fixedTime; }
         }
 
         /// <summary>Speed of game time (0 pauses it).</summary>
@@ -61,12 +49,6 @@ namespace UnityEngine
         {
             get { return m_fixedDeltaTime; }
             set { m_fixedDeltaTime = value; }
-        }
-
-        /// <summary>Frames stepped so far.</summary>
-        public static int frameCount
-        {
-            get { return EngineLoop.FrameCount; }
         }
 
         internal static void Advance()

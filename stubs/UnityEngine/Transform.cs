@@ -80,18 +80,6 @@ namespace UnityEngine
             get { return rotation * Vector3.forward; }
         }
 
-        /// <summary>The object's up (green) axis in world space.</summary>
-        public Vector3 up
-        {
-            get { return rotation * Vector3.up; }
-        }
-
-        /// <summary>The object's right (red) axis in world space.</summary>
-        public Vector3 right
-        {
-            get { return rotation * Vector3.right; }
-        }
-
         /// <summary>Local point to world space.</summary>
         public Vector3 TransformPoint(Vector3 a_point)
         {
@@ -136,12 +124,6 @@ namespace UnityEngine
             m_localRotation = m_localRotation * Quaternion.Euler(a_eulerAngles);
         }
 
-        /// <summary>Rotates the object by Euler angles about its own axes.</summary>
-        public void Rotate(float a_x, float a_y, float a_z)
-        {
-            Rotate(new Vector3(a_x, a_y, a_z));
-        }
-
         #endregion
 
         #region Hierarchy
@@ -163,12 +145,6 @@ namespace UnityEngine
         public int childCount
         {
             get { return m_children.Count; }
-        }
-
-        /// <summary>Sets the parent, keeping the world position.</summary>
-        public void SetParent(Transform a_parent)
-        {
-            SetParent(a_parent, true);
         }
 
         /// <summary>Sets the parent; a_worldPositionStays keeps the world position, rotation and scale.</summary>
@@ -224,30 +200,6 @@ namespace UnityEngine
         public Transform FindChild(string a_name)
         {
             return Find(a_name);
-        }
-
-        /// <summary>True when this transform is a_parent or below it.</summary>
-        public bool IsChildOf(Transform a_parent)
-        {
-            for (Transform l_t = this; !(l_t is null); l_t = l_t.m_parent)
-            {
-                if (ReferenceEquals(l_t, a_parent)) return true;
-            }
-            return false;
-        }
-
-        /// <summary>Index among the parent's children.</summary>
-        public int GetSiblingIndex()
-        {
-            return m_parent is null ? 0 : m_parent.m_children.IndexOf(this);
-        }
-
-        /// <summary>Moves this transform to a_index among the parent's children.</summary>
-        public void SetSiblingIndex(int a_index)
-        {
-            if (m_parent is null) return;
-            m_parent.m_children.Remove(this);
-            m_parent.m_children.Insert(Mathf.Clamp(a_index, 0, m_parent.m_children.Count), this);
         }
 
         /// <summary>Enumerates the children.</summary>

@@ -17,8 +17,6 @@ namespace UnityEngine
 
         public static Vector2 zero { get { return new Vector2(0f, 0f); } }
         public static Vector2 one { get { return new Vector2(1f, 1f); } }
-        public static Vector2 up { get { return new Vector2(0f, 1f); } }
-        public static Vector2 right { get { return new Vector2(1f, 0f); } }
 
         /// <summary>Sets both components.</summary>
         public void Set(float a_x, float a_y)
@@ -41,7 +39,6 @@ namespace UnityEngine
         }
 
         public static float Dot(Vector2 a_a, Vector2 a_b) { return a_a.x * a_b.x + a_a.y * a_b.y; }
-        public static float Distance(Vector2 a_a, Vector2 a_b) { return (a_a - a_b).magnitude; }
 
         /// <summary>Unsigned angle in degrees between the two vectors.</summary>
         public static float Angle(Vector2 a_from, Vector2 a_to)
@@ -49,22 +46,10 @@ namespace UnityEngine
             return (float)Math.Acos(Mathf.Clamp(Dot(a_from.normalized, a_to.normalized), -1f, 1f)) * Mathf.Rad2Deg;
         }
 
-        public static Vector2 Lerp(Vector2 a_a, Vector2 a_b, float a_t)
-        {
-            a_t = Mathf.Clamp01(a_t);
-            return new Vector2(a_a.x + (a_b.x - a_a.x) * a_t, a_a.y + (a_b.y - a_a.y) * a_t);
-        }
-
-        public static Vector2 operator +(Vector2 a_a, Vector2 a_b) { return new Vector2(a_a.x + a_b.x, a_a.y + a_b.y); }
         public static Vector2 operator -(Vector2 a_a, Vector2 a_b) { return new Vector2(a_a.x - a_b.x, a_a.y - a_b.y); }
-        public static Vector2 operator -(Vector2 a_a) { return new Vector2(-a_a.x, -a_a.y); }
-        public static Vector2 operator *(Vector2 a_a, float a_d) { return new Vector2(a_a.x * a_d, a_a.y * a_d); }
-        public static Vector2 operator *(float a_d, Vector2 a_a) { return new Vector2(a_a.x * a_d, a_a.y * a_d); }
         public static Vector2 operator /(Vector2 a_a, float a_d) { return new Vector2(a_a.x / a_d, a_a.y / a_d); }
         public static bool operator ==(Vector2 a_a, Vector2 a_b) { return (a_a - a_b).sqrMagnitude < 9.99999944E-11f; }
         public static bool operator !=(Vector2 a_a, Vector2 a_b) { return !(a_a == a_b); }
-        public static implicit operator Vector2(Vector3 a_v) { return new Vector2(a_v.x, a_v.y); }
-        public static implicit operator Vector3(Vector2 a_v) { return new Vector3(a_v.x, a_v.y, 0f); }
 
         public override bool Equals(object a_other) { return a_other is Vector2 && x.Equals(((Vector2)a_other).x) && y.Equals(((Vector2)a_other).y); }
         public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2); }
@@ -95,11 +80,8 @@ namespace UnityEngine
         public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
         public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
         public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
-        public static Vector3 down { get { return new Vector3(0f, -1f, 0f); } }
         public static Vector3 right { get { return new Vector3(1f, 0f, 0f); } }
-        public static Vector3 left { get { return new Vector3(-1f, 0f, 0f); } }
         public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
-        public static Vector3 back { get { return new Vector3(0f, 0f, -1f); } }
 
         public float sqrMagnitude { get { return x * x + y * y + z * z; } }
         public float magnitude { get { return (float)Math.Sqrt(sqrMagnitude); } }
@@ -113,8 +95,6 @@ namespace UnityEngine
                 return l_length > 1E-05f ? this / l_length : zero;
             }
         }
-
-        public static float Dot(Vector3 a_a, Vector3 a_b) { return a_a.x * a_b.x + a_a.y * a_b.y + a_a.z * a_b.z; }
 
         public static Vector3 Cross(Vector3 a_a, Vector3 a_b)
         {
@@ -130,18 +110,8 @@ namespace UnityEngine
             return new Vector3(a_a.x + (a_b.x - a_a.x) * a_t, a_a.y + (a_b.y - a_a.y) * a_t, a_a.z + (a_b.z - a_a.z) * a_t);
         }
 
-        /// <summary>Moves a_current towards a_target by at most a_maxDistanceDelta.</summary>
-        public static Vector3 MoveTowards(Vector3 a_current, Vector3 a_target, float a_maxDistanceDelta)
-        {
-            Vector3 l_delta = a_target - a_current;
-            float l_distance = l_delta.magnitude;
-            if (l_distance <= a_maxDistanceDelta || l_distance < float.Epsilon) return a_target;
-            return a_current + l_delta / l_distance * a_maxDistanceDelta;
-        }
-
         public static Vector3 operator +(Vector3 a_a, Vector3 a_b) { return new Vector3(a_a.x + a_b.x, a_a.y + a_b.y, a_a.z + a_b.z); }
         public static Vector3 operator -(Vector3 a_a, Vector3 a_b) { return new Vector3(a_a.x - a_b.x, a_a.y - a_b.y, a_a.z - a_b.z); }
-        public static Vector3 operator -(Vector3 a_a) { return new Vector3(-a_a.x, -a_a.y, -a_a.z); }
         public static Vector3 operator *(Vector3 a_a, float a_d) { return new Vector3(a_a.x * a_d, a_a.y * a_d, a_a.z * a_d); }
         public static Vector3 operator *(float a_d, Vector3 a_a) { return new Vector3(a_a.x * a_d, a_a.y * a_d, a_a.z * a_d); }
         public static Vector3 operator /(Vector3 a_a, float a_d) { return new Vector3(a_a.x / a_d, a_a.y / a_d, a_a.z / a_d); }
@@ -182,7 +152,6 @@ namespace UnityEngine
         public static bool operator ==(Vector4 a_a, Vector4 a_b) { return (a_a - a_b).sqrMagnitude < 9.99999944E-11f; }
         public static bool operator !=(Vector4 a_a, Vector4 a_b) { return !(a_a == a_b); }
         public static implicit operator Vector4(Vector2 a_v) { return new Vector4(a_v.x, a_v.y, 0f, 0f); }
-        public static implicit operator Vector4(Vector3 a_v) { return new Vector4(a_v.x, a_v.y, a_v.z, 0f); }
 
         public override bool Equals(object a_other) { return a_other is Vector4 && this == (Vector4)a_other; }
         public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1); }
