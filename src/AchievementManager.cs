@@ -47,14 +47,6 @@ public class AchievementManager
 		public eAchievementState m_state;
 	}
 
-	class AchievementReader : TextReaderBase
-	{
-		public AchievementReader()
-			: base("Achievements/", "AchievementData", eFileExtension.txt, eParserType.GAME_VAR_DATA, true)
-		{
-		}
-	}
-
 	List<Achievement> m_achievements = new List<Achievement>();
 	/// <summary>Completed since launch and not yet claimed.</summary>
 	List<Achievement> m_newlyCompleted = new List<Achievement>();
@@ -78,19 +70,18 @@ public class AchievementManager
 	{
 		m_achievements.Clear();
 		m_newlyCompleted.Clear();
-		foreach (string l_line in new AchievementReader().FileData.Split('\n'))
+		foreach (string[] l_parts in TextReaderBase.ReadRows("Achievements/AchievementData"))
 		{
-			string[] l_parts = l_line.Trim().Split(',');
-			if (l_parts.Length < 7 || l_parts[0].StartsWith("#"))
+			if (l_parts.Length < 7)
 				continue;
 
 			Achievement l_achievement = new Achievement();
-			l_achievement.m_id = l_parts[0].Trim();
-			l_achievement.m_type = Utility.ParseEnum<eAchievementType>(eAchievementType.MAX, l_parts[1].Trim());
-			l_achievement.m_param = l_parts[2].Trim();
-			l_achievement.m_target = Utility.ParseStrToInt(l_parts[3].Trim(), 1);
-			l_achievement.m_reward = new CurrencyHolder(Utility.ParseStrToInt(l_parts[4].Trim(), 0), Utility.ParseStrToInt(l_parts[5].Trim(), 0));
-			l_achievement.m_titleKey = l_parts[6].Trim();
+			l_achievement.m_id = l_parts[0];
+			l_achievement.m_type = Utility.ParseEnum<eAchievementType>(eAchievementType.MAX, l_parts[1]);
+			l_achievement.m_param = l_parts[2];
+			l_achievement.m_target = Utility.ParseStrToInt(l_parts[3], 1);
+			l_achievement.m_reward = new CurrencyHolder(Utility.ParseStrToInt(l_parts[4], 0), Utility.ParseStrToInt(l_parts[5], 0));
+			l_achievement.m_titleKey = l_parts[6];
 			l_achievement.m_progress = DataUtility.GetInt(l_achievement.m_id + m_progressKey, 0);
 			l_achievement.m_state = (eAchievementState)DataUtility.GetInt(l_achievement.m_id + m_stateKey, (int)eAchievementState.OPEN);
 			m_achievements.Add(l_achievement);

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using UnityEngine;
 
 /// <summary>
 /// All boosts, read from StringIdentifier.PATH_BOOST_DATA + FILE_BOOST_DATA (one boost a line:
@@ -43,16 +42,9 @@ public class BoostManager
     public void Initialize()
     {
         m_boostCollection.Clear();
-        TextAsset l_file = AssetBundles.LoadResource(StringIdentifier.PATH_BOOST_DATA + StringIdentifier.FILE_BOOST_DATA) as TextAsset;
-        string[] l_lines = l_file.text.Split('\n');
-        for (int i = 0; i < l_lines.Length; i++)
+        foreach (string[] l_values in TextReaderBase.ReadRows(StringIdentifier.PATH_BOOST_DATA + StringIdentifier.FILE_BOOST_DATA))
         {
-            string l_line = l_lines[i].Trim();
-            if (l_line == string.Empty || l_line.StartsWith(StringIdentifier.CHAR_COMMENT_SHELL_STYLE))
-                continue;
-
-            string[] l_values = l_line.Split(',');
-            BoostBase l_boost = new BoostBase(l_values[0].Trim(), l_values[1].Trim(), l_values[2].Trim());
+            BoostBase l_boost = new BoostBase(l_values[0], l_values[1], l_values[2]);
             l_boost.LoadCount();
             m_boostCollection.Add(l_boost.BoostStringID, l_boost);
         }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using SecureData;
 
 /// <summary>
 /// The zombie tint palette, read from "CharacterTint/CharTintInfo": one "r,g,b,a" colour (0-255)
@@ -10,24 +9,15 @@ public class CharTintInfo
 {
 	private List<Color> m_tints = new List<Color>();
 
-	private class TintReader : TextReaderBase
-	{
-		public TintReader()
-			: base(StringIdentifier.PATH_COLOR_TINT, "CharTintInfo", eFileExtension.txt, eParserType.GAME_VAR_DATA, true)
-		{
-		}
-	}
-
 	/// <summary>
 	/// Reads the palette.
 	/// </summary>
 	public void Initialize()
 	{
 		m_tints.Clear();
-		foreach (string l_line in new TintReader().FileData.Split('\n'))
+		foreach (string[] l_parts in TextReaderBase.ReadRows(StringIdentifier.PATH_COLOR_TINT + "CharTintInfo"))
 		{
-			string[] l_parts = l_line.Trim().Split(',');
-			if (l_parts.Length < 4 || l_parts[0].StartsWith("#"))
+			if (l_parts.Length < 4)
 			{
 				continue;
 			}

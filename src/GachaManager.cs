@@ -14,14 +14,6 @@ public class GachaManager
 	Dictionary<eDrawType, CurrencyHolder> m_gachaPricing = new Dictionary<eDrawType, CurrencyHolder>();
 	Dictionary<eDrawType, Dictionary<string, int>> m_categoryProbability = new Dictionary<eDrawType, Dictionary<string, int>>();
 	Dictionary<eDrawType, List<string[]>> m_canisterItems = new Dictionary<eDrawType, List<string[]>>();
-
-	class GachaTableReader : TextReaderBase
-	{
-		public GachaTableReader(string a_fileName)
-			: base(StringIdentifier.PATH_GACHA_INFO, a_fileName, eFileExtension.txt, eParserType.GAME_VAR_DATA, true)
-		{
-		}
-	}
 	#endregion
 
 	#region Properties
@@ -66,21 +58,7 @@ public class GachaManager
 	/// </summary>
 	public static List<string[]> ReadTable(string a_fileName)
 	{
-		List<string[]> l_rows = new List<string[]>();
-		foreach (string l_line in new GachaTableReader(a_fileName).FileData.Split('\n'))
-		{
-			string l_trimmed = l_line.Trim();
-			if (l_trimmed == string.Empty || l_trimmed.StartsWith("#"))
-				continue;
-
-			string[] l_cells = l_trimmed.Split(',');
-			for (int i = 0; i < l_cells.Length; i++)
-			{
-				l_cells[i] = l_cells[i].Trim();
-			}
-			l_rows.Add(l_cells);
-		}
-		return l_rows;
+		return TextReaderBase.ReadRows(StringIdentifier.PATH_GACHA_INFO + a_fileName);
 	}
 	#endregion
 }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using SecureData;
-using UnityEngine;
 
 /// <summary>
 /// The melee packs sold in the zombie store, read from StringIdentifier.PATH_MELEE_PACK_INFO +
@@ -23,16 +22,9 @@ public class MeleePackManager
         m_meleePackContainer = new Dictionary<string, MeleePackDefination>();
         m_packConfigs = new Dictionary<string, AbstractZombieConfig>();
 
-        TextAsset l_file = AssetBundles.LoadResource(StringIdentifier.PATH_MELEE_PACK_INFO + StringIdentifier.FILE_MELEE_PACK_INFO) as TextAsset;
-        string[] l_lines = l_file.text.Split('\n');
-        for (int i = 0; i < l_lines.Length; i++)
+        foreach (string[] l_values in TextReaderBase.ReadRows(StringIdentifier.PATH_MELEE_PACK_INFO + StringIdentifier.FILE_MELEE_PACK_INFO))
         {
-            string l_line = l_lines[i].Trim();
-            if (l_line == string.Empty || l_line.StartsWith(StringIdentifier.CHAR_COMMENT_SHELL_STYLE))
-                continue;
-
-            string[] l_values = l_line.Split(',');
-            MeleePackDefination l_pack = new MeleePackDefination(l_values[0].Trim(), l_values[1].Trim(), l_values[2].Trim(), l_values[3].Trim(),
+            MeleePackDefination l_pack = new MeleePackDefination(l_values[0], l_values[1], l_values[2], l_values[3],
                                                                  ParseCost(l_values[4], l_values[5]), ParseCost(l_values[6], l_values[7]));
             m_meleePackContainer.Add(l_pack.Key, l_pack);
         }
@@ -113,8 +105,8 @@ public class MeleePackManager
     CurrencyHolder ParseCost(string a_silver, string a_gold)
     {
         CurrencyHolder l_cost = new CurrencyHolder();
-        l_cost.SilverCoins = Utility.ParseStrToInt(a_silver.Trim(), 0);
-        l_cost.GoldCoins = Utility.ParseStrToInt(a_gold.Trim(), 0);
+        l_cost.SilverCoins = Utility.ParseStrToInt(a_silver, 0);
+        l_cost.GoldCoins = Utility.ParseStrToInt(a_gold, 0);
         return l_cost;
     }
 

@@ -90,20 +90,14 @@ public class MoveManager
     void ReadMoveInfo()
     {
         m_moveList.Clear();
-        string l_text = TextReaderBase.ReadDataFile(StringIdentifier.PATH_MOVE_INFO + m_moveInfoFile, eFileExtension.csv.ToString(), true);
-        string[] l_lines = l_text.Split('\n');
-        for (int i = 0; i < l_lines.Length; i++)
+        foreach (string[] l_values in TextReaderBase.ReadRows(StringIdentifier.PATH_MOVE_INFO + m_moveInfoFile))
         {
-            string l_line = l_lines[i].Trim();
-            if (l_line == string.Empty || l_line.StartsWith("#"))
-                continue;
-            string[] l_values = l_line.Split(',');
-            m_moveList.Add(new BasicMove(l_values[3].Trim(),
-                                         l_values[5].Trim(),
+            m_moveList.Add(new BasicMove(l_values[3],
+                                         l_values[5],
                                          Utility.ParseEnum<eAnimationMovesState>(eAnimationMovesState.none, l_values[4]),
                                          Utility.ParseEnum<eAnimationClass>(eAnimationClass.MAX, l_values[2]),
-                                         Utility.ParseEnum<eZombieType>(eZombieType.MAX, l_values[0].Trim().ToUpper()),
-                                         l_values[1].Trim()));
+                                         Utility.ParseEnum<eZombieType>(eZombieType.MAX, l_values[0].ToUpper()),
+                                         l_values[1]));
         }
     }
     #endregion

@@ -26,15 +26,9 @@ public class PassiveManager
     public void EditorInit()
     {
         m_passives.Clear();
-        string l_text = TextReaderBase.ReadDataFile(StringIdentifier.PATH_PASSIVE_INFO + m_passiveInfoFile, eFileExtension.csv.ToString(), true);
-        string[] l_lines = l_text.Split('\n');
-        for (int i = 0; i < l_lines.Length; i++)
+        foreach (string[] l_values in TextReaderBase.ReadRows(StringIdentifier.PATH_PASSIVE_INFO + m_passiveInfoFile))
         {
-            string l_line = l_lines[i].Trim();
-            if (l_line == string.Empty || l_line.StartsWith("#"))
-                continue;
-            string[] l_values = l_line.Split(',');
-            string l_key = l_values[0].Trim();
+            string l_key = l_values[0];
             m_passives[l_key] = new BaseCharacterPassive(l_key,
                                                          Utility.ParseEnum<ePassiveType>(ePassiveType.NONE, l_values[1]),
                                                          Utility.ParseStrToFloat(l_values[2], 0f));

@@ -11,28 +11,15 @@ public class SuggestionSystemManager
 {
 	Dictionary<string, string[]> m_suggestions = new Dictionary<string, string[]>();
 
-	class SuggestionReader : TextReaderBase
-	{
-		public SuggestionReader()
-			: base(StringIdentifier.PATH_SUGGESTION_SYSTEM_INFO, StringIdentifier.FILE_SUGGESTION_INFO, eFileExtension.txt, eParserType.GAME_VAR_DATA, true)
-		{
-		}
-	}
-
 	/// <summary>
 	/// Reads the suggestion table.
 	/// </summary>
 	public SuggestionSystemManager()
 	{
-		foreach (string l_line in new SuggestionReader().FileData.Split('\n'))
+		foreach (string[] l_cells in TextReaderBase.ReadRows(StringIdentifier.PATH_SUGGESTION_SYSTEM_INFO + StringIdentifier.FILE_SUGGESTION_INFO))
 		{
-			string[] l_cells = l_line.Trim().Split(',');
-			if (l_cells.Length < 6 || l_cells[0].StartsWith("#"))
+			if (l_cells.Length < 6)
 				continue;
-			for (int i = 0; i < l_cells.Length; i++)
-			{
-				l_cells[i] = l_cells[i].Trim();
-			}
 			m_suggestions[l_cells[0]] = l_cells;
 		}
 	}

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using SecureData;
@@ -52,5 +53,30 @@ public abstract class TextReaderBase
 
 		Debug.LogError("Data file not found: " + a_path);
 		return string.Empty;
+	}
+
+	/// <summary>
+	/// The lines of the Resources text file at a_path, each split on ',' with its cells trimmed;
+	/// blank and '#' lines left out. None when the file is missing.
+	/// </summary>
+	public static List<string[]> ReadRows(string a_path)
+	{
+		List<string[]> l_rows = new List<string[]>();
+		foreach (string l_line in ReadDataFile(a_path, "txt", true).Split('\n'))
+		{
+			string l_trimmed = l_line.Trim();
+			if (l_trimmed == string.Empty || l_trimmed.StartsWith("#"))
+			{
+				continue;
+			}
+
+			string[] l_cells = l_trimmed.Split(',');
+			for (int i = 0; i < l_cells.Length; i++)
+			{
+				l_cells[i] = l_cells[i].Trim();
+			}
+			l_rows.Add(l_cells);
+		}
+		return l_rows;
 	}
 }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using SecureData;
 
 /// <summary>
 /// The tips shown on the loading screen, in the store and for boosts. Each is a localization key,
@@ -10,24 +9,15 @@ public class TipsSystem
 {
 	private Dictionary<eTipType, List<string>> m_tips = new Dictionary<eTipType, List<string>>();
 
-	private class TipsReader : TextReaderBase
-	{
-		public TipsReader()
-			: base(StringIdentifier.PATH_TIPS, "Tips", eFileExtension.txt, eParserType.GAME_VAR_DATA, true)
-		{
-		}
-	}
-
 	/// <summary>
 	/// Reads the tips file.
 	/// </summary>
 	public void Initialize()
 	{
 		m_tips.Clear();
-		foreach (string l_line in new TipsReader().FileData.Split('\n'))
+		foreach (string[] l_parts in TextReaderBase.ReadRows(StringIdentifier.PATH_TIPS + "Tips"))
 		{
-			string[] l_parts = l_line.Trim().Split(',');
-			if (l_parts.Length < 2 || l_parts[0].StartsWith("#"))
+			if (l_parts.Length < 2)
 			{
 				continue;
 			}
@@ -39,7 +29,7 @@ public class TipsSystem
 				{
 					m_tips[l_type] = new List<string>();
 				}
-				m_tips[l_type].Add(l_parts[1].Trim());
+				m_tips[l_type].Add(l_parts[1]);
 			}
 		}
 	}

@@ -25,19 +25,10 @@ namespace SecureData
 		/// </summary>
 		public CrownInfoManager ()
 		{
-			string l_data = TextReaderBase.ReadDataFile (StringIdentifier.PATH_CROWN_DATA + StringIdentifier.FILE_CROWN_DATA, eFileExtension.csv.ToString (), true);
-			string[] l_lines = l_data.Split ('\n');
-			for (int i = 0; i < l_lines.Length; i++)
+			foreach (string[] l_values in TextReaderBase.ReadRows (StringIdentifier.PATH_CROWN_DATA + StringIdentifier.FILE_CROWN_DATA))
 			{
-				string l_line = l_lines [i].Trim ();
-				if (l_line == string.Empty || l_line.StartsWith ("#"))
-				{
-					continue;
-				}
-
-				string[] l_values = l_line.Split (',');
-				string l_leagueKey = l_values [0].Trim ();
-				string l_zombieKey = l_values [1].Trim ();
+				string l_leagueKey = l_values [0];
+				string l_zombieKey = l_values [1];
 				if (!m_leagueCrowns.ContainsKey (l_leagueKey))
 				{
 					m_leagueCrowns.Add (l_leagueKey, new List<string> ());

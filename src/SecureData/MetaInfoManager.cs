@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using UnityEngine;
 
 namespace SecureData
 {
@@ -35,18 +34,9 @@ namespace SecureData
             for (int i = 0; i < (int)eMetaInfo.MAX; i++)
             {
                 List<string> l_names = new List<string>();
-                TextAsset l_file = AssetBundles.LoadResource(StringIdentifier.PATH_META_INFO + m_fileNames[i]) as TextAsset;
-                if (l_file != null)
+                foreach (string[] l_row in TextReaderBase.ReadRows(StringIdentifier.PATH_META_INFO + m_fileNames[i]))
                 {
-                    string[] l_lines = l_file.text.Split('\n');
-                    for (int j = 0; j < l_lines.Length; j++)
-                    {
-                        string l_name = l_lines[j].Trim();
-                        if (l_name != string.Empty && !l_name.StartsWith(StringIdentifier.CHAR_COMMENT_SHELL_STYLE))
-                        {
-                            l_names.Add(l_name);
-                        }
-                    }
+                    l_names.Add(l_row[0]);
                 }
                 m_fileNameLists.Add((eMetaInfo)i, l_names);
             }

@@ -33,25 +33,18 @@ namespace SecureData
             m_xpSteps = new List<int>();
             m_rewards = new List<WranglerRewardInfo>();
 
-            TextAsset l_file = AssetBundles.LoadResource(StringIdentifier.PATH_WRANGLER_DATA_INFO + m_fileName) as TextAsset;
-            string[] l_lines = l_file.text.Split('\n');
-            for (int i = 0; i < l_lines.Length; i++)
+            foreach (string[] l_values in TextReaderBase.ReadRows(StringIdentifier.PATH_WRANGLER_DATA_INFO + m_fileName))
             {
-                string l_line = l_lines[i].Trim();
-                if (l_line == string.Empty || l_line.StartsWith(StringIdentifier.CHAR_COMMENT_SHELL_STYLE))
-                    continue;
-
-                string[] l_values = l_line.Split(',');
-                m_xpSteps.Add(Utility.ParseStrToInt(l_values[1].Trim(), 0));
-                if (l_values[2].Trim() == string.Empty)
+                m_xpSteps.Add(Utility.ParseStrToInt(l_values[1], 0));
+                if (l_values[2] == string.Empty)
                 {
                     m_rewards.Add(null);
                 }
                 else
                 {
-                    m_rewards.Add(new WranglerRewardInfo(Utility.ParseEnum<eWranglerRewardType>(eWranglerRewardType.CURRENCY, l_values[2].Trim()),
-                                                         Utility.ParseEnum<eCurrencyType>(eCurrencyType.NONE, l_values[3].Trim()),
-                                                         Utility.ParseStrToInt(l_values[4].Trim(), 0)));
+                    m_rewards.Add(new WranglerRewardInfo(Utility.ParseEnum<eWranglerRewardType>(eWranglerRewardType.CURRENCY, l_values[2]),
+                                                         Utility.ParseEnum<eCurrencyType>(eCurrencyType.NONE, l_values[3]),
+                                                         Utility.ParseStrToInt(l_values[4], 0)));
                 }
             }
 

@@ -197,15 +197,9 @@ namespace SecureData
         {
             m_advantageValues.Clear();
             m_disadvantageValues.Clear();
-            string l_text = TextReaderBase.ReadDataFile(StringIdentifier.PATH_ZOMBIE_DATA_FOLDER + m_classAdvantageFile, eFileExtension.csv.ToString(), true);
-            string[] l_lines = l_text.Split('\n');
-            for (int i = 0; i < l_lines.Length; i++)
+            foreach (string[] l_values in TextReaderBase.ReadRows(StringIdentifier.PATH_ZOMBIE_DATA_FOLDER + m_classAdvantageFile))
             {
-                string l_line = l_lines[i].Trim();
-                if (l_line == string.Empty || l_line.StartsWith("#"))
-                    continue;
-                string[] l_values = l_line.Split(',');
-                eZombieType l_type = Utility.ParseEnum<eZombieType>(eZombieType.MAX, l_values[0].Trim().ToUpper());
+                eZombieType l_type = Utility.ParseEnum<eZombieType>(eZombieType.MAX, l_values[0].ToUpper());
                 m_advantageValues[l_type] = Utility.ParseStrToFloat(l_values[1], 0f);
                 m_disadvantageValues[l_type] = Utility.ParseStrToFloat(l_values[2], 0f);
             }
