@@ -1,12 +1,11 @@
-using System;
 using System.Collections.Generic;
 using SecureData;
 using UnityEngine;
 
 /// <summary>
-/// The main menu's machine. It builds one state per menu screen whose state class is in the game
-/// and whose root object the scene gives (MainMenuUIController.GetGameObjectForState); any other
-/// screen stays unbuilt, and a change to it does nothing.
+/// The main menu's machine. It builds one state per menu screen whose root object the scene gives
+/// (MainMenuUIController.GetGameObjectForState); any other screen stays unbuilt, and a change to
+/// it does nothing.
 /// </summary>
 public class MainMenuStateMachine : MenuStateMachine
 {
@@ -34,35 +33,30 @@ public class MainMenuStateMachine : MenuStateMachine
 		m_sharedStateData = new CMenuStateMachineSharedStateData(this);
 		m_states = new Dictionary<uint, CZF_StateBase>();
 
-		AddState(eMenuStates.HOME_SCREEN, "HomeScreenState", a_controller);
-		AddState(eMenuStates.LEAGUE_SELECTION, "LeagueSelectionState", a_controller);
-		AddState(eMenuStates.PRE_FIGHT, "PrefightState", a_controller);
-		AddState(eMenuStates.LAB, "LabState", a_controller);
-		AddState(eMenuStates.IN_APP_PURCHASE_SERVER, "IAPState", a_controller);
-		AddState(eMenuStates.GATCHA_SCREEN, "GachaScreenState", a_controller);
+		// The home, pre-fight and gacha screens join when their state classes are built.
+		AddState(new LeagueSelectionState((uint)eMenuStates.LEAGUE_SELECTION, eMenuStates.LEAGUE_SELECTION.ToString(), m_sharedStateData), a_controller);
+		AddState(new LabState((uint)eMenuStates.LAB, eMenuStates.LAB.ToString(), m_sharedStateData), a_controller);
+		AddState(new IAPState((uint)eMenuStates.IN_APP_PURCHASE_SERVER, eMenuStates.IN_APP_PURCHASE_SERVER.ToString(), m_sharedStateData), a_controller);
 
 		InitSharedStateData();
 		InitStates();
 	}
 
 	/// <summary>
-	/// State classes are found by name, so a screen whose class is not part of the game stays
-	/// unbuilt. The state gets the menu as its UI controller and the UIControllerBase on the
-	/// screen's root object as its screen controller.
+	/// Keeps the state when the scene gives its screen's root object. The state gets the menu as its
+	/// UI controller and the UIControllerBase on that object as its screen controller.
 	/// </summary>
-	private void AddState(eMenuStates a_state, string a_className, MainMenuUIController a_controller)
+	private void AddState(UIStateBase a_state, MainMenuUIController a_controller)
 	{
-		Type l_stateType = Type.GetType(a_className);
-		GameObject l_stateObject = a_controller.GetGameObjectForState(a_state);
-		if (l_stateType == null || l_stateObject == null)
+		GameObject l_stateObject = a_controller.GetGameObjectForState((eMenuStates)a_state.StateNumber);
+		if (l_stateObject == null)
 		{
 			return;
 		}
 
-		UIStateBase l_state = (UIStateBase)Activator.CreateInstance(l_stateType, (uint)a_state, a_state.ToString(), (CZF_SharedStateData)m_sharedStateData);
-		l_state.InitUIController(a_controller);
-		l_state.StateController = l_stateObject.GetComponent<UIControllerBase>();
-		l_state.StateController.RegisterCallbacks(ChangeState);
-		m_states[(uint)a_state] = l_state;
+		a_state.InitUIController(a_controller);
+		a_state.StateController = l_stateObject.GetComponent<UIControllerBase>();
+		a_state.StateController.RegisterCallbacks(ChangeState);
+		m_states[a_state.StateNumber] = a_state;
 	}
 }

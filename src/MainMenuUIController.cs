@@ -193,7 +193,7 @@ public class MainMenuUIController : UIManagerControllerBase
 	private void ShowWranglerLevelUp()
 	{
 		PopUp l_popup = m_popupManager.CreatePop(StringIdentifier.POPUP_WRANG_LVL_UP, ePopupType.BYGAME, true);
-		l_popup.gameObject.SendMessage("SetPopup", m_topBarController, SendMessageOptions.DontRequireReceiver);
+		((WranglerLvlUpPopupController)l_popup).SetPopup(m_topBarController);
 		if (m_onWranglerLvlUP != null)
 		{
 			m_onWranglerLvlUP(l_popup);

@@ -103,13 +103,14 @@ public class StoreScreen : MonoBehaviour
 	{
 		if (m_ScreenType == eIAPTabs.FreeCoins)
 		{
-			a_item.SendMessage("SetFreeTypeCard", a_product, SendMessageOptions.DontRequireReceiver);
+			a_item.GetComponent<IAPFreeTypeIconController>().SetFreeTypeCard(a_product);
 		}
 		else
 		{
-			a_item.SendMessage("SetSilverGoldItem", a_product, SendMessageOptions.DontRequireReceiver);
+			LimitedDealItem l_cell = a_item.GetComponent<LimitedDealItem>();
+			l_cell.SetSilverGoldItem(a_product);
 			if (a_product.m_productType == ProductType.PACK)
-				a_item.SendMessage("SetPackImage", SecureData.GameManager.Instance.GetIAPStore.GetPackImage(a_product), SendMessageOptions.DontRequireReceiver);
+				l_cell.SetPackImage(SecureData.GameManager.Instance.GetIAPStore.GetPackImage(a_product));
 		}
 	}
 

@@ -22,7 +22,9 @@ namespace RG.POPUP
             { "SoftGating", "SoftGatingPopup" },
             { "TryOutPurchasePopup", "TryOutZombiePurchasePopup" },
             { "Redeem_SingletxtPopup", "RedeemScreen_OneBtnPopup" },
-            { "RedeemScreen_Noreward", "RedeemScreen_NoReward" }
+            { "RedeemScreen_Noreward", "RedeemScreen_NoReward" },
+            { "WranglerLvlUp", "WranglerLvlUpPopupController" },
+            { "InsufficientArmorWeaponDurability", "InsufficientDurabilityAlert" }
         };
 
         private static Dictionary<string, Type> m_popupTypes = new Dictionary<string, Type>();
