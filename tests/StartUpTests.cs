@@ -44,4 +44,22 @@ public class StartUpTests
         GameBoot.Launch(3);
         Assert.Equal(new[] { "LoadingScene", "MenuScene" }, EngineLoop.LoadedScenes);
     }
+
+    [Fact]
+    public void WhatIsSavedWhenTheGameGoesToTheBackgroundSurvivesAKill()
+    {
+        GameBoot.NewDataFolder();
+        GameBoot.Launch(3);
+        GameManager.Instance.TimerMgr.RegisterTimeEvent("delivery", () => { }, TimerManager.eUnitType.HOURS, 1);
+        // As the engine sends them when the player leaves the game: focus lost, then paused.
+        EngineLoop.SendApplicationFocus(false);
+        EngineLoop.SendApplicationPause(true);
+
+        // Killed in the background: nothing more is saved.
+        GameBoot.Restart();
+        GameBoot.Launch(3);
+        string l_key = "delivery";
+        Assert.False(GameManager.Instance.CurrentGameConfig.IsGameFirstLaunch);
+        Assert.True(GameManager.Instance.TimerMgr.IsKeyExist(ref l_key));
+    }
 }
