@@ -1,0 +1,70 @@
+using RG.POPUP;
+using SecureData;
+using UnityEngine;
+
+/// <summary>
+/// The menu scene as it holds the menu: MainMenuUIController with its top bar (tab buttons with their
+/// colliders), popup manager and voice-overs, and the screens a test gives, each on its own root.
+/// </summary>
+public class MenuScene
+{
+    public readonly MainMenuUIController Menu;
+    public readonly MenuTopBarController TopBar;
+    public readonly PopUpManager Popups;
+    private readonly GameObject[] m_screens = new GameObject[System.Enum.GetValues(typeof(eMenuStates)).Length];
+
+    /// <summary>Builds the menu's objects, inactive until Open; the game must have started.</summary>
+    public MenuScene()
+    {
+        Menu = Scene.Create<MainMenuUIController>("MainMenu");
+        TopBar = Scene.Create<MenuTopBarController>("TopBar", Menu);
+        Popups = Scene.Create<PopUpManager>("PopUpManager", Menu);
+        Scene.Set(Menu, "m_menuStateObjects", m_screens);
+        Scene.Set(Menu, "m_topBarController", TopBar);
+        Scene.Set(Menu, "m_popupManager", Popups);
+        Scene.Set(Menu, "m_voiceOverHandler", Scene.Activate(Scene.Create<VoiceOverHandler>("VoiceOver", Menu)));
+
+        Scene.Set(TopBar, "m_uiController", Menu);
+        TopBar.m_labCashGold.text = "0";
+        TopBar.m_labCashSilver.text = "0";
+        string[] l_buttons = { "m_backBtn", "m_playerProfileBtn", "m_achievementsBtn", "m_storeBtn", "m_InboxBtn", "m_energyButton" };
+        HudTabButton[] l_tabs = new HudTabButton[l_buttons.Length];
+        for (int i = 0; i < l_buttons.Length; i++)
+        {
+            GameObject l_button = Scene.Get<GameObject>(TopBar, l_buttons[i]);
+            l_button.AddComponent<UIButton>();
+            l_tabs[i] = l_button.AddComponent<HudTabButton>();
+            Scene.Fill(l_tabs[i]);
+            Scene.Set(l_tabs[i], "m_colider", l_button.AddComponent<BoxCollider>());
+            l_tabs[i].m_hudTab = i == 0 ? HudTabButton.HudTab.BACK : HudTabButton.HudTab.NONE;
+        }
+        HudTabControl l_hud = Scene.Create<HudTabControl>("HudTabs", TopBar);
+        Scene.Set(l_hud, "m_tabs", l_tabs);
+        Scene.Set(TopBar, "m_hudControl", Scene.Activate(l_hud));
+        Scene.Activate(TopBar);
+        Scene.Activate(Popups);
+    }
+
+    /// <summary>A screen's controller on its root, inactive, under the menu; the test sets its game references.</summary>
+    public T Screen<T>(eMenuStates a_state) where T : UIControllerBase
+    {
+        T l_screen = Scene.Create<T>(a_state.ToString(), Menu);
+        m_screens[(int)a_state] = l_screen.gameObject;
+        return l_screen;
+    }
+
+    /// <summary>Loads the menu on a_start, as the fight or the start-up leave it, and runs its first frame.</summary>
+    public MenuScene Open(eMenuStates a_start)
+    {
+        GameManager.Instance.MenuConfigObj.StartStateForMenu = a_start;
+        Scene.Activate(Menu);
+        GameBoot.Step(1);
+        return this;
+    }
+
+    /// <summary>The menu's state machine.</summary>
+    public MenuStateMachine Machine
+    {
+        get { return Menu.StateMachine; }
+    }
+}
