@@ -1,9 +1,10 @@
-// The start: does the engine's part and nothing more. It creates the first scene's object,
-// (GameManagerController) with GameController, then steps the engine stand-in's player loop
+// The start: does the engine's part and nothing more. It creates the first scene's objects,
+// (GameManagerController) with GameController and the IAPManager with its products asset, then steps the engine stand-in's player loop
 // frame by frame until the frame count given on the command line is reached or the game calls
 // Application.Quit, and ends the way the engine ends a player: OnApplicationQuit, then every
 // object destroyed. Once the game's start-up has run, it prints what the game loaded.
 using System;
+using System.Reflection;
 using SecureData;
 using UnityEngine;
 
@@ -15,6 +16,7 @@ internal static class Program
 
         GameObject l_controller = new GameObject("(GameManagerController)");
         l_controller.AddComponent<GameController>();
+        CreateIAPManager();
 
         while (EngineLoop.FrameCount < l_frames && EngineLoop.QuitRequested == false)
         {
@@ -28,6 +30,14 @@ internal static class Program
         Console.WriteLine("Host: stopped after " + EngineLoop.FrameCount + " frames");
         EngineLoop.Shutdown();
         return 0;
+    }
+
+    /// <summary>The first scene's IAPManager, with its products asset as the scene gives it.</summary>
+    private static void CreateIAPManager()
+    {
+        IAPManager l_manager = new GameObject("IAPManager").AddComponent<IAPManager>();
+        typeof(IAPManager).GetField("m_productsData", BindingFlags.Instance | BindingFlags.NonPublic)
+            .SetValue(l_manager, Resources.Load("IAP/UFZProductsdata", typeof(UFZProductsdata)));
     }
 
     private static void PrintStartUp(GameManager a_game)
@@ -48,6 +58,7 @@ internal static class Program
             + a_game.WareHouse.ArmorMgr.ArmorCollection.Count + " armours, "
             + a_game.IAPStorePackManager.IAPStorePackContainer.Count + " packs, "
             + a_game.SecObjMgr.CollectionAllSecObj.Count + " objectives");
+        Console.WriteLine("Host: store products: " + a_game.GetStoreProductList.Count);
         Console.WriteLine("Host: first launch: " + (a_game.CurrentGameConfig.IsGameFirstLaunch ? "yes" : "no"));
     }
 }

@@ -39,6 +39,7 @@ public class Store
 	bool m_isInitialisedDataList;
 	bool m_isInitialised;
 	IAPStateController m_iapControl;
+	InAPPStore m_billing = new InAPPStore();
 
 	/// <summary>The store screen's popup manager.</summary>
 	public PopUpManager m_popUpManager;
@@ -53,9 +54,16 @@ public class Store
 	#endregion
 
 	#region Constructors
+	/// <summary>
+	/// Listens to billing through InAPPStore, which turns its answers into transactions.
+	/// </summary>
 	public Store()
 	{
 		TranactionFinished += OnTranactionFinished;
+		Unibiller.onBillerReady += OnBillerReady;
+		Unibiller.onPurchaseComplete += OnPurchaseComplete;
+		Unibiller.onPurchaseCancelled += OnPurchaseCancelled;
+		Unibiller.onPurchaseFailed += OnPurchaseFailed;
 	}
 	#endregion
 
@@ -218,7 +226,7 @@ public class Store
 	/// <summary>
 	/// Buys a product with the currency it costs. Real money goes to billing, whose answer comes
 	/// back through TranactionFinished. Coins are taken from the balance; when they do not suffice
-	/// the store shows the tab of that currency. A free offer opens its page and pays once.
+	/// the insufficient-currency popup offers the tab of that currency. A free offer opens its page and pays once.
 	/// </summary>
 	public void BuyProduct(UFZStroeProduct a_product)
 	{
@@ -232,8 +240,8 @@ public class Store
 				CurrencyHolder l_cost = new CurrencyHolder(a_product.goldPrice, a_product.silverPrice);
 				if (GameManager.Instance.PlayerProfile.Currency.ExecutePurchase(a_product.m_ProductPurchaseCostType, l_cost))
 					FinishTransaction(a_product, TransactionResult.Successful);
-				else if (m_iapControl != null)
-					m_iapControl.NavigateToGoldTab(a_product.m_ProductPurchaseCostType);
+				else
+					ShowInsufficientCurrency(a_product.m_ProductPurchaseCostType);
 				break;
 			case eCurrencyType.CURRENCY_FREE:
 				ClaimFreeOffer(a_product);
@@ -274,6 +282,49 @@ public class Store
 	#endregion
 
 	#region Private methods
+	/// <summary>Billing is ready: its prices and consumable flags go onto the products.</summary>
+	void OnBillerReady(UnibillState a_state)
+	{
+		m_billing.InitialisedProduct(Unibiller.AllPurchasableItems, GameManager.Instance.GetStoreProductList);
+	}
+
+	void OnPurchaseComplete(PurchasableItem a_item)
+	{
+		UFZStroeProduct l_product = GetProduct(a_item.Id);
+		if (l_product != null)
+			m_billing.ConsumeProduct(l_product);
+	}
+
+	void OnPurchaseCancelled(PurchasableItem a_item)
+	{
+		UFZStroeProduct l_product = GetProduct(a_item.Id);
+		if (l_product != null)
+			m_billing.PurchasedCancelled(l_product);
+	}
+
+	void OnPurchaseFailed(PurchasableItem a_item)
+	{
+		UFZStroeProduct l_product = GetProduct(a_item.Id);
+		if (l_product != null)
+			m_billing.PurchasedFailed(l_product);
+	}
+
+	/// <summary>
+	/// Opens the insufficient-currency popup; its store button shows the tab of that currency.
+	/// </summary>
+	void ShowInsufficientCurrency(eCurrencyType a_currency)
+	{
+		InsufficientCurrencyPopup l_popup = (InsufficientCurrencyPopup)m_popUpManager.CreatePop("InsufficientCurrencyPopup", ePopupType.BYUSER, true);
+		l_popup.RegisterCallbacks(() => m_iapControl.NavigateToGoldTab(a_currency));
+	}
+
+	/// <summary>The product with that billing id, or null.</summary>
+	UFZStroeProduct GetProduct(string a_productID)
+	{
+		List<UFZStroeProduct> l_products = GameManager.Instance.GetStoreProductList;
+		return l_products == null ? null : l_products.Find(p => p.productID == a_productID);
+	}
+
 	void OnResume()
 	{
 		if (m_iapControl != null && m_isInitialisedDataList)

@@ -21,10 +21,12 @@ public static class GameBoot
         return l_folder;
     }
 
-    /// <summary>As if the process ended and started again: the engine and every singleton of the game are forgotten.</summary>
+    /// <summary>As if the process ended and started again: the engine, every singleton of the game, every static
+    /// event handler and the billing stand-in's test approval are forgotten.</summary>
     public static void Restart()
     {
         EngineLoop.Reset();
+        Unibiller.TestApprovePurchases = false;
         foreach (Type l_type in typeof(GameController).Assembly.GetTypes())
         {
             if (l_type.IsGenericTypeDefinition || l_type.IsValueType)
@@ -33,7 +35,7 @@ public static class GameBoot
             }
             foreach (FieldInfo l_field in l_type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
             {
-                if (l_field.FieldType == l_type && l_field.IsInitOnly == false && l_field.IsLiteral == false)
+                if ((l_field.FieldType == l_type || typeof(Delegate).IsAssignableFrom(l_field.FieldType)) && l_field.IsInitOnly == false && l_field.IsLiteral == false)
                 {
                     l_field.SetValue(null, null);
                 }
@@ -41,11 +43,13 @@ public static class GameBoot
         }
     }
 
-    /// <summary>Creates (GameManagerController) with GameController and steps the given frames.</summary>
+    /// <summary>Creates the first scene's objects as the host does, (GameManagerController) with GameController and
+    /// the IAPManager with its products asset, and steps the given frames.</summary>
     public static void Launch(int a_frames)
     {
         GameObject l_controller = new GameObject("(GameManagerController)");
         l_controller.AddComponent<GameController>();
+        Scene.Set(new GameObject("IAPManager").AddComponent<IAPManager>(), "m_productsData", Resources.Load("IAP/UFZProductsdata", typeof(UFZProductsdata)));
         Step(a_frames);
     }
 

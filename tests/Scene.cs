@@ -28,6 +28,15 @@ public static class Scene
         return l_component;
     }
 
+    /// <summary>A prefab: T on an active object that stays out of play (under an inactive holder), so its copies
+    /// are active and run Awake, OnEnable and Start.</summary>
+    public static T Prefab<T>(string a_name) where T : Component
+    {
+        GameObject l_holder = new GameObject("Prefabs");
+        l_holder.SetActive(false);
+        return Activate(Create<T>(a_name, l_holder.transform));
+    }
+
     /// <summary>Activates the object, as a scene load does once its fields are set.</summary>
     public static T Activate<T>(T a_component) where T : Component
     {

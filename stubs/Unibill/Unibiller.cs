@@ -24,6 +24,12 @@ public static class Unibiller
         get { return m_initialised; }
     }
 
+    /// <summary>The products the store knows: none here.</summary>
+    public static PurchasableItem[] AllPurchasableItems
+    {
+        get { return new PurchasableItem[0]; }
+    }
+
     /// <summary>Connects to the store: here it is ready at once, with no products.</summary>
     public static void Initialise()
     {
