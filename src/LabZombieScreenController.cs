@@ -22,10 +22,6 @@ public class LabZombieScreenController : UIControllerBase
 
     #region Members
 
-    /// <summary>
-    /// Spot of the model in the lab (eUICharLocation.Store).
-    /// </summary>
-    private const int c_storeLocation = 1;
 
     [SerializeField]
     private GameObject[] m_zombieScreens;
@@ -85,7 +81,7 @@ public class LabZombieScreenController : UIControllerBase
         if (a_newState == eZombieLabStates.StatsScreen)
         {
             m_zombieStatsController.Set3DRootActive = true;
-            m_zombieStatsController.PlayerController.LoadZombie(m_labMgrController.LabManager.SelectedZombieConfigOnScreen, c_storeLocation);
+            m_zombieStatsController.PlayerController.LoadZombie(m_labMgrController.LabManager.SelectedZombieConfigOnScreen, eUICharLocation.Store);
         }
     }
 

@@ -33,7 +33,7 @@ public class MainMenuStateMachine : MenuStateMachine
 		m_sharedStateData = new CMenuStateMachineSharedStateData(this);
 		m_states = new Dictionary<uint, CZF_StateBase>();
 
-		// The home, pre-fight and gacha screens join when their state classes are built.
+		AddState(new HomeScreenState((uint)eMenuStates.HOME_SCREEN, eMenuStates.HOME_SCREEN.ToString(), m_sharedStateData), a_controller);
 		AddState(new LeagueSelectionState((uint)eMenuStates.LEAGUE_SELECTION, eMenuStates.LEAGUE_SELECTION.ToString(), m_sharedStateData), a_controller);
 		AddState(new LabState((uint)eMenuStates.LAB, eMenuStates.LAB.ToString(), m_sharedStateData), a_controller);
 		AddState(new IAPState((uint)eMenuStates.IN_APP_PURCHASE_SERVER, eMenuStates.IN_APP_PURCHASE_SERVER.ToString(), m_sharedStateData), a_controller);

@@ -78,7 +78,7 @@ public class Player3DController : MonoBehaviour
 	/// Loads the zombie's model (kept when it is the one already shown) and places it at the spot
 	/// of the given eUICharLocation value; a location without a spot leaves it where it is.
 	/// </summary>
-	public void LoadZombie(AbstractZombieConfig a_config, int a_location)
+	public void LoadZombie(AbstractZombieConfig a_config, eUICharLocation a_location)
 	{
 		if (m_zombieConfig != a_config || m_zombie == null)
 		{
@@ -91,10 +91,10 @@ public class Player3DController : MonoBehaviour
 			UpdateTint(a_config.MyZombie);
 		}
 
-		if (m_placements != null && a_location >= 0 && a_location < m_placements.Length)
+		if (m_placements != null && (int)a_location < m_placements.Length)
 		{
-			m_playerRoot.transform.localPosition = m_placements[a_location].m_position;
-			m_playerRoot.transform.localEulerAngles = m_placements[a_location].m_rotation;
+			m_playerRoot.transform.localPosition = m_placements[(int)a_location].m_position;
+			m_playerRoot.transform.localEulerAngles = m_placements[(int)a_location].m_rotation;
 		}
 	}
 

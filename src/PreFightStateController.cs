@@ -7,11 +7,6 @@ using UnityEngine;
 /// </summary>
 public class PreFightStateController : UIControllerBase
 {
-	/// <summary>
-	/// Spot of the models on this screen (eUICharLocation.Prefight).
-	/// </summary>
-	private const int c_prefightLocation = 0;
-
 	[SerializeField]
 	private GameObject m_3dRoot;
 
@@ -55,7 +50,7 @@ public class PreFightStateController : UIControllerBase
 	/// </summary>
 	public void LoadPlayerOpponentZombie()
 	{
-		m_playerController.LoadZombie(GameManager.Instance.PlayerProfile.ZombieConfigMgr.SelectedZombieConfig, c_prefightLocation);
+		m_playerController.LoadZombie(GameManager.Instance.PlayerProfile.ZombieConfigMgr.SelectedZombieConfig, eUICharLocation.Prefight);
 	}
 
 	/// <summary>

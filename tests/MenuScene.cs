@@ -53,6 +53,14 @@ public class MenuScene
         return l_screen;
     }
 
+    /// <summary>A popup's prefab, named by its popup id, given to the popup manager as the scene gives it.</summary>
+    public T Popup<T>(string a_popupID) where T : PopUp
+    {
+        T l_prefab = Scene.Prefab<T>(a_popupID);
+        Scene.Get<System.Collections.Generic.List<GameObject>>(Popups, "m_popupPrefabs").Add(l_prefab.gameObject);
+        return l_prefab;
+    }
+
     /// <summary>Loads the menu on a_start, as the fight or the start-up leave it, and runs its first frame.</summary>
     public MenuScene Open(eMenuStates a_start)
     {

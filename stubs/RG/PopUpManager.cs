@@ -29,6 +29,10 @@ namespace RG.POPUP
 
         private static Dictionary<string, Type> m_popupTypes = new Dictionary<string, Type>();
 
+        /// <summary>The popup prefabs the scene gives, by name: a popup with a prefab here opens as a copy of it.</summary>
+        [SerializeField]
+        private List<GameObject> m_popupPrefabs = new List<GameObject>();
+
         private List<PopUp> m_openPopups = new List<PopUp>();
 
         /// <summary>The popup on top, or null when none is open.</summary>
@@ -49,14 +53,17 @@ namespace RG.POPUP
         }
 
         /// <summary>
-        /// Opens the popup named a_popupName on a new object under this one and puts it on top. a_flag is the
-        /// plug-in's display option; nothing is drawn here, so it changes nothing.
+        /// Opens the popup named a_popupName under this one, a copy of its prefab or else a new object with its
+        /// class, and puts it on top. a_flag is the plug-in's display option; nothing is drawn here, so it
+        /// changes nothing.
         /// </summary>
         public PopUp CreatePop(string a_popupName, ePopupType a_type, bool a_flag = false)
         {
-            GameObject l_object = new GameObject(a_popupName);
+            GameObject l_prefab = m_popupPrefabs.Find(p => p != null && p.name == a_popupName);
+            GameObject l_object = l_prefab != null ? (GameObject)Instantiate(l_prefab) : new GameObject(a_popupName);
+            l_object.name = a_popupName;
             l_object.transform.parent = transform;
-            PopUp l_popup = (PopUp)l_object.AddComponent(FindPopUpType(a_popupName));
+            PopUp l_popup = l_prefab != null ? l_object.GetComponent<PopUp>() : (PopUp)l_object.AddComponent(FindPopUpType(a_popupName));
             l_popup.PopUpID = a_popupName;
             l_popup.PopupType = a_type;
             l_popup.Manager = this;

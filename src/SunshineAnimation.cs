@@ -1,0 +1,12 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// The sunshine meter's animation after a fight that collected sunshine. Whoever ends it (the
+/// sunshine tutorial's last tap) calls OnSunshineDone, so the screen that showed it can go on.
+/// </summary>
+public class SunshineAnimation : MonoBehaviour
+{
+	/// <summary>Called when the animation is over.</summary>
+	public Action OnSunshineDone;
+}
