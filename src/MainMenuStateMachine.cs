@@ -37,6 +37,7 @@ public class MainMenuStateMachine : MenuStateMachine
 		AddState(new LeagueSelectionState((uint)eMenuStates.LEAGUE_SELECTION, eMenuStates.LEAGUE_SELECTION.ToString(), m_sharedStateData), a_controller);
 		AddState(new LabState((uint)eMenuStates.LAB, eMenuStates.LAB.ToString(), m_sharedStateData), a_controller);
 		AddState(new IAPState((uint)eMenuStates.IN_APP_PURCHASE_SERVER, eMenuStates.IN_APP_PURCHASE_SERVER.ToString(), m_sharedStateData), a_controller);
+		AddState(new RedeemRewardsScreenState((uint)eMenuStates.REDEEM, eMenuStates.REDEEM.ToString(), m_sharedStateData), a_controller);
 
 		InitSharedStateData();
 		InitStates();

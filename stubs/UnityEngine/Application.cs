@@ -35,10 +35,10 @@ namespace UnityEngine
             get { return "1.0"; }
         }
 
-        /// <summary>The network: reachable (the servers are local stand-ins).</summary>
+        /// <summary>The network: reachable (the servers are local stand-ins) unless a test sets EngineLoop.IsOffline.</summary>
         public static NetworkReachability internetReachability
         {
-            get { return NetworkReachability.ReachableViaLocalAreaNetwork; }
+            get { return EngineLoop.IsOffline ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork; }
         }
 
         /// <summary>Wanted frame rate (kept only).</summary>

@@ -62,6 +62,9 @@ namespace UnityEngine
             internal set { m_quitRequested = value; }
         }
 
+        /// <summary>For tests: while set, the network is unreachable. Reset clears it.</summary>
+        public static bool IsOffline { get; set; }
+
         /// <summary>Every scene load, in order.</summary>
         public static List<string> LoadedScenes
         {
@@ -222,6 +225,7 @@ namespace UnityEngine
             m_loadedScenes.Clear();
             m_frameCount = 0;
             m_quitRequested = false;
+            IsOffline = false;
             m_stepping = false;
             Time.Reset();
             Input.Reset();
