@@ -1,17 +1,16 @@
 using System;
-using System.Collections.Generic;
-using UnityEngine;
 using SecureData;
+using I2.Loc;
 
 /// <summary>
-/// Local reminders for the running timers (deliveries, refills, deals). The device has no
-/// notification service here, so a scheduled reminder is kept in a list and printed.
+/// The local reminders of the game. When the game goes to the background it schedules, on the phone's
+/// local-notification service, a reminder for each upgrade still being delivered (a zombie's health,
+/// a weapon's damage, an armor's protection) and one for the moment the brain power is full again,
+/// each only when NotificationSettings allows that kind. When the game comes back they are cancelled.
 /// </summary>
 public class LocalNotificationManager
 {
 	private GameManager m_gameManager;
-
-	private List<KeyValuePair<string, DateTime>> m_scheduled = new List<KeyValuePair<string, DateTime>>();
 
 	/// <summary>
 	/// Takes the game manager directly, as it is built inside GameManager's constructor.
@@ -22,32 +21,59 @@ public class LocalNotificationManager
 	}
 
 	/// <summary>
-	/// On pause, schedules a reminder for the end of each running timer; on resume, cancels them.
+	/// On pause, schedules the reminders the settings allow; on resume, only cancels them.
 	/// </summary>
 	public void OnApplicationPause(bool a_pauseStatus)
 	{
-		CancelAll();
-
-		if (a_pauseStatus)
+		LocalNotification.CancelAllNotifications();
+		if (!a_pauseStatus)
 		{
-			foreach (Timeobject l_timer in m_gameManager.TimerMgr.m_timerList)
+			return;
+		}
+
+		NotificationSettings l_settings = new NotificationSettings();
+		l_settings.Init();
+		PlayerProfile l_profile = m_gameManager.PlayerProfile;
+
+		if (l_settings.Upgrade)
+		{
+			foreach (Zombie l_zombie in l_profile.Inventory.ZombieMgr.ZombieCollection.Values)
 			{
-				if (!l_timer.m_isTimerUp && l_timer.TimeRemainingInSeconds > 0)
-				{
-					DateTime l_fireTime = DateTime.Now.AddSeconds(l_timer.TimeRemainingInSeconds);
-					m_scheduled.Add(new KeyValuePair<string, DateTime>(l_timer.m_key, l_fireTime));
-					Debug.Log("Local notification scheduled: " + l_timer.m_key + " at " + l_fireTime.ToString("yyyy-MM-dd HH:mm:ss"));
-				}
+				ScheduleDelivery(l_zombie.NextHealthUpgrade, StringIdentifier.KEY_ZOMBIE_HEALTH_UPGRADE_NOTOFICATION);
 			}
+			foreach (EquipmentBase l_weapon in l_profile.Inventory.WeaponMgr.WeaponCollection.Values)
+			{
+				ScheduleDelivery(((Equipment)l_weapon).NextUpgrade, StringIdentifier.KEY_WEAPON_DAMAGE_UPGRADE_NOTIFICATION);
+			}
+			foreach (EquipmentBase l_armor in l_profile.Inventory.ArmorMgr.ArmorCollection.Values)
+			{
+				ScheduleDelivery(((Equipment)l_armor).NextUpgrade, StringIdentifier.KEY_ARMOR_PROTECTION_UPGRADE_NOTIFICATION);
+			}
+		}
+
+		// One slot comes back per refill timer: full after the running timer and one more timer per
+		// further empty slot.
+		int l_emptySlots = l_profile.CurrentLevelTotalSlots - l_profile.BrainPowerFilledSlots;
+		if (l_settings.Energy && l_emptySlots > 0)
+		{
+			double l_seconds = l_profile.GetRefilTimerRemaining() + (l_emptySlots - 1) * l_profile.CurrentBrainPower.RefilTimer;
+			Schedule(l_seconds, StringIdentifier.KEY_ZOMBIE_BRAIN_POWER_FILLED);
 		}
 	}
 
-	private void CancelAll()
+	/// <summary>
+	/// A reminder for the end of an upgrade's delivery: one bought and not yet delivered.
+	/// </summary>
+	private void ScheduleDelivery(UpgradeBase a_upgrade, string a_messageKey)
 	{
-		if (m_scheduled.Count > 0)
+		if (a_upgrade != null && a_upgrade.IsPurchased && !a_upgrade.IsDelivered)
 		{
-			Debug.Log("Local notifications cancelled: " + m_scheduled.Count);
-			m_scheduled.Clear();
+			Schedule(a_upgrade.DeliveryTimeRemaining, a_messageKey);
 		}
+	}
+
+	private void Schedule(double a_seconds, string a_messageKey)
+	{
+		LocalNotification.SendNotification(TimeSpan.FromSeconds(a_seconds), ScriptLocalization.Get(a_messageKey));
 	}
 }
