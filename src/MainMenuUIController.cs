@@ -110,12 +110,16 @@ public class MainMenuUIController : UIManagerControllerBase
 	}
 
 	/// <summary>
-	/// Wires the top bar to the machine, fills it, and opens the start screen.
+	/// Wires the top bar to the machine, fills it, and opens the start screen, or first the store
+	/// suggestion when one applies.
 	/// </summary>
 	private void Start()
 	{
 		RegisterTopBarCallBacks();
-		StateMachine.ChangeState(GameManager.Instance.MenuConfigObj.StartStateForMenu);
+		if (!ShowSuggestion(GameManager.Instance.MenuConfigObj.StartStateForMenu))
+		{
+			StateMachine.ChangeState(GameManager.Instance.MenuConfigObj.StartStateForMenu);
+		}
 		UpdateTopBar();
 	}
 
@@ -198,5 +202,21 @@ public class MainMenuUIController : UIManagerControllerBase
 		{
 			m_onWranglerLvlUP(l_popup);
 		}
+	}
+
+	/// <summary>
+	/// Opens the store suggestion popup when one applies (after a lost fight); its buttons then go on
+	/// to a_nextState. False when there is none.
+	/// </summary>
+	private bool ShowSuggestion(eMenuStates a_nextState)
+	{
+		SuggestionInfo l_suggestion = GameManager.Instance.SuggSysMgr.GetSuggestion();
+		if (l_suggestion == null)
+		{
+			return false;
+		}
+		SuggestionPopupController l_popup = (SuggestionPopupController)m_popupManager.CreatePop(StringIdentifier.POPUP_STORE_SUGGESTION, ePopupType.BYGAME, true);
+		l_popup.SetPopup(this, l_suggestion, a_nextState);
+		return true;
 	}
 }

@@ -20,6 +20,7 @@ namespace RG.POPUP
             { "MoveControls", "MoveControlsController" },
             { "MoveUnlock", "MoveUnlockPopupController" },
             { "SoftGating", "SoftGatingPopup" },
+            { "StoreSuggestionsPopup", "SuggestionPopupController" },
             { "TryOutPurchasePopup", "TryOutZombiePurchasePopup" },
             { "Redeem_SingletxtPopup", "RedeemScreen_OneBtnPopup" },
             { "RedeemScreen_Noreward", "RedeemScreen_NoReward" },
