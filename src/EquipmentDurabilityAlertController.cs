@@ -9,16 +9,15 @@ using UnityEngine;
 /// </summary>
 public class EquipmentDurabilityAlertController : MonoBehaviour
 {
-    private MyDelegates.DelegateVoidSingleParam<Equipment> m_rechargeClicked;
+    private InsufficientDurabilityAlert m_alert;
 
     /// <summary>
     /// The handler the alert's recharge buttons call with the weapon or armor to refill. Set it
-    /// after the check has opened the alert. It reaches the alert (InsufficientDurabilityAlert)
-    /// once that popup class is built.
+    /// after the check has opened the alert.
     /// </summary>
     public MyDelegates.DelegateVoidSingleParam<Equipment> RechargeClicked
     {
-        set { m_rechargeClicked = value; }
+        set { m_alert.RechargeClicked = value; }
     }
 
     /// <summary>
@@ -38,7 +37,7 @@ public class EquipmentDurabilityAlertController : MonoBehaviour
             return false;
         }
 
-        a_menuUIController.PopupManager.CreatePop(StringIdentifier.POPUP_INSUFFICIENT_DURABILITY_EQUIPMENT, ePopupType.BYGAME, true);
+        m_alert = (InsufficientDurabilityAlert)a_menuUIController.PopupManager.CreatePop(StringIdentifier.POPUP_INSUFFICIENT_DURABILITY_EQUIPMENT, ePopupType.BYGAME, true);
         return true;
     }
 

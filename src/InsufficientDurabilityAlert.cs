@@ -1,5 +1,4 @@
 using UnityEngine;
-using GamePlayAttributes;
 using I2.Loc;
 
 /// <summary>

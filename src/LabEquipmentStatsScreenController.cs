@@ -4,8 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// The stats screen of the weapon or armor selected in the lab (LabManager.SelectedEquipment): its
-/// icon, name, level, stat bar and durability, and the buttons to buy it, equip or unequip it and
-/// buy or rush its next upgrade.
+/// icon, name, level, stat bar, durability bar with its refill panel, and the buttons to buy it,
+/// equip or unequip it and buy or rush its next upgrade.
 /// </summary>
 public class LabEquipmentStatsScreenController : MonoBehaviour
 {
@@ -19,7 +19,7 @@ public class LabEquipmentStatsScreenController : MonoBehaviour
     [SerializeField]
     private LabEquipmentUpgradeStructure m_statBar;
     [SerializeField]
-    private BattleUseStructure m_durability;
+    private LabEquipmentBattleUseUpgradeController m_durability;
     [SerializeField]
     private GameObject m_buyRoot;
     [SerializeField]
@@ -87,6 +87,7 @@ public class LabEquipmentStatsScreenController : MonoBehaviour
         {
             l_equipment.UpgradeDeliveredCallback = OnUpgradeDelivered;
         }
+        m_durability.SetPanel(m_state, this, null);
     }
 
     /// <summary>
@@ -112,8 +113,6 @@ public class LabEquipmentStatsScreenController : MonoBehaviour
             m_statBar.SetBarLabel = ScriptLocalization.Get(StringIdentifier.KEY_PROTECTION);
         }
 
-        m_durability.SetBattleUseProgressMeter(l_equipment.CurrentLevelTotalSlots, l_equipment.BattleSlots);
-
         // An upgrade is offered on an owned item whose next level the player's level unlocks.
         // Once bought and waiting for delivery, the price is the rush price.
         UpgradeBase l_next = l_equipment.NextUpgrade;
@@ -134,6 +133,7 @@ public class LabEquipmentStatsScreenController : MonoBehaviour
         if (Manager.SelectedEquipment != null)
         {
             Manager.SelectedEquipment.UpgradeDeliveredCallback = null;
+            m_durability.ResetUpgradePanelOnLeaving();
         }
         m_icon.mainTexture = null;
     }

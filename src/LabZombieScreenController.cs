@@ -36,6 +36,12 @@ public class LabZombieScreenController : UIControllerBase
     [SerializeField]
     private PreFightStateController m_zombieStatsController = null;
 
+    [SerializeField]
+    private LabSelectionScreenController m_selectionScreenController = null;
+
+    [SerializeField]
+    private LabZombieStatsController m_statsScreenController = null;
+
     private eZombieLabStates m_currentZombieState;
 
     #endregion Members
@@ -82,10 +88,19 @@ public class LabZombieScreenController : UIControllerBase
         m_currentZombieState = a_newState;
         m_zombieScreens[(int)a_newState].SetActive(true);
 
-        if (a_newState == eZombieLabStates.StatsScreen)
+        if (a_newState == eZombieLabStates.SelectionScreen)
+        {
+            // The controller must be assigned before SetZombieScreen builds the cards.
+            m_selectionScreenController.SetSelectionTab(true);
+            m_selectionScreenController.LabController = m_labMgrController;
+            m_selectionScreenController.SetZombieScreen();
+        }
+        else if (a_newState == eZombieLabStates.StatsScreen)
         {
             m_zombieStatsController.Set3DRootActive = true;
             m_zombieStatsController.PlayerController.LoadZombie(m_labMgrController.LabManager.SelectedZombieConfigOnScreen, c_storeLocation);
+            m_statsScreenController.LabController = m_labMgrController;
+            m_statsScreenController.SetScreen();
         }
     }
 
@@ -98,10 +113,12 @@ public class LabZombieScreenController : UIControllerBase
         {
         case eZombieLabStates.SelectionScreen:
             m_zombieScreens[0].SetActive(false);
+            m_selectionScreenController.LeaveScreen();
             break;
 
         case eZombieLabStates.StatsScreen:
             m_zombieStatsController.Set3DRootActive = false;
+            m_statsScreenController.LeaveScreen();
             break;
         }
     }

@@ -84,6 +84,14 @@ public class MoveManager
             l_names[l_move.AnimationState] = l_move.TextKey;
         }
     }
+
+    /// <summary>
+    /// The moves a_zombie can do: those of its class for every zombie of the class or for it alone.
+    /// </summary>
+    public List<BasicMove> GetMovesForZombie(Zombie a_zombie)
+    {
+        return m_moveList.FindAll(l_move => l_move.ZombieType == a_zombie.Type && (l_move.ZombieKey == m_allZombies || l_move.ZombieKey == a_zombie.Key));
+    }
     #endregion
 
     #region Private methods

@@ -15,12 +15,24 @@ public class MoveUnlockPopupController : PopUp
 	[SerializeField]
 	private UILabel m_moveName;
 
+	private Zombie m_zombie;
+
+	/// <summary>
+	/// The zombie the popup tells of once it starts.
+	/// </summary>
 	public void SetPopup(Zombie a_zombie)
 	{
-		m_zombieName.text = ScriptLocalization.Get(a_zombie.Name);
-		if (a_zombie.LockedMoveList != null && a_zombie.LockedMoveList.Count > 0)
+		m_zombie = a_zombie;
+	}
+
+	public override void Start()
+	{
+		base.Start();
+
+		m_zombieName.text = ScriptLocalization.Get(m_zombie.Name);
+		if (m_zombie.LockedMoveList != null && m_zombie.LockedMoveList.Count > 0)
 		{
-			m_moveName.text = ScriptLocalization.Get(a_zombie.LockedMoveList[0].TextKey);
+			m_moveName.text = ScriptLocalization.Get(m_zombie.LockedMoveList[0].TextKey);
 		}
 	}
 

@@ -156,4 +156,21 @@ public class Player3DController : MonoBehaviour
 	{
 		m_bioTween.PlayReverse();
 	}
+
+	/// <summary>
+	/// Loads the zombie at its a_from spot, then moves it along a_curve to its a_to spot (the
+	/// bio); PlayZombieBioReverseAnimation moves it back.
+	/// </summary>
+	public void SetZombieBioTweenPositionAnimation(AbstractZombieConfig a_config, eUICharLocation a_from, eUICharLocation a_to, AnimationCurve a_curve)
+	{
+		LoadZombie(a_config, (int)a_from);
+		if ((int)a_to < m_placements.Length)
+		{
+			m_bioTween.from = m_placements[(int)a_from].m_position;
+			m_bioTween.to = m_placements[(int)a_to].m_position;
+		}
+		m_bioTween.animationCurve = a_curve;
+		m_bioTween.ResetToBeginning();
+		m_bioTween.PlayForward();
+	}
 }

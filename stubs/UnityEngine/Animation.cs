@@ -16,7 +16,7 @@ namespace UnityEngine
     [Serializable]
     public class AnimationCurve
     {
-        public Keyframe[] keys;
+        public Keyframe[] keys = new Keyframe[0];
 
         /// <summary>Value of the curve at a_time (held at the ends).</summary>
         public float Evaluate(float a_time)
