@@ -7,17 +7,45 @@ using Xunit;
 /// <summary>J12: the lab's zombie store, zombie upgrades, equipment store and upgrades, and durability recharge.</summary>
 public class LabTests
 {
-    /// <summary>A player past the tutorial, with a_gold and a_silver, at the lab on a_tab.</summary>
-    private static LabScene OpenLab(int a_gold, int a_silver, eStoreTab a_tab)
+    /// <summary>
+    /// A player past the tutorial at wrangler level a_level, owning and equipping a_zombie (none for
+    /// null), with a_gold and a_silver, at the lab on a_tab and the brute class.
+    /// </summary>
+    private static LabScene OpenLab(int a_gold, int a_silver, eStoreTab a_tab, string a_zombie = null, int a_level = 1)
     {
         GameBoot.NewDataFolder();
         GameBoot.Launch(3);
+        PlayerProfile l_profile = GameManager.Instance.PlayerProfile;
         GameManager.Instance.MyFtueManager.CurrentStage = eFtuePhases.FTUE_COMPLET;
-        GameManager.Instance.PlayerProfile.Currency.GoldCoins = a_gold;
-        GameManager.Instance.PlayerProfile.Currency.SilverCoins = a_silver;
+        if (a_zombie != null)
+        {
+            l_profile.Inventory.ZombieMgr.GetZombieByKey(a_zombie).PurchaseZombie();
+            l_profile.ZombieConfigMgr.SelectedZombieConfig = l_profile.ZombieConfigMgr.GetZombieConfigByKey(a_zombie);
+        }
+        ReachLevel(a_level);
+        l_profile.Currency.GoldCoins = a_gold;
+        l_profile.Currency.SilverCoins = a_silver;
         GameManager.Instance.MenuConfigObj.SelectTabInStore = a_tab;
         GameManager.Instance.MenuConfigObj.ZombieTypeToBeSelectedInStore = eZombieType.BRUTE;
         return new LabScene().Open();
+    }
+
+    /// <summary>Gives the player the XP that takes it to wrangler level a_level.</summary>
+    private static void ReachLevel(int a_level)
+    {
+        XPInfo l_xp = GameManager.Instance.PlayerProfile.XpInfo;
+        while (GameManager.Instance.PlayerProfile.WranglerInfo.WranglerLevel < a_level)
+        {
+            l_xp.IncrementXP(l_xp.XPStep - l_xp.XP);
+        }
+    }
+
+    /// <summary>Opens the zombie stats screen from the first card and runs a frame.</summary>
+    private static LabZombieStatsController OpenFirstZombie(LabScene a_lab)
+    {
+        NGUIStandIn.Click(a_lab.ZombieCards()[0].gameObject);
+        GameBoot.Step(1);
+        return a_lab.ZombieStats;
     }
 
     [Fact]
@@ -45,5 +73,174 @@ public class LabTests
         Assert.True(l_profile.Inventory.ZombieMgr.GetZombieByKey("brute_1").IsPurchased);
         Assert.Equal("brute_1", l_profile.ZombieConfigMgr.SelectedZombieConfig.MyZombie.Key);
         Assert.IsType<MoveUnlockPopupController>(l_lab.Menu.Popups.CurrentPopup);
+    }
+
+    [Fact]
+    public void ZombieUpgradeBoughtWithSilverIsDeliveredAfterItsTimer()
+    {
+        LabScene l_lab = OpenLab(10, 2000, eStoreTab.Zombies, "brute_1", 2);
+        Zombie l_zombie = GameManager.Instance.PlayerProfile.ZombieConfigMgr.SelectedZombieConfig.MyZombie;
+        OpenFirstZombie(l_lab);
+        LabZombieHealthUpgradeController l_health = l_lab.Part<LabZombieHealthUpgradeController>();
+        NGUIStandIn.Click(Scene.Get<GameObject>(l_health, "m_buttonObj"));
+        UIBuyBtnHandler l_buy = Scene.Get<UIBuyBtnHandler>(l_health, "m_buyBtn");
+        Assert.Equal("500", Scene.Get<UILabel>(l_buy, "m_labPrice").text);
+        Assert.Equal(StringIdentifier.SPRITE_SILVER_CURRENCY, Scene.Get<UISprite>(l_buy, "m_sprCurrency").spriteName);
+
+        l_health.OnBuyClicked();
+        Assert.Equal(1500, GameManager.Instance.PlayerProfile.Currency.SilverCoins);
+        Assert.Equal(1000, l_zombie.Health);
+        Assert.Equal("01:00", Scene.Get<UILabel>(l_health, "m_labDeliveryTimer").text);
+
+        GameBoot.Step(1805);
+        Assert.Equal(1100, l_zombie.Health);
+        Assert.Equal(l_zombie.ZombieLevel.ToString(), Scene.Get<UILabel>(l_lab.ZombieStats, "m_labLevel").text);
+        Assert.Equal(2, l_zombie.ZombieLevel);
+        Assert.Equal("1100", Scene.Get<UILabel>(Scene.Get<UpgradeBarStructure>(l_health, "m_healthBar"), "m_barValue").text);
+        Assert.Equal("Reach wrangler level 6 to unlock this upgrade.", Scene.Get<UILabel>(l_health, "m_labUpgradeLockMsg").text);
+    }
+
+    [Fact]
+    public void ZombieStoreChargesDirectCostWhileLockedAndSellsMeleePacksOnlyForWhatThePlayerHas()
+    {
+        LabScene l_lab = OpenLab(50, 0, eStoreTab.Zombies, null, 4);
+        PlayerProfile l_profile = GameManager.Instance.PlayerProfile;
+        Assert.Equal(new[] { "brute_1", "brute_2", "brute_2", "brute_3" }, l_lab.ZombieCards().ConvertAll(c => c.Key));
+        LabZombieItemStructure l_pack = l_lab.ZombieCards()[2];
+        Assert.Equal("melee_pack_brute_2", l_pack.MeleePackKey);
+        Assert.Equal("45", Scene.Get<UILabel>(l_pack, "m_goldCostLabel").text);
+
+        // The pack costs 45 gold and the player has 40 after the locked brute_3 fails at its direct cost of 90.
+        NGUIStandIn.Click(l_lab.ZombieCards()[3].gameObject);
+        ZombieStatsScreenToggleController l_buttons = Scene.Get<ZombieStatsScreenToggleController>(l_lab.ZombieStats, "m_toggleController");
+        Assert.Equal("90", Scene.Get<UILabel>(Scene.Get<UIBuyBtnHandler>(l_buttons, "m_buyHardLock"), "m_labPrice").text);
+        NGUIStandIn.Click(Scene.Get<UIBuyBtnHandler>(l_buttons, "m_buyHardLock").gameObject);
+        Assert.IsType<InsufficientCurrencyPopup>(l_lab.Menu.Popups.CurrentPopup);
+        Assert.Equal(50, l_profile.Currency.GoldCoins);
+        Assert.False(l_profile.Inventory.ZombieMgr.GetZombieByKey("brute_3").IsPurchased);
+
+        l_lab.Store.OnBackPressed();
+        GameBoot.Step(1);
+        NGUIStandIn.Click(l_lab.ZombieCards()[2].gameObject);
+        NGUIStandIn.Click(Scene.Get<UIBuyBtnHandler>(l_buttons, "m_hardNonPurchased").gameObject);
+        Assert.Equal(5, l_profile.Currency.GoldCoins);
+        AbstractZombieConfig l_brute2 = l_profile.ZombieConfigMgr.SelectedZombieConfig;
+        Assert.Equal("brute_2", l_brute2.MyZombie.Key);
+        Assert.True(l_brute2.MyZombie.IsPurchased);
+        Assert.Equal("weapon_2", l_brute2.MyWeapon.Key);
+        Assert.True(l_brute2.MyArmor.IsPurchased);
+    }
+
+    [Fact]
+    public void UpgradeRushCostsTheRestOfItsDeliveryPrice()
+    {
+        LabScene l_lab = OpenLab(10, 2000, eStoreTab.Zombies, "brute_1", 2);
+        Zombie l_zombie = GameManager.Instance.PlayerProfile.ZombieConfigMgr.SelectedZombieConfig.MyZombie;
+        OpenFirstZombie(l_lab);
+        LabZombieHealthUpgradeController l_health = l_lab.Part<LabZombieHealthUpgradeController>();
+        NGUIStandIn.Click(Scene.Get<GameObject>(l_health, "m_buttonObj"));
+        l_health.OnBuyClicked();
+        UILabel l_price = Scene.Get<UILabel>(Scene.Get<UIBuyBtnHandler>(l_health, "m_buyBtn"), "m_labPrice");
+        // 5 gold for 60 seconds: one more than the share of the time left.
+        Assert.Equal("6", l_price.text);
+
+        GameBoot.Step(900);
+        Assert.Equal("3", l_price.text);
+        l_health.OnBuyClicked();
+        Assert.Equal(7, GameManager.Instance.PlayerProfile.Currency.GoldCoins);
+        Assert.Equal(1100, l_zombie.Health);
+        Assert.True(l_zombie.HealthUpgradesCollection["brute_1_HealthUpgrade_level_2"].IsDelivered);
+        string l_timer = "brute_1_HealthUpgrade_level_2_deliveryTimer";
+        Assert.False(GameManager.Instance.TimerMgr.IsKeyExist(ref l_timer));
+    }
+
+    [Fact]
+    public void UpgradeLockedByWranglerLevelUnlocksWhenTheLevelIsReached()
+    {
+        LabScene l_lab = OpenLab(10, 2000, eStoreTab.Zombies, "brute_1", 1);
+        OpenFirstZombie(l_lab);
+        LabZombieHealthUpgradeController l_health = l_lab.Part<LabZombieHealthUpgradeController>();
+        GameObject l_bar = Scene.Get<GameObject>(l_health, "m_buttonObj");
+        NGUIStandIn.Click(l_bar);
+        Assert.True(Scene.Get<GameObject>(l_health, "m_lockUpgradeRoot").activeSelf);
+        Assert.Equal("Reach wrangler level 2 to unlock this upgrade.", Scene.Get<UILabel>(l_health, "m_labUpgradeLockMsg").text);
+
+        ReachLevel(2);
+        NGUIStandIn.Click(l_bar);
+        Assert.False(Scene.Get<GameObject>(l_health, "m_lockUpgradeRoot").activeSelf);
+        Assert.True(Scene.Get<GameObject>(l_health, "m_upgradeEventRoot").activeSelf);
+        l_health.OnBuyClicked();
+        Assert.True(GameManager.Instance.PlayerProfile.ZombieConfigMgr.SelectedZombieConfig.MyZombie.NextHealthUpgrade.IsPurchased);
+    }
+
+    [Fact]
+    public void SpecialLevelsAreDeliveredAtOnceAndUnlockWithTheZombieLevel()
+    {
+        LabScene l_lab = OpenLab(0, 1000, eStoreTab.Zombies, "brute_1", 1);
+        Zombie l_zombie = GameManager.Instance.PlayerProfile.ZombieConfigMgr.SelectedZombieConfig.MyZombie;
+        OpenFirstZombie(l_lab);
+        LabZombieSpecialHandler l_specials = l_lab.Part<LabZombieSpecialHandler>();
+        LabSpecialStructure[] l_buttons = Scene.Get<LabSpecialStructure[]>(l_specials, "m_specials");
+        NGUIStandIn.Click(Scene.Get<GameObject>(l_buttons[1], "m_buttonObj"));
+        Assert.Equal("Lvl 3", Scene.Get<UILabel>(l_specials, "m_labUpgradeLockMsg").text);
+
+        NGUIStandIn.Click(Scene.Get<GameObject>(l_buttons[0], "m_buttonObj"));
+        l_specials.OnBuyClicked();
+        l_specials.OnBuyClicked();
+        Assert.Equal(400, GameManager.Instance.PlayerProfile.Currency.SilverCoins);
+        Assert.Equal("brute_1_Special_moves_sp_1level_3", l_zombie.SpecialList[0].CurrentUpgrade.Key);
+        Assert.Equal(3, l_zombie.ZombieLevel);
+        Assert.Equal(LabZombieSpecialHandler.eSpecialStates.Upgradable, l_buttons[1].SpState);
+    }
+
+    [Fact]
+    public void BrainPowerIsRefilledForItsCostAndItsNextLevelBought()
+    {
+        LabScene l_lab = OpenLab(30, 0, eStoreTab.Zombies, "brute_1", 4);
+        PlayerProfile l_profile = GameManager.Instance.PlayerProfile;
+        OpenFirstZombie(l_lab);
+        LABZombieBrainPowerUpgradeController l_energy = l_lab.Part<LABZombieBrainPowerUpgradeController>();
+        UILabel l_price = Scene.Get<UILabel>(Scene.Get<UIBuyBtnHandler>(l_energy, "m_buyBtn"), "m_labPrice");
+        NGUIStandIn.Click(Scene.Get<GameObject>(l_energy, "m_buttonObj"));
+        Assert.Equal("20", l_price.text);
+        l_energy.OnBuyClicked();
+        Assert.Equal(10, l_profile.Currency.GoldCoins);
+        Assert.Equal(7, l_profile.BrainPowerFilledSlots);
+        Assert.Equal(7, l_profile.CurrentLevelTotalSlots);
+
+        l_profile.BrainPowerFilledSlots = 2;
+        NGUIStandIn.Click(Scene.Get<GameObject>(l_energy, "m_buttonObj"));
+        Assert.Equal("6", l_price.text);
+        l_energy.OnBuyClicked();
+        Assert.Equal(4, l_profile.Currency.GoldCoins);
+        Assert.Equal(7, l_profile.BrainPowerFilledSlots);
+    }
+
+    [Fact]
+    public void DeliveredUpgradesAreNotDeliveredAgainAfterARestart()
+    {
+        LabScene l_lab = OpenLab(30, 2000, eStoreTab.Zombies, "brute_1", 4);
+        PlayerProfile l_profile = GameManager.Instance.PlayerProfile;
+        OpenFirstZombie(l_lab);
+        LabZombieHealthUpgradeController l_health = l_lab.Part<LabZombieHealthUpgradeController>();
+        NGUIStandIn.Click(Scene.Get<GameObject>(l_health, "m_buttonObj"));
+        l_health.OnBuyClicked();
+        LABZombieBrainPowerUpgradeController l_energy = l_lab.Part<LABZombieBrainPowerUpgradeController>();
+        NGUIStandIn.Click(Scene.Get<GameObject>(l_energy, "m_buttonObj"));
+        l_energy.OnBuyClicked();
+        GameBoot.Step(1805);
+        int l_xp = l_profile.XpInfo.XP;
+        Assert.Equal(2, l_profile.ZombieConfigMgr.SelectedZombieConfig.MyZombie.ZombieLevel);
+
+        GameBoot.Quit();
+        GameBoot.Launch(3);
+        GameBoot.Step(1805);
+        l_profile = GameManager.Instance.PlayerProfile;
+        Zombie l_zombie = l_profile.ZombieConfigMgr.GetZombieConfigByKey("brute_1").MyZombie;
+        Assert.Equal(1100, l_zombie.Health);
+        Assert.Equal(2, l_zombie.ZombieLevel);
+        Assert.Equal(l_xp, l_profile.XpInfo.XP);
+        Assert.Equal(7, l_profile.CurrentLevelTotalSlots);
+        Assert.True(l_profile.CurrentBrainPower.IsDelivered);
     }
 }
