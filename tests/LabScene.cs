@@ -106,6 +106,28 @@ public class LabScene
         return l_cards;
     }
 
+    /// <summary>The cards the weapon or armor list shows, in order.</summary>
+    public List<LabEquipmentItemStructure> EquipmentCards()
+    {
+        List<LabEquipmentItemStructure> l_cards = new List<LabEquipmentItemStructure>();
+        foreach (Transform l_child in Scene.Get<UIGrid>(Part<LabEquipmentselectionScreen>(), "m_gridEquipment").transform)
+        {
+            if (l_child.gameObject.activeSelf)
+            {
+                l_cards.Add(l_child.GetComponent<LabEquipmentItemStructure>());
+            }
+        }
+        return l_cards;
+    }
+
+    /// <summary>Fills a popup the lab opened as its prefab holds it.</summary>
+    public T Popup<T>() where T : PopUp
+    {
+        T l_popup = (T)Menu.Popups.CurrentPopup;
+        Build(l_popup);
+        return l_popup;
+    }
+
     /// <summary>A card prefab of the list: an inactive object outside the lab, built like the scene's objects.</summary>
     private GameObject Prefab<T>() where T : Component
     {

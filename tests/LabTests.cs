@@ -243,4 +243,107 @@ public class LabTests
         Assert.Equal(7, l_profile.CurrentLevelTotalSlots);
         Assert.True(l_profile.CurrentBrainPower.IsDelivered);
     }
+
+    [Fact]
+    public void EquipmentStoreBuysEquipsUpgradesAndUnequipsAWeapon()
+    {
+        LabScene l_lab = OpenLab(50, 1000, eStoreTab.Weapons, "brute_1", 2);
+        PlayerProfile l_profile = GameManager.Instance.PlayerProfile;
+        List<LabEquipmentItemStructure> l_cards = l_lab.EquipmentCards();
+        Assert.Equal(new[] { "weapon_1", "weapon_2", "weapon_3" }, l_cards.ConvertAll(c => c.Key));
+
+        NGUIStandIn.Click(l_cards[0].gameObject);
+        LabEquipmentStatsScreenController l_stats = l_lab.EquipmentStats;
+        Assert.Equal(LabEquipmentController.eEquipmentStates.StatsScreen, l_lab.Store.LabEquipmentScreenController.EquipState);
+        Assert.Equal("500", Scene.Get<UILabel>(l_stats, "m_softCostLabel").text);
+        l_stats.OnSoftBuyClicked();
+        Equipment l_weapon = l_profile.Inventory.WeaponMgr.GetWeaponFromKey("weapon_1");
+        Assert.True(l_weapon.IsPurchased);
+        Assert.Equal(500, l_profile.Currency.SilverCoins);
+
+        l_stats.OnEquipClicked();
+        Assert.Same(l_weapon, l_profile.ZombieConfigMgr.SelectedZombieConfig.MyWeapon);
+        Assert.Equal("4", Scene.Get<UILabel>(l_stats, "m_upgradeCostLabel").text);
+        l_stats.OnUpgradeClicked();
+        Assert.Equal(46, l_profile.Currency.GoldCoins);
+        Assert.Equal(1, l_weapon.CurrentUpgrade.LevelIndex);
+        Assert.Equal("LVL 2", Scene.Get<UILabel>(l_stats, "m_level").text);
+
+        l_stats.OnEquipClicked();
+        Assert.Null(l_profile.ZombieConfigMgr.SelectedZombieConfig.MyWeapon);
+    }
+
+    [Fact]
+    public void EquipmentIsEquippedOnlyOnACompatibleZombie()
+    {
+        LabScene l_lab = OpenLab(100, 0, eStoreTab.Armors, "brute_1", 4);
+        PlayerProfile l_profile = GameManager.Instance.PlayerProfile;
+        Assert.Equal(new[] { "armor_1", "armor_2", "armor_3" }, l_lab.EquipmentCards().ConvertAll(c => c.Key));
+
+        // armor_2 is brute_2's: owned, it is listed but cannot be put on brute_1.
+        NGUIStandIn.Click(l_lab.EquipmentCards()[1].gameObject);
+        LabEquipmentStatsScreenController l_stats = l_lab.EquipmentStats;
+        l_stats.OnHardBuyClicked();
+        Assert.Equal(83, l_profile.Currency.GoldCoins);
+        Assert.False(Scene.Get<GameObject>(l_stats, "m_equipBtn").activeSelf);
+        Assert.False(l_lab.Store.LabManager.IsSelectedEquipmentCompatibilityWithEquippedZombie("armor_2", eStoreTab.Armors));
+        Assert.True(l_lab.Store.LabManager.IsSelectedEquipmentCompatibilityWithEquippedZombie("armor_1", eStoreTab.Armors));
+
+        // A weapon of another class is not compatible either.
+        Assert.False(l_lab.Store.LabManager.IsSelectedEquipmentCompatibilityWithEquippedZombie("weapon_4", eStoreTab.Weapons));
+        Assert.True(l_lab.Store.LabManager.IsSelectedEquipmentCompatibilityWithEquippedZombie("weapon_2", eStoreTab.Weapons));
+    }
+
+    [Fact]
+    public void DurabilityIsRechargedForItsCost()
+    {
+        LabScene l_lab = OpenLab(0, 300, eStoreTab.Weapons, "brute_1", 1);
+        PlayerProfile l_profile = GameManager.Instance.PlayerProfile;
+        Equipment l_weapon = l_profile.Inventory.WeaponMgr.GetWeaponFromKey("weapon_1");
+        NGUIStandIn.Click(l_lab.EquipmentCards()[0].gameObject);
+        l_profile.Currency.GoldCoins = 8;
+        l_lab.EquipmentStats.OnHardBuyClicked();
+        l_weapon.BattleSlots = 0;
+        GameBoot.Step(1);
+
+        LabEquipmentBattleUseUpgradeController l_durability = l_lab.Part<LabEquipmentBattleUseUpgradeController>();
+        NGUIStandIn.Click(Scene.Get<BattleUseStructure>(l_durability, "m_upgradeBarStructure").gameObject);
+        Assert.Equal("100", Scene.Get<UILabel>(Scene.Get<UIBuyBtnHandler>(l_durability, "m_rechargeBtnEnergy"), "m_labPrice").text);
+        l_durability.OnBattleUseRechargeClicked();
+        Assert.Equal(3, l_weapon.BattleSlots);
+        Assert.Equal(200, l_profile.Currency.SilverCoins);
+        Assert.Equal("3/3", Scene.Get<UILabel>(Scene.Get<BattleUseStructure>(l_durability, "m_upgradeBarStructure"), "m_slotsLabel").text);
+    }
+
+    [Fact]
+    public void DurabilityAlertOffersTheRechargeOfWhatRanOut()
+    {
+        LabScene l_lab = OpenLab(0, 300, eStoreTab.Weapons, "brute_1", 1);
+        PlayerProfile l_profile = GameManager.Instance.PlayerProfile;
+        AbstractZombieConfig l_config = l_profile.ZombieConfigMgr.SelectedZombieConfig;
+        foreach (Equipment l_item in new[] { l_profile.Inventory.WeaponMgr.GetWeaponFromKey("weapon_1"), l_profile.Inventory.ArmorMgr.GetArmorFromKey("armor_1") })
+        {
+            l_item.IsLocked = false;
+            l_item.IsPurchased = true;
+        }
+        l_config.SetEquippedWeaponFromKey("weapon_1");
+        l_config.SetEquippedArmorFromKey("armor_1");
+        l_config.MyWeapon.BattleSlots = 0;
+        l_profile.Currency.SilverCoins = 300;
+
+        // As the lab does on entry from the pre-fight screen.
+        EquipmentDurabilityAlertController l_check = l_lab.Store.EquipmentDurabilityPopupCondition;
+        Assert.True(l_check.CheckForInsufficientDurabilityAlertForEquipment(eMenuStates.PRE_FIGHT, l_lab.Menu.Menu));
+        l_check.RechargeClicked = l_lab.Store.OnRechargeBattleUseEquipment;
+        InsufficientDurabilityAlert l_alert = l_lab.Popup<InsufficientDurabilityAlert>();
+        GameBoot.Step(1);
+        Assert.Equal("100", Scene.Get<UILabel>(Scene.Get<UIBuyBtnHandler>(l_alert, "m_btnWeaponRecharge"), "m_labPrice").text);
+        Assert.False(Scene.Get<UIBuyBtnHandler>(l_alert, "m_btnArmorRecharge").gameObject.activeSelf);
+        Assert.False(Scene.Get<UIBuyBtnHandler>(l_alert, "m_btnRechargeAll").gameObject.activeSelf);
+
+        l_alert.OnRechargeWeaponClicked();
+        Assert.Equal(3, l_config.MyWeapon.BattleSlots);
+        Assert.Equal(200, l_profile.Currency.SilverCoins);
+        Assert.False(l_check.CheckForInsufficientDurabilityAlertForEquipment(eMenuStates.PRE_FIGHT, l_lab.Menu.Menu));
+    }
 }
