@@ -24,6 +24,8 @@ public class MoveControlsController : PopUp
 
 	private Zombie m_zombie;
 
+	private bool m_isForBio;
+
 	/// <summary>
 	/// The zombie whose moves the popup lists once it starts.
 	/// </summary>
@@ -33,17 +35,19 @@ public class MoveControlsController : PopUp
 	}
 
 	/// <summary>
-	/// Shows the attack list alone, as the bio wants it.
+	/// Makes the popup show the attack list alone, as the bio wants it.
 	/// </summary>
 	public void SetAttackListPopupForBIO()
 	{
-		m_controlsRoot.SetActive(false);
-		m_attackListRoot.SetActive(true);
+		m_isForBio = true;
 	}
 
 	public override void Start()
 	{
 		base.Start();
+
+		m_controlsRoot.SetActive(!m_isForBio);
+		m_attackListRoot.SetActive(true);
 
 		m_labZombieName.text = ScriptLocalization.Get(m_zombie.Name).ToUpper();
 		List<string> l_names = new List<string>();

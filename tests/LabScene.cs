@@ -25,7 +25,8 @@ public class LabScene
         m_shared[typeof(PopUpManager)] = Menu.Popups;
         m_shared[typeof(MenuTopBarController)] = Menu.TopBar;
         m_shared[typeof(MainMenuUIController)] = Menu.Menu;
-        foreach (Type l_type in new[] { typeof(LabManagerController), typeof(LabClassSelector), typeof(LabScrollController), typeof(Player3DController) })
+        foreach (Type l_type in new[] { typeof(LabManagerController), typeof(LabClassSelector), typeof(LabScrollController), typeof(Player3DController),
+            typeof(LabZombieHealthUpgradeController), typeof(LabZombieSpecialHandler), typeof(LABZombieBrainPowerUpgradeController) })
         {
             m_shared[l_type] = null;
         }

@@ -58,6 +58,10 @@ public class LabTests
         Assert.Equal(new[] { "brute_1", "brute_2", "brute_3" }, l_cards.ConvertAll(c => c.Key));
         Assert.Equal("900", Scene.Get<UILabel>(l_cards[0], "m_silverCostLabel").text);
         Assert.Equal("4", Scene.Get<UILabel>(l_cards[1], "m_labUnlockMsg").text);
+        LabClassButton[] l_classes = Scene.Get<LabClassButton[]>(l_lab.Part<LabClassSelector>(), "m_classBtnGO");
+        NGUIStandIn.Click(l_classes[(int)eZombieType.STALKER].gameObject);
+        Assert.Equal(new[] { "stalker_1", "stalker_2" }, l_lab.ZombieCards().ConvertAll(c => c.Key));
+        NGUIStandIn.Click(l_classes[(int)eZombieType.BRUTE].gameObject);
 
         NGUIStandIn.Click(l_cards[0].gameObject);
         Assert.Equal(LabZombieScreenController.eZombieLabStates.StatsScreen, l_lab.Store.LabZombieScreenController.ZombieState);
@@ -73,6 +77,11 @@ public class LabTests
         Assert.True(l_profile.Inventory.ZombieMgr.GetZombieByKey("brute_1").IsPurchased);
         Assert.Equal("brute_1", l_profile.ZombieConfigMgr.SelectedZombieConfig.MyZombie.Key);
         Assert.IsType<MoveUnlockPopupController>(l_lab.Menu.Popups.CurrentPopup);
+
+        l_bio.OnMoveListClicked();
+        MoveControlsController l_moves = l_lab.Popup<MoveControlsController>();
+        GameBoot.Step(1);
+        Assert.StartsWith("Heavy Slam\nGround Pound", Scene.Get<UILabel>(l_moves, "m_labMoveList").text);
     }
 
     [Fact]
@@ -129,6 +138,11 @@ public class LabTests
         Assert.True(l_brute2.MyZombie.IsPurchased);
         Assert.Equal("weapon_2", l_brute2.MyWeapon.Key);
         Assert.True(l_brute2.MyArmor.IsPurchased);
+
+        // Back on the list, the zombie equipped comes first, then those for sale.
+        l_lab.Store.OnBackPressed();
+        GameBoot.Step(1);
+        Assert.Equal(new[] { "brute_2", "brute_1", "brute_3" }, l_lab.ZombieCards().ConvertAll(c => c.Key));
     }
 
     [Fact]
@@ -214,6 +228,27 @@ public class LabTests
         l_energy.OnBuyClicked();
         Assert.Equal(4, l_profile.Currency.GoldCoins);
         Assert.Equal(7, l_profile.BrainPowerFilledSlots);
+    }
+
+    [Fact]
+    public void UpgradeAllPaysEachReachableLevelAndDeliversItAtOnce()
+    {
+        LabScene l_lab = OpenLab(100, 10000, eStoreTab.Zombies, "brute_1", 9);
+        PlayerProfile l_profile = GameManager.Instance.PlayerProfile;
+        Zombie l_zombie = l_profile.ZombieConfigMgr.SelectedZombieConfig.MyZombie;
+        OpenFirstZombie(l_lab);
+        LabZombieAllUpgradeHandler l_upgradeAll = l_lab.Part<LabZombieAllUpgradeHandler>();
+        Assert.True(l_upgradeAll.gameObject.activeSelf);
+
+        l_upgradeAll.UpgradeAll();
+        // Specials 3 x 2000, health levels 2 to 4 (500 + 300 + 450) and brain power levels 2 and 3 (20 + 40 gold).
+        Assert.Equal(2750, l_profile.Currency.SilverCoins);
+        Assert.Equal(40, l_profile.Currency.GoldCoins);
+        Assert.Equal(1300, l_zombie.Health);
+        Assert.True(l_zombie.NextHealthUpgrade.IsLocked);
+        Assert.Equal(10, l_profile.CurrentLevelTotalSlots);
+        Assert.Equal(16, l_zombie.ZombieLevel);
+        Assert.False(l_upgradeAll.gameObject.activeSelf);
     }
 
     [Fact]
