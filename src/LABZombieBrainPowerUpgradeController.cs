@@ -7,7 +7,7 @@ using UnityEngine;
 /// below it: the refill price while slots are empty, else the price of the next brain power level,
 /// or the wrangler level that level needs, or nothing when the last level is reached.
 /// </summary>
-public class LABZombieBrainPowerUpgradeController : MonoBehaviour
+public class LABZombieBrainPowerUpgradeController : LabZombieUpgradePanel
 {
 	#region Members
 
@@ -15,26 +15,6 @@ public class LABZombieBrainPowerUpgradeController : MonoBehaviour
 	private ZombieBattleUSeUpgradeController m_brainPowerBar;
 	[SerializeField]
 	private GameObject m_buttonObj;
-	[SerializeField]
-	private GameObject m_upgradeEventRoot;
-	[SerializeField]
-	private UIBuyBtnHandler m_buyBtn;
-	[SerializeField]
-	private GameObject m_lockUpgradeRoot;
-	[SerializeField]
-	private UILabel m_labUpgradeLockMsg;
-	[SerializeField]
-	private GameObject m_upgradeFull;
-
-	private LabZombieStatsController m_statsController;
-	private MyDelegates.DelegateVoid m_onUpgradeSelected;
-	private bool m_isOwned;
-	private bool m_isSelected;
-
-	private LabManager Manager
-	{
-		get { return m_statsController.LabController.LabManager; }
-	}
 
 	private PlayerProfile Profile
 	{
@@ -43,70 +23,35 @@ public class LABZombieBrainPowerUpgradeController : MonoBehaviour
 
 	#endregion
 
-	#region Mono_Methods
+	#region Methods
 
 	void Start()
 	{
 		UIEventListener.Get(m_buttonObj).onClick = OnClicked;
 	}
 
-	void OnDestroy()
-	{
-		m_onUpgradeSelected = null;
-	}
-
-	#endregion
-
-	#region Methods
-
 	/// <summary>
-	/// Call before any other method: draws the player's brain power, redrawn on each refill until
-	/// ResetUpgradePanelOnLeaving, and hides the panel. Upgrades are offered only for an owned
-	/// zombie.
+	/// Draws the player's brain power, redrawn on each refill until ResetUpgradePanelOnLeaving,
+	/// and hides the panel.
 	/// </summary>
-	public void SetPanel(eStoreItemState a_state, LabZombieStatsController a_statsController, MyDelegates.DelegateVoid a_onUpgradeSelected)
+	public override void SetPanel(eStoreItemState a_state, LabZombieStatsController a_statsController, MyDelegates.DelegateVoid a_onUpgradeSelected)
 	{
-		m_statsController = a_statsController;
-		m_onUpgradeSelected = a_onUpgradeSelected;
-		m_isOwned = a_state == eStoreItemState.Equiped || a_state == eStoreItemState.OwnedCompatible || a_state == eStoreItemState.OwnedNonCompatible;
-
-		m_brainPowerBar.Initialise(Manager.SelectedZombieConfigOnScreen.MyZombie);
-		DeselectPanel();
+		base.SetPanel(a_state, a_statsController, a_onUpgradeSelected);
+		m_brainPowerBar.Initialise(MyZombie);
 	}
 
-	public void ResetUpgradePanelOnLeaving()
+	public override void ResetUpgradePanelOnLeaving()
 	{
 		m_brainPowerBar.RemoveCallback();
-		DeselectPanel();
+		base.ResetUpgradePanelOnLeaving();
 	}
 
 	/// <summary>
-	/// Hides the panel; the stats screen calls it when another bar is tapped.
-	/// </summary>
-	public void DeselectPanel()
-	{
-		m_isSelected = false;
-		m_upgradeEventRoot.SetActive(false);
-		m_lockUpgradeRoot.SetActive(false);
-		m_upgradeFull.SetActive(false);
-	}
-
-	/// <summary>
-	/// The bar's tap: the other panels close and this one opens.
+	/// The bar's tap.
 	/// </summary>
 	public void OnClicked(GameObject a_obj)
 	{
-		if (!m_isOwned)
-		{
-			return;
-		}
-
-		if (m_onUpgradeSelected != null)
-		{
-			m_onUpgradeSelected();
-		}
-		m_isSelected = true;
-		SetUpgradeEventPanel();
+		SelectPanel();
 	}
 
 	/// <summary>
@@ -159,31 +104,28 @@ public class LABZombieBrainPowerUpgradeController : MonoBehaviour
 		m_statsController.UpdateZombieStats();
 	}
 
-	private void SetUpgradeEventPanel()
+	protected override void SetUpgradeEventPanel()
 	{
 		BattleUseBase l_next = Profile.GetNextBrainPower(Profile.CurrentBrainPowerKey);
-		UpdateStates l_state = UpdateStates.UpdatePossible;
 		if (Manager.TotalBattleUseEmptyForZombie > 0)
 		{
+			SetBottomPanel(UpdateStates.UpdatePossible);
 			m_buyBtn.SetPrice(Profile.CurrentBrainPower.RefilTimerCost);
 		}
 		else if (l_next == null)
 		{
-			l_state = UpdateStates.UpdateFull;
+			SetBottomPanel(UpdateStates.UpdateFull);
 		}
 		else if (l_next.IsLocked)
 		{
-			l_state = UpdateStates.Lock_Msg;
+			SetBottomPanel(UpdateStates.Lock_Msg);
 			m_labUpgradeLockMsg.text = string.Format(ScriptLocalization.Get("KEY_UPGRADE_LOCK_MSG"), l_next.WranglerLevelReq);
 		}
 		else
 		{
+			SetBottomPanel(UpdateStates.UpdatePossible);
 			m_buyBtn.SetPrice(l_next.Cost);
 		}
-
-		m_upgradeEventRoot.SetActive(l_state == UpdateStates.UpdatePossible);
-		m_lockUpgradeRoot.SetActive(l_state == UpdateStates.Lock_Msg);
-		m_upgradeFull.SetActive(l_state == UpdateStates.UpdateFull);
 	}
 
 	#endregion

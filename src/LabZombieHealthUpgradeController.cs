@@ -8,7 +8,7 @@ using UnityEngine;
 /// next health level's price, or its delivery timer and rush price once bought, or the wrangler
 /// level it needs, or nothing when the last level is reached.
 /// </summary>
-public class LabZombieHealthUpgradeController : MonoBehaviour
+public class LabZombieHealthUpgradeController : LabZombieUpgradePanel
 {
 	#region Members
 
@@ -17,22 +17,8 @@ public class LabZombieHealthUpgradeController : MonoBehaviour
 	[SerializeField]
 	private GameObject m_buttonObj;
 	[SerializeField]
-	private GameObject m_upgradeEventRoot;
-	[SerializeField]
-	private UIBuyBtnHandler m_buyBtn;
-	[SerializeField]
 	private UILabel m_labDeliveryTimer;
-	[SerializeField]
-	private GameObject m_lockUpgradeRoot;
-	[SerializeField]
-	private UILabel m_labUpgradeLockMsg;
-	[SerializeField]
-	private GameObject m_upgradeFull;
 
-	private LabZombieStatsController m_statsController;
-	private MyDelegates.DelegateVoid m_onUpgradeSelected;
-	private bool m_isOwned;
-	private bool m_isSelected;
 	private Action m_zombieFtueHealthUpGrade;
 
 	/// <summary>
@@ -46,16 +32,6 @@ public class LabZombieHealthUpgradeController : MonoBehaviour
 	public Action ZombieFtueHealthUpGrade
 	{
 		set { m_zombieFtueHealthUpGrade = value; }
-	}
-
-	private LabManager Manager
-	{
-		get { return m_statsController.LabController.LabManager; }
-	}
-
-	private Zombie MyZombie
-	{
-		get { return Manager.SelectedZombieConfigOnScreen.MyZombie; }
 	}
 
 	#endregion
@@ -78,71 +54,39 @@ public class LabZombieHealthUpgradeController : MonoBehaviour
 		}
 	}
 
-	void OnDestroy()
-	{
-		m_onUpgradeSelected = null;
-	}
-
 	#endregion
 
 	#region Methods
 
 	/// <summary>
-	/// Call before any other method: draws the bar of the zombie on screen (LabManager's
-	/// SelectedZombieConfigOnScreen) and hides the panel. Upgrades are offered only for an owned
-	/// zombie, whose deliveries then redraw the screen until ResetUpgradePanelOnLeaving.
+	/// Draws the bar of the zombie on screen and hides the panel. An owned zombie's deliveries
+	/// redraw the screen until ResetUpgradePanelOnLeaving.
 	/// </summary>
-	public void SetPanel(eStoreItemState a_state, LabZombieStatsController a_statsController, MyDelegates.DelegateVoid a_onUpgradeSelected)
+	public override void SetPanel(eStoreItemState a_state, LabZombieStatsController a_statsController, MyDelegates.DelegateVoid a_onUpgradeSelected)
 	{
-		m_statsController = a_statsController;
-		m_onUpgradeSelected = a_onUpgradeSelected;
-		m_isOwned = a_state == eStoreItemState.Equiped || a_state == eStoreItemState.OwnedCompatible || a_state == eStoreItemState.OwnedNonCompatible;
-
+		base.SetPanel(a_state, a_statsController, a_onUpgradeSelected);
 		SetHealthBar();
-		DeselectPanel();
-
 		if (m_isOwned)
 		{
-			MyZombie.UpgradeDeliveredCallback = OnUpgradeDelivered;
+			MyZombie.UpgradeDeliveredCallback = OnUpgradeDone;
 		}
 	}
 
-	public void ResetUpgradePanelOnLeaving()
+	public override void ResetUpgradePanelOnLeaving()
 	{
 		if (m_isOwned)
 		{
 			MyZombie.UpgradeDeliveredCallback = null;
 		}
-		DeselectPanel();
+		base.ResetUpgradePanelOnLeaving();
 	}
 
 	/// <summary>
-	/// Hides the panel; the stats screen calls it when another bar is tapped.
-	/// </summary>
-	public void DeselectPanel()
-	{
-		m_isSelected = false;
-		m_upgradeEventRoot.SetActive(false);
-		m_lockUpgradeRoot.SetActive(false);
-		m_upgradeFull.SetActive(false);
-	}
-
-	/// <summary>
-	/// The bar's tap: the other panels close and this one opens.
+	/// The bar's tap.
 	/// </summary>
 	public void OnClicked(GameObject a_obj)
 	{
-		if (!m_isOwned)
-		{
-			return;
-		}
-
-		if (m_onUpgradeSelected != null)
-		{
-			m_onUpgradeSelected();
-		}
-		m_isSelected = true;
-		SetUpgradeEventPanel();
+		SelectPanel();
 	}
 
 	/// <summary>
@@ -205,11 +149,6 @@ public class LabZombieHealthUpgradeController : MonoBehaviour
 		OnUpgradeDone(MyZombie.Key);
 	}
 
-	private void OnUpgradeDelivered(string a_zombieKey)
-	{
-		OnUpgradeDone(a_zombieKey);
-	}
-
 	/// <summary>
 	/// Redraws the bar, the open panel and the zombie's level, and tells the listeners.
 	/// </summary>
@@ -235,7 +174,7 @@ public class LabZombieHealthUpgradeController : MonoBehaviour
 		                           l_next != null ? MyZombie.BaseHealth + l_next.Boost : 0);
 	}
 
-	private void SetUpgradeEventPanel()
+	protected override void SetUpgradeEventPanel()
 	{
 		UpgradeBase l_next = MyZombie.NextHealthUpgrade;
 		if (l_next == null)
@@ -254,13 +193,6 @@ public class LabZombieHealthUpgradeController : MonoBehaviour
 			m_labDeliveryTimer.text = TimeSpan.FromSeconds(Math.Ceiling(l_next.DeliveryTimeRemaining)).ToString(@"mm\:ss");
 			m_buyBtn.SetPrice(l_next.IsPurchased ? Manager.GetRemainingCost(l_next) : l_next.Cost);
 		}
-	}
-
-	private void SetBottomPanel(UpdateStates a_state)
-	{
-		m_upgradeEventRoot.SetActive(a_state == UpdateStates.UpdatePossible);
-		m_lockUpgradeRoot.SetActive(a_state == UpdateStates.Lock_Msg);
-		m_upgradeFull.SetActive(a_state == UpdateStates.UpdateFull);
 	}
 
 	#endregion

@@ -8,7 +8,7 @@ using UnityEngine;
 /// them: the price of the special's next level, the zombie level that unlocks the special, or
 /// nothing when its last level is reached. A special level is delivered at once.
 /// </summary>
-public class LabZombieSpecialHandler : MonoBehaviour
+public class LabZombieSpecialHandler : LabZombieUpgradePanel
 {
 	#region DataTypes
 
@@ -41,21 +41,7 @@ public class LabZombieSpecialHandler : MonoBehaviour
 	private Color32 m_lockedSkullColor = Color.gray;
 	[SerializeField]
 	private Color32 m_unlockedSkullColor = Color.white;
-	[SerializeField]
-	private GameObject m_upgradeEventRoot;
-	[SerializeField]
-	private UIBuyBtnHandler m_buyBtn;
-	[SerializeField]
-	private GameObject m_lockUpgradeRoot;
-	[SerializeField]
-	private UILabel m_labUpgradeLockMsg;
-	[SerializeField]
-	private GameObject m_upgradeFull;
 
-	private LabZombieStatsController m_statsController;
-	private MyDelegates.DelegateVoid m_onUpgradeSelected;
-	private bool m_isOwned;
-	private bool m_isSelected;
 	private eSpecialsID m_selectedSp;
 
 	/// <summary>
@@ -68,56 +54,30 @@ public class LabZombieSpecialHandler : MonoBehaviour
 	/// </summary>
 	public event Action SpecialUpGrade;
 
-	private LabManager Manager
-	{
-		get { return m_statsController.LabController.LabManager; }
-	}
-
-	private Zombie MyZombie
-	{
-		get { return Manager.SelectedZombieConfigOnScreen.MyZombie; }
-	}
-
 	#endregion
 
 	#region Methods
 
 	/// <summary>
-	/// Call before any other method: draws the specials of the zombie on screen and hides the
-	/// panel. Upgrades are offered only for an owned zombie.
+	/// Draws the specials of the zombie on screen and hides the panel.
 	/// </summary>
-	public void SetPanel(eStoreItemState a_state, LabZombieStatsController a_statsController, MyDelegates.DelegateVoid a_onUpgradeSelected)
+	public override void SetPanel(eStoreItemState a_state, LabZombieStatsController a_statsController, MyDelegates.DelegateVoid a_onUpgradeSelected)
 	{
-		m_statsController = a_statsController;
-		m_onUpgradeSelected = a_onUpgradeSelected;
-		m_isOwned = a_state == eStoreItemState.Equiped || a_state == eStoreItemState.OwnedCompatible || a_state == eStoreItemState.OwnedNonCompatible;
-
+		base.SetPanel(a_state, a_statsController, a_onUpgradeSelected);
 		for (int i = 0; i < m_specials.Length; i++)
 		{
 			m_specials[i].RegisterDelegate(OnSpClicked);
 		}
 		SetSpecials();
-		DeselectPanel();
 	}
 
-	public void ResetUpgradePanelOnLeaving()
+	public override void ResetUpgradePanelOnLeaving()
 	{
 		for (int i = 0; i < m_specials.Length; i++)
 		{
 			m_specials[i].RegisterDelegate(null);
 		}
-		DeselectPanel();
-	}
-
-	/// <summary>
-	/// Hides the panel; the stats screen calls it when another bar is tapped.
-	/// </summary>
-	public void DeselectPanel()
-	{
-		m_isSelected = false;
-		m_upgradeEventRoot.SetActive(false);
-		m_lockUpgradeRoot.SetActive(false);
-		m_upgradeFull.SetActive(false);
+		base.ResetUpgradePanelOnLeaving();
 	}
 
 	/// <summary>
@@ -125,23 +85,14 @@ public class LabZombieSpecialHandler : MonoBehaviour
 	/// </summary>
 	public void OnSpClicked(eSpecialsID a_spId)
 	{
-		if (!m_isOwned)
-		{
-			return;
-		}
-
-		if (m_onUpgradeSelected != null)
-		{
-			m_onUpgradeSelected();
-		}
-		m_isSelected = true;
 		m_selectedSp = a_spId;
-		m_specials[(int)a_spId].SetHighlightButton();
-		SetUpgradeEventPanel();
-
-		if (SpecialClick != null)
+		if (SelectPanel())
 		{
-			SpecialClick();
+			m_specials[(int)a_spId].SetHighlightButton();
+			if (SpecialClick != null)
+			{
+				SpecialClick();
+			}
 		}
 	}
 
@@ -242,21 +193,24 @@ public class LabZombieSpecialHandler : MonoBehaviour
 		return a_special.GetNextUpgrade(a_special.CurrentUpgrade.Key) == null ? eSpecialStates.Full : eSpecialStates.Upgradable;
 	}
 
-	private void SetUpgradeEventPanel()
+	protected override void SetUpgradeEventPanel()
 	{
 		SpecialMove l_special = MyZombie.SpecialList[(int)m_selectedSp];
-		eSpecialStates l_state = GetState(l_special);
-		m_upgradeEventRoot.SetActive(l_state == eSpecialStates.Upgradable);
-		m_lockUpgradeRoot.SetActive(l_state == eSpecialStates.Locked);
-		m_upgradeFull.SetActive(l_state == eSpecialStates.Full);
-
-		if (l_state == eSpecialStates.Upgradable)
+		switch (GetState(l_special))
 		{
+		case eSpecialStates.Upgradable:
+			SetBottomPanel(UpdateStates.UpdatePossible);
 			m_buyBtn.SetPrice(l_special.GetNextUpgrade(l_special.CurrentUpgrade.Key).Cost);
-		}
-		else if (l_state == eSpecialStates.Locked)
-		{
+			break;
+
+		case eSpecialStates.Locked:
+			SetBottomPanel(UpdateStates.Lock_Msg);
 			m_labUpgradeLockMsg.text = ScriptLocalization.Get(StringIdentifier.KEY_LVL) + " " + l_special.ReqZombieLevel;
+			break;
+
+		default:
+			SetBottomPanel(UpdateStates.UpdateFull);
+			break;
 		}
 	}
 
