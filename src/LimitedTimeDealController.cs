@@ -100,6 +100,11 @@ public class LimitedTimeDealController : MonoBehaviour
 		GameManager.Instance.TimerMgr.RegisterTimeEvent(m_timerKey, OnDealTimeOver, TimerManager.eUnitType.SECONDS, 1);
 		GameManager.Instance.IAPStorePackManager.m_oneTimeDealPurchased = HideDeal;
 
+		// Billing is readied as the store screen readies it, so the deal can be bought from here.
+		if (!Unibiller.Initialised && Utility.CheckInternetConnection())
+		{
+			Unibiller.Initialise();
+		}
 		m_dealItem.SetSilverGoldItem(m_product);
 		m_dealItem.SetPackImage(GameManager.Instance.GetIAPStore.GetPackImage(m_product));
 		m_dealButton.SetActive(true);

@@ -22,11 +22,13 @@ public static class GameBoot
     }
 
     /// <summary>As if the process ended and started again: the engine, every singleton of the game, every static
-    /// event handler and the billing stand-in's test approval are forgotten.</summary>
+    /// event handler, the billing stand-in's state and any remote variable a test set are forgotten.</summary>
     public static void Restart()
     {
         EngineLoop.Reset();
         Unibiller.TestApprovePurchases = false;
+        typeof(Unibiller).GetField("m_initialised", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
+        c_remoteVariables.SetValue(null, null);
         foreach (Type l_type in typeof(GameController).Assembly.GetTypes())
         {
             if (l_type.IsGenericTypeDefinition || l_type.IsValueType)
@@ -41,6 +43,15 @@ public static class GameBoot
                 }
             }
         }
+    }
+
+    private static readonly FieldInfo c_remoteVariables = typeof(RGPlugins.PluginsManager).GetField("m_variables", BindingFlags.Static | BindingFlags.NonPublic);
+
+    /// <summary>Sets a remote variable as the remote-config server would serve it, until the next restart.</summary>
+    public static void RemoteVariable(string a_key, string a_value)
+    {
+        RGPlugins.PluginsManager.GetVariableValue(a_key);
+        ((System.Collections.Generic.Dictionary<string, string>)c_remoteVariables.GetValue(null))[a_key] = a_value;
     }
 
     /// <summary>Creates the first scene's objects as the host does, (GameManagerController) with GameController and

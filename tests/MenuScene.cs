@@ -36,6 +36,10 @@ public class MenuScene
             l_tabs[i] = l_button.AddComponent<HudTabButton>();
             Scene.Fill(l_tabs[i]);
             Scene.Set(l_tabs[i], "m_colider", l_button.AddComponent<BoxCollider>());
+            Scene.Set(l_tabs[i], "m_GameObj", new[] { new GameObject("Icon") });
+            Scene.Set(l_tabs[i], "m_unselectedColor", new Color32[1]);
+            Scene.Set(l_tabs[i], "m_selectedColor", new Color32[1]);
+            Scene.Set(l_tabs[i], "m_disabledColor", new Color32[1]);
             l_tabs[i].m_hudTab = i == 0 ? HudTabButton.HudTab.BACK : HudTabButton.HudTab.NONE;
         }
         HudTabControl l_hud = Scene.Create<HudTabControl>("HudTabs", TopBar);

@@ -40,11 +40,16 @@ public class StoreTests
         {
             return Scene.Prefab<IAPFreeTypeIconController>("FreeCell").gameObject;
         }
-        LimitedDealItem l_cell = Scene.Prefab<LimitedDealItem>("Cell");
-        Scene.Set(l_cell, "m_goldIconController", Scene.Create<IAPGoldSilverTypeIconController>("Gold", l_cell));
-        Scene.Set(l_cell, "m_silverIconController", Scene.Create<IAPGoldSilverTypeIconController>("Silver", l_cell));
-        Scene.Set(l_cell, "m_PackIconController", Scene.Create<IAPPackTypeIconController>("Pack", l_cell));
-        return l_cell.gameObject;
+        return DealCell(Scene.Prefab<LimitedDealItem>("Cell")).gameObject;
+    }
+
+    /// <summary>A pack or coin cell with its icon views.</summary>
+    internal static LimitedDealItem DealCell(LimitedDealItem a_cell)
+    {
+        Scene.Set(a_cell, "m_goldIconController", Scene.Create<IAPGoldSilverTypeIconController>("Gold", a_cell));
+        Scene.Set(a_cell, "m_silverIconController", Scene.Create<IAPGoldSilverTypeIconController>("Silver", a_cell));
+        Scene.Set(a_cell, "m_PackIconController", Scene.Create<IAPPackTypeIconController>("Pack", a_cell));
+        return a_cell;
     }
 
     private static MenuScene OpenStore(eIAPTabs a_tab, out IAPStateController a_store)
