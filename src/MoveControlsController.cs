@@ -22,40 +22,27 @@ public class MoveControlsController : PopUp
 	[SerializeField]
 	private GameObject m_attackListRoot;
 
-	private Zombie m_zombie;
-
-	private bool m_isForBio;
-
 	/// <summary>
-	/// The zombie whose moves the popup lists once it starts.
+	/// Lists a_zombie's moves.
 	/// </summary>
 	public void SetPopup(Zombie a_zombie)
 	{
-		m_zombie = a_zombie;
-	}
-
-	/// <summary>
-	/// Makes the popup show the attack list alone, as the bio wants it.
-	/// </summary>
-	public void SetAttackListPopupForBIO()
-	{
-		m_isForBio = true;
-	}
-
-	public override void Start()
-	{
-		base.Start();
-
-		m_controlsRoot.SetActive(!m_isForBio);
-		m_attackListRoot.SetActive(true);
-
-		m_labZombieName.text = ScriptLocalization.Get(m_zombie.Name).ToUpper();
+		m_labZombieName.text = ScriptLocalization.Get(a_zombie.Name).ToUpper();
 		List<string> l_names = new List<string>();
-		foreach (BasicMove l_move in GameManager.Instance.MoveMgr.GetMovesForZombie(m_zombie))
+		foreach (BasicMove l_move in GameManager.Instance.MoveMgr.GetMovesForZombie(a_zombie))
 		{
 			l_names.Add(ScriptLocalization.Get(l_move.TextKey));
 		}
 		m_labMoveList.text = string.Join("\n", l_names.ToArray());
+	}
+
+	/// <summary>
+	/// Shows the attack list alone, as the bio wants it.
+	/// </summary>
+	public void SetAttackListPopupForBIO()
+	{
+		m_controlsRoot.SetActive(false);
+		m_attackListRoot.SetActive(true);
 	}
 
 	public void OnOkClicked()

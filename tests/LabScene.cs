@@ -65,6 +65,11 @@ public class LabScene
             l_specials[i].SPID = (LabZombieSpecialHandler.eSpecialsID)i;
         }
         Scene.Set(Part<LabZombieSpecialHandler>(), "m_specials", l_specials);
+
+        // The popups the lab opens, as the scene gives their prefabs.
+        Build(Menu.Popup<MoveUnlockPopupController>("MoveUnlock"));
+        Build(Menu.Popup<MoveControlsController>("MoveControls"));
+        Build(Menu.Popup<InsufficientDurabilityAlert>(StringIdentifier.POPUP_INSUFFICIENT_DURABILITY_EQUIPMENT));
     }
 
     /// <summary>The zombie stats screen.</summary>
@@ -121,13 +126,6 @@ public class LabScene
         return l_cards;
     }
 
-    /// <summary>Fills a popup the lab opened as its prefab holds it.</summary>
-    public T Popup<T>() where T : PopUp
-    {
-        T l_popup = (T)Menu.Popups.CurrentPopup;
-        Build(l_popup);
-        return l_popup;
-    }
 
     /// <summary>A card prefab of the list: an inactive object outside the lab, built like the scene's objects.</summary>
     private GameObject Prefab<T>() where T : Component

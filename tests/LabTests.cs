@@ -76,11 +76,11 @@ public class LabTests
         Assert.Equal(100, l_profile.Currency.SilverCoins);
         Assert.True(l_profile.Inventory.ZombieMgr.GetZombieByKey("brute_1").IsPurchased);
         Assert.Equal("brute_1", l_profile.ZombieConfigMgr.SelectedZombieConfig.MyZombie.Key);
-        Assert.IsType<MoveUnlockPopupController>(l_lab.Menu.Popups.CurrentPopup);
+        MoveUnlockPopupController l_unlock = Assert.IsType<MoveUnlockPopupController>(l_lab.Menu.Popups.CurrentPopup);
+        Assert.Equal("Ground Pound", Scene.Get<UILabel>(l_unlock, "m_moveName").text);
 
         l_bio.OnMoveListClicked();
-        MoveControlsController l_moves = l_lab.Popup<MoveControlsController>();
-        GameBoot.Step(1);
+        MoveControlsController l_moves = Assert.IsType<MoveControlsController>(l_lab.Menu.Popups.CurrentPopup);
         Assert.StartsWith("Heavy Slam\nGround Pound", Scene.Get<UILabel>(l_moves, "m_labMoveList").text);
     }
 
@@ -370,7 +370,7 @@ public class LabTests
         EquipmentDurabilityAlertController l_check = l_lab.Store.EquipmentDurabilityPopupCondition;
         Assert.True(l_check.CheckForInsufficientDurabilityAlertForEquipment(eMenuStates.PRE_FIGHT, l_lab.Menu.Menu));
         l_check.RechargeClicked = l_lab.Store.OnRechargeBattleUseEquipment;
-        InsufficientDurabilityAlert l_alert = l_lab.Popup<InsufficientDurabilityAlert>();
+        InsufficientDurabilityAlert l_alert = Assert.IsType<InsufficientDurabilityAlert>(l_lab.Menu.Popups.CurrentPopup);
         GameBoot.Step(1);
         Assert.Equal("100", Scene.Get<UILabel>(Scene.Get<UIBuyBtnHandler>(l_alert, "m_btnWeaponRecharge"), "m_labPrice").text);
         Assert.False(Scene.Get<UIBuyBtnHandler>(l_alert, "m_btnArmorRecharge").gameObject.activeSelf);
