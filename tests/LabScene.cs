@@ -127,13 +127,12 @@ public class LabScene
     }
 
 
-    /// <summary>A card prefab of the list: an inactive object outside the lab, built like the scene's objects.</summary>
+    /// <summary>A card prefab of the list, built like the scene's objects.</summary>
     private GameObject Prefab<T>() where T : Component
     {
-        GameObject l_card = new GameObject(typeof(T).Name);
-        l_card.SetActive(false);
-        Build(l_card.AddComponent<T>());
-        return l_card;
+        T l_card = Scene.Prefab<T>(typeof(T).Name);
+        Build(l_card);
+        return l_card.gameObject;
     }
 
     private T Child<T>(GameObject a_parent, string a_name) where T : Component

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using RG.POPUP;
 using SecureData;
 using UnityEngine;
 using Xunit;
@@ -41,11 +40,10 @@ public class LabTests
     }
 
     /// <summary>Opens the zombie stats screen from the first card and runs a frame.</summary>
-    private static LabZombieStatsController OpenFirstZombie(LabScene a_lab)
+    private static void OpenFirstZombie(LabScene a_lab)
     {
         NGUIStandIn.Click(a_lab.ZombieCards()[0].gameObject);
         GameBoot.Step(1);
-        return a_lab.ZombieStats;
     }
 
     [Fact]
@@ -110,7 +108,7 @@ public class LabTests
     }
 
     [Fact]
-    public void ZombieStoreChargesDirectCostWhileLockedAndSellsMeleePacksOnlyForWhatThePlayerHas()
+    public void ZombieStoreChargesTheDirectCostWhileLockedAndSellsMeleePacks()
     {
         LabScene l_lab = OpenLab(50, 0, eStoreTab.Zombies, null, 4);
         PlayerProfile l_profile = GameManager.Instance.PlayerProfile;
@@ -119,7 +117,7 @@ public class LabTests
         Assert.Equal("melee_pack_brute_2", l_pack.MeleePackKey);
         Assert.Equal("45", Scene.Get<UILabel>(l_pack, "m_goldCostLabel").text);
 
-        // The pack costs 45 gold and the player has 40 after the locked brute_3 fails at its direct cost of 90.
+        // The locked brute_3 is sold at its direct cost of 90 gold, more than the player has.
         NGUIStandIn.Click(l_lab.ZombieCards()[3].gameObject);
         ZombieStatsScreenToggleController l_buttons = Scene.Get<ZombieStatsScreenToggleController>(l_lab.ZombieStats, "m_toggleController");
         Assert.Equal("90", Scene.Get<UILabel>(Scene.Get<UIBuyBtnHandler>(l_buttons, "m_buyHardLock"), "m_labPrice").text);
