@@ -56,7 +56,7 @@ public class AdsAndServicesTests
 
         // The home screen's services button only asks for a sign-in, which never succeeds: no services popup.
         MenuScene l_menu = new MenuScene();
-        HomeScreenStateController l_home = RedeemTests.HomeScreen(l_menu);
+        HomeScreenStateController l_home = HomeTests.HomeScreen(l_menu);
         l_menu.Open(eMenuStates.HOME_SCREEN);
         NGUIStandIn.Click(Scene.Get<GameObject>(l_home, "m_gameServices"));
         Assert.False(GameServices.Instance.IsUserAuthenticated);

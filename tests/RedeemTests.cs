@@ -14,7 +14,7 @@ public class RedeemTests
         GameBoot.NewDataFolder();
         GameBoot.Launch(3);
         a_menu = new MenuScene();
-        HomeScreenStateController l_home = HomeScreen(a_menu);
+        HomeScreenStateController l_home = HomeTests.HomeScreen(a_menu);
 
         RedeemRewardsScreenController l_redeem = a_menu.Screen<RedeemRewardsScreenController>(eMenuStates.REDEEM);
         Scene.Set(l_redeem, "m_objTopBarptr", a_menu.TopBar.gameObject);
@@ -29,15 +29,6 @@ public class RedeemTests
         NGUIStandIn.Click(Scene.Get<GameObject>(l_home, "m_RedeemBtn"));
         GameBoot.Step(1);
         return l_redeem;
-    }
-
-    /// <summary>The home screen with its zombie model and deal.</summary>
-    internal static HomeScreenStateController HomeScreen(MenuScene a_menu)
-    {
-        HomeScreenStateController l_home = a_menu.Screen<HomeScreenStateController>(eMenuStates.HOME_SCREEN);
-        l_home.m_playerController = Scene.Activate(Scene.Create<Player3DController>("Zombie3D", l_home));
-        Scene.Set(l_home, "m_limitedTimeDealManager", Scene.Activate(Scene.Create<LimitedTimeDealController>("Deal", l_home)));
-        return l_home;
     }
 
     private static void Submit(RedeemRewardsScreenController a_redeem, string a_code)

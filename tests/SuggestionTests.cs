@@ -5,9 +5,10 @@ using Xunit;
 /// <summary>J21: the store suggestion the menu opens after a lost fight, set up as the menu scene holds it.</summary>
 public class SuggestionTests
 {
-    /// <summary>brute_1 owned and equipped, a fight scored (won or lost), and the menu with its home and lab screens
-    /// and the suggestion popup's prefab (a zombie and an equipment card), opened on the home screen.</summary>
-    private static MenuScene OpenAfterFight(bool a_won, bool a_equipped)
+    /// <summary>brute_1 owned and equipped (with weapon and armor when asked), a fight scored, and the menu with its
+    /// home screen, lab and the suggestion popup's prefab with its zombie and equipment cards, opened on the home
+    /// screen.</summary>
+    private static LabScene OpenAfterFight(bool a_won, bool a_equipped)
     {
         GameBoot.NewDataFolder();
         GameBoot.Launch(3);
@@ -34,15 +35,9 @@ public class SuggestionTests
             l_score.FightLoseCalculations();
         }
 
-        MenuScene l_menu = new MenuScene();
-        RedeemTests.HomeScreen(l_menu);
-        LabController l_lab = l_menu.Screen<LabController>(eMenuStates.LAB);
-        l_lab.m_labManagerController = Scene.Create<LabManagerController>("LabStore", l_lab);
-        Scene.Set(l_lab.m_labManagerController, "m_zombieScreenController", Scene.Create<LabZombieScreenController>("Zombies", l_lab));
-        Scene.Set(l_lab.m_labManagerController, "m_equipmentController", Scene.Create<LabEquipmentController>("Equipment", l_lab));
-        Scene.Set(l_lab.m_labManagerController, "m_newStateController", Scene.Create<NewStateController>("New", l_lab));
-
-        SuggestionPopupController l_popup = l_menu.Popup<SuggestionPopupController>(StringIdentifier.POPUP_STORE_SUGGESTION);
+        LabScene l_lab = new LabScene();
+        HomeTests.HomeScreen(l_lab.Menu);
+        SuggestionPopupController l_popup = l_lab.Menu.Popup<SuggestionPopupController>(StringIdentifier.POPUP_STORE_SUGGESTION);
         LabZombieItemStructure l_zombieCard = Scene.Create<LabZombieItemStructure>("ZombieCard", l_popup);
         foreach (string l_bar in new[] { "m_healthBar", "m_damageBar", "m_specialBar" })
         {
@@ -53,15 +48,16 @@ public class SuggestionTests
         Scene.Set(l_equipmentCard, "m_upgradeBar", new UpgradeBarStructure[] { Scene.Create<LabEquipmentUpgradeStructure>("Bar", l_equipmentCard) });
         Scene.Set(l_popup, "m_EquipmentCard", l_equipmentCard);
 
-        return l_menu.Open(eMenuStates.HOME_SCREEN);
+        l_lab.Menu.Open(eMenuStates.HOME_SCREEN);
+        return l_lab;
     }
 
     [Fact]
-    public void TakeMeThereRoutesTheStoreToTheSuggestedItem()
+    public void TakeMeThereOpensTheStoreOnTheSuggestedItem()
     {
-        MenuScene l_menu = OpenAfterFight(false, false);
-        SuggestionPopupController l_popup = Assert.IsType<SuggestionPopupController>(l_menu.Popups.CurrentPopup);
-        Assert.Equal(eMenuStates.NONE, l_menu.Menu.CurrentMenuState);
+        LabScene l_lab = OpenAfterFight(false, false);
+        SuggestionPopupController l_popup = Assert.IsType<SuggestionPopupController>(l_lab.Menu.Popups.CurrentPopup);
+        Assert.Equal(eMenuStates.NONE, l_lab.Menu.Menu.CurrentMenuState);
         Assert.Equal("Weapon Needed", l_popup.m_titleText.text);
         Assert.Equal("Buy and equip a weapon to hit harder.", l_popup.m_bodyText.text);
         LabEquipmentItemStructure l_card = Scene.Get<LabEquipmentItemStructure>(l_popup, "m_EquipmentCard");
@@ -69,13 +65,15 @@ public class SuggestionTests
         Assert.Equal("weapon_1", l_card.Key);
         Assert.Equal("500", Scene.Get<UILabel>(l_card, "m_silverCostLabel").text);
 
+        // The popup goes on to the home screen and leaves the store set on the weapons, where the lab then opens.
         l_popup.OnTakeMeThereClicked();
         GameBoot.Step(1);
-        Assert.Equal(eMenuStates.HOME_SCREEN, l_menu.Menu.CurrentMenuState);
-        Assert.Null(l_menu.Popups.CurrentPopup);
-        MenuConfig l_config = GameManager.Instance.MenuConfigObj;
-        Assert.Equal(eStoreTab.Weapons, l_config.SelectTabInStore);
-        Assert.Equal(LabEquipmentController.eEquipmentStates.SelectionScreen, l_config.m_equipmentState);
+        Assert.Equal(eMenuStates.HOME_SCREEN, l_lab.Menu.Menu.CurrentMenuState);
+        Assert.Null(l_lab.Menu.Popups.CurrentPopup);
+        l_lab.Menu.Machine.ChangeState(eMenuStates.LAB);
+        GameBoot.Step(2);
+        Assert.Equal(eStoreTab.Weapons, l_lab.Store.LabManager.SelectedTab);
+        Assert.Equal(LabManagerController.eLabScreenStates.Equipment, l_lab.Store.LabStateMachine.CurrentState);
     }
 
     [Fact]
@@ -83,19 +81,19 @@ public class SuggestionTests
     {
         // With weapon and armor on, the unlocked stalker not yet bought is suggested; no thanks goes on with the
         // store's defaults.
-        MenuScene l_menu = OpenAfterFight(false, true);
-        SuggestionPopupController l_popup = Assert.IsType<SuggestionPopupController>(l_menu.Popups.CurrentPopup);
+        LabScene l_lab = OpenAfterFight(false, true);
+        SuggestionPopupController l_popup = Assert.IsType<SuggestionPopupController>(l_lab.Menu.Popups.CurrentPopup);
         Assert.Equal("Stalker Needed", l_popup.m_titleText.text);
         Assert.Equal("stalker_1", Scene.Get<LabZombieItemStructure>(l_popup, "m_ZombieCard").Key);
-        GameManager.Instance.MenuConfigObj.SelectTabInStore = eStoreTab.Zombies;
+        GameManager.Instance.MenuConfigObj.SelectTabInStore = eStoreTab.Weapons;
         l_popup.OnNoThanksClicked();
         GameBoot.Step(1);
-        Assert.Equal(eMenuStates.HOME_SCREEN, l_menu.Menu.CurrentMenuState);
-        Assert.Null(l_menu.Popups.CurrentPopup);
+        Assert.Equal(eMenuStates.HOME_SCREEN, l_lab.Menu.Menu.CurrentMenuState);
+        Assert.Null(l_lab.Menu.Popups.CurrentPopup);
         Assert.Equal(eStoreTab.Max, GameManager.Instance.MenuConfigObj.SelectTabInStore);
 
-        l_menu = OpenAfterFight(true, false);
-        Assert.Null(l_menu.Popups.CurrentPopup);
-        Assert.Equal(eMenuStates.HOME_SCREEN, l_menu.Menu.CurrentMenuState);
+        l_lab = OpenAfterFight(true, false);
+        Assert.Null(l_lab.Menu.Popups.CurrentPopup);
+        Assert.Equal(eMenuStates.HOME_SCREEN, l_lab.Menu.Menu.CurrentMenuState);
     }
 }
