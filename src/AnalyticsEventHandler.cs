@@ -364,6 +364,24 @@ public static class AnalyticsEventHandler
 
 	#endregion
 
+	#region Gacha
+	/// <summary>
+	/// A gacha prize given to the player.
+	/// </summary>
+	public static void MysteryItemCollect(GachaItemBase a_item)
+	{
+		Send("Mystery_Item_Collect", a_item.eGachaItemCat.ToString(), a_item.GachaItemID, a_item.QuantitativeValue.ToString());
+	}
+
+	/// <summary>
+	/// A gacha prize the player had already, sold for its price.
+	/// </summary>
+	public static void MysteryDrawDuplicateItemSell(GachaItemBase a_item)
+	{
+		Send("Mystery_Duplicate_Sell", a_item.eGachaItemCat.ToString(), a_item.GachaItemID, a_item.SellPriceType + ":" + a_item.SellPrice);
+	}
+	#endregion
+
 	/// <summary>
 	/// "currency:amount" for the amount of the cost in the currency paid.
 	/// </summary>

@@ -1,4 +1,5 @@
 using UnityEngine;
+using SecureData;
 #pragma warning disable 618
 public class CommonGacha:MonoBehaviour
 {
@@ -61,9 +62,9 @@ public class CommonGacha:MonoBehaviour
 
 	public void PlayTween(bool _isPlay,eSpriteType _type)
 	{
-		// TEXTURE plays the icon tweener and any other type plays the sprite tweener. Resetting
+		// ICON plays the icon tweener and any other type plays the sprite tweener. Resetting
 		// first makes each call restart from the beginning.
-		if (_type == eSpriteType.TEXTURE)
+		if (_type == eSpriteType.ICON)
 		{
 			if (m_tweenerICon != null)
 			{

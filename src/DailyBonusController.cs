@@ -112,7 +112,7 @@ public class DailyBonusController : UIControllerBase
 	{
 		// With no state-change callback, closing does nothing and the top bar stays as it was.
 		if (m_onChangeState != null) {
-			m_onChangeState (MainMenu.eState.LEVEL_SELECTION);
+			m_onChangeState ((int)eMenuStates.LEAGUE_SELECTION);
 			((MainMenuUIController)m_stateBase.MenuController).TopBarController.SetActive(true);
 		}
 	}

@@ -115,7 +115,7 @@ public class HangoutController : UIControllerBase
 	void OnCloseClicked(GameObject a_obj)
 	{
         if (m_onChangeState != null)
-            m_onChangeState(MenuTopBarController.eStateMachineEnum.Main_Menu);
+            m_onChangeState((int)eMenuStates.MAIN_MENU);
 	}
 
     void OnPrizeListClicked(GameObject a_obj)

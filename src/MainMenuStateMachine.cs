@@ -37,6 +37,8 @@ public class MainMenuStateMachine : MenuStateMachine
 		AddState(new LeagueSelectionState((uint)eMenuStates.LEAGUE_SELECTION, eMenuStates.LEAGUE_SELECTION.ToString(), m_sharedStateData), a_controller);
 		AddState(new LabState((uint)eMenuStates.LAB, eMenuStates.LAB.ToString(), m_sharedStateData), a_controller);
 		AddState(new IAPState((uint)eMenuStates.IN_APP_PURCHASE_SERVER, eMenuStates.IN_APP_PURCHASE_SERVER.ToString(), m_sharedStateData), a_controller);
+		AddState(new GachaScreenState((uint)eMenuStates.GATCHA_SCREEN, eMenuStates.GATCHA_SCREEN.ToString(), m_sharedStateData), a_controller);
+		AddState(new HangoutState((uint)eMenuStates.HANGOUT, eMenuStates.HANGOUT.ToString(), m_sharedStateData), a_controller);
 
 		InitSharedStateData();
 		InitStates();

@@ -104,7 +104,7 @@ namespace SecureData
         {
             get
             {
-                int l_stars = 0;
+                int l_stars = BonusStars;
                 foreach (LeagueMode l_league in GameManager.Instance.GameModeManagersList[eGameMode.LEAGUE].ModeList)
                 {
                     l_stars += l_league.GetStarsCollected();
@@ -284,6 +284,17 @@ namespace SecureData
                 BrainPowerFilledSlots = m_brainPowerFilledSlots + 1;
             if (m_refillTimerCallback != null)
                 m_refillTimerCallback(m_zombieConfigMgr.SelectedZombieConfig.MyZombie.Key);
+        }
+        #endregion
+
+        #region Stars won outside fights
+        const string m_bonusStarsKey = "Player_bonusStars";
+
+        /// <summary>Stars won outside the fights (gacha prizes), counted in StarsCollected; saved on set.</summary>
+        public int BonusStars
+        {
+            get { return DataUtility.GetInt(m_bonusStarsKey, 0); }
+            set { DataUtility.SetInt(m_bonusStarsKey, value); }
         }
         #endregion
     }

@@ -1,7 +1,8 @@
 // Stands in for the Unity engine: Resources and TextAsset. Assets are the files in the folder Resources/
 // next to the running assembly: text files (.txt .xml .csv .json .bytes .html) give a TextAsset, .prefab a
-// blank GameObject asset, .png/.jpg a blank Texture2D, and a JSON file (.json or .asset) gives a
-// ScriptableObject when that type is asked for, or when the file's "m_Script" key names the class.
+// blank GameObject asset (with the engine components the file names, one a line, such as MeshRenderer),
+// .png/.jpg a blank Texture2D, and a JSON file (.json or .asset) gives a ScriptableObject when that type is
+// asked for, or when the file's "m_Script" key names the class.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -92,7 +93,15 @@ namespace UnityEngine
 
         private static Object Create(string a_file, Type a_kind)
         {
-            if (a_kind == typeof(GameObject)) return new GameObject(Path.GetFileNameWithoutExtension(a_file), false);
+            if (a_kind == typeof(GameObject))
+            {
+                GameObject l_prefab = new GameObject(Path.GetFileNameWithoutExtension(a_file), false);
+                foreach (string l_line in File.ReadAllLines(a_file))
+                {
+                    if (l_line.Trim().Length > 0) l_prefab.AddComponent(typeof(Object).Assembly.GetType("UnityEngine." + l_line.Trim(), true));
+                }
+                return l_prefab;
+            }
             if (a_kind == typeof(TextAsset)) return new TextAsset(File.ReadAllBytes(a_file));
             if (a_kind == typeof(Texture2D))
             {
