@@ -8,7 +8,7 @@ using Xunit;
 public class GachaTests
 {
     /// <summary>The home screen with its zombie model.</summary>
-    private static HomeScreenStateController HomeScreen(MenuScene a_menu)
+    internal static HomeScreenStateController HomeScreen(MenuScene a_menu)
     {
         HomeScreenStateController l_home = a_menu.Screen<HomeScreenStateController>(eMenuStates.HOME_SCREEN);
         l_home.m_playerController = Scene.Activate(Scene.Create<Player3DController>("Player", l_home));
