@@ -7,14 +7,6 @@ using Xunit;
 /// <summary>J17: the gacha screen, set up as the menu scene holds it, and the draws under it.</summary>
 public class GachaTests
 {
-    /// <summary>The home screen with its zombie model.</summary>
-    internal static HomeScreenStateController HomeScreen(MenuScene a_menu)
-    {
-        HomeScreenStateController l_home = a_menu.Screen<HomeScreenStateController>(eMenuStates.HOME_SCREEN);
-        l_home.m_playerController = Scene.Activate(Scene.Create<Player3DController>("Player", l_home));
-        return l_home;
-    }
-
     /// <summary>The gacha screen: the three 3D canisters (tween, collider, positions), the spin's canister slots,
     /// the prize display with its common-prize cycle, the card of the prize won with its zombie model, the blur.</summary>
     private static GachaScreenController GachaScreen(MenuScene a_menu)
@@ -57,7 +49,7 @@ public class GachaTests
         GameBoot.Launch(3);
         GameManager.Instance.MyFtueManager.CurrentStage = eFtuePhases.FTUE_COMPLET;
         MenuScene l_menu = new MenuScene();
-        a_home = HomeScreen(l_menu);
+        a_home = HomeTests.HomeScreen(l_menu);
         a_gacha = GachaScreen(l_menu);
         return l_menu.Open(eMenuStates.HOME_SCREEN);
     }
@@ -138,7 +130,7 @@ public class GachaTests
         GameBoot.NewDataFolder();
         GameBoot.Launch(3);
         MenuScene l_menu = new MenuScene();
-        l_home = HomeScreen(l_menu);
+        l_home = HomeTests.HomeScreen(l_menu);
         l_gacha = GachaScreen(l_menu);
 
         // The fight won names the weapon reward; the player owns that weapon already, so it is a duplicate.

@@ -67,7 +67,7 @@ public class HangoutTests
         GameBoot.NewDataFolder();
         GameBoot.Launch(3);
         MenuScene l_menu = new MenuScene();
-        GachaTests.HomeScreen(l_menu);
+        HomeTests.HomeScreen(l_menu);
         HangoutController l_hangout = HangoutScreen(l_menu);
         l_menu.Open(eMenuStates.HANGOUT);
 
