@@ -109,6 +109,12 @@ public class GachaTests
         NGUIStandIn.Click(Scene.Get<GameObject>(l_card, "m_claimButton"));
         Assert.NotEqual(l_before, Holding(l_prize));
         Assert.Equal(eGachaState.Object3D, GachaScreenController.m_currentState);
+
+        // The top bar's back (the handler the screen gave it) leaves for the home screen and unloads the canisters.
+        l_menu.TopBar.m_onBackClicked(MenuTopBarController.eStateMachineEnum.MenuStateMachine);
+        GameBoot.Step(1);
+        Assert.Equal(eMenuStates.HOME_SCREEN, l_menu.Machine.CurrentState);
+        Assert.Equal(0, Scene.Get<GachaSpin>(l_gacha, "m_gachaSpin").m_canisterObj[2].transform.childCount);
     }
 
     /// <summary>What the player holds of the prize's kind.</summary>
