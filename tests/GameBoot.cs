@@ -22,7 +22,7 @@ public static class GameBoot
     }
 
     /// <summary>As if the process ended and started again: the engine, every singleton of the game, every static
-    /// event handler, the billing stand-in's state and any remote variable a test set are forgotten.</summary>
+    /// event handler and flag (static bool), the billing stand-in's state and any remote variable a test set are forgotten.</summary>
     public static void Restart()
     {
         EngineLoop.Reset();
@@ -37,7 +37,7 @@ public static class GameBoot
             }
             foreach (FieldInfo l_field in l_type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
             {
-                if ((l_field.FieldType == l_type || typeof(Delegate).IsAssignableFrom(l_field.FieldType)) && l_field.IsInitOnly == false && l_field.IsLiteral == false)
+                if ((l_field.FieldType == l_type || l_field.FieldType == typeof(bool) || typeof(Delegate).IsAssignableFrom(l_field.FieldType)) && l_field.IsInitOnly == false && l_field.IsLiteral == false)
                 {
                     l_field.SetValue(null, null);
                 }
