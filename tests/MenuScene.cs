@@ -27,7 +27,10 @@ public class MenuScene
         Scene.Set(TopBar, "m_uiController", Menu);
         TopBar.m_labCashGold.text = "0";
         TopBar.m_labCashSilver.text = "0";
-        string[] l_buttons = { "m_backBtn", "m_playerProfileBtn", "m_achievementsBtn", "m_storeBtn", "m_InboxBtn", "m_energyButton" };
+        UILabel l_inboxCount = Scene.Get<UILabel>(TopBar, "m_NewRewardCount");
+        l_inboxCount.transform.parent = new GameObject("InboxBadge").AddComponent<UISprite>().transform;
+        l_inboxCount.transform.parent.parent = TopBar.transform;
+        string[] l_buttons = { "m_playerProfileBtn", "m_backBtn", "m_achievementsBtn", "m_storeBtn", "m_InboxBtn", "m_energyButton" };
         HudTabButton[] l_tabs = new HudTabButton[l_buttons.Length];
         for (int i = 0; i < l_buttons.Length; i++)
         {
@@ -40,7 +43,7 @@ public class MenuScene
             Scene.Set(l_tabs[i], "m_unselectedColor", new Color32[1]);
             Scene.Set(l_tabs[i], "m_selectedColor", new Color32[1]);
             Scene.Set(l_tabs[i], "m_disabledColor", new Color32[1]);
-            l_tabs[i].m_hudTab = i == 0 ? HudTabButton.HudTab.BACK : HudTabButton.HudTab.NONE;
+            l_tabs[i].m_hudTab = l_buttons[i] == "m_backBtn" ? HudTabButton.HudTab.BACK : HudTabButton.HudTab.NONE;
         }
         HudTabControl l_hud = Scene.Create<HudTabControl>("HudTabs", TopBar);
         Scene.Set(l_hud, "m_tabs", l_tabs);
