@@ -6,8 +6,9 @@ using SecureData;
 /// "ID,Type,Param,Target,GoldReward,SilverReward,TitleKey" a line, '#' lines skipped); Param is
 /// ANY, an item key or a zombie class. Counting types complete when their count reaches Target;
 /// HEALTH completes on a win with at least Target percent health left, FIGHT_TIME on a win within
-/// Target seconds. A completed achievement pays its reward when claimed. Progress is saved by
-/// SaveAllAchievementData (a claim is saved at once).
+/// Target seconds; FIGHTS_WON counts wins and RIP_OFFS fights ended by a rip-off. A completed
+/// achievement pays its reward when claimed. Progress is saved by SaveAllAchievementData (a claim is
+/// saved at once).
 /// </summary>
 public class AchievementManager
 {
@@ -26,6 +27,8 @@ public class AchievementManager
 		ZOMBIES_DEFEATED,
 		HEALTH,
 		FIGHT_TIME,
+		FIGHTS_WON,
+		RIP_OFFS,
 		MAX
 	}
 
@@ -170,6 +173,25 @@ public class AchievementManager
 			if (l_achievement.m_type == eAchievementType.FIGHT_TIME && a_elapsed <= l_achievement.m_target)
 				Complete(l_achievement);
 		}
+	}
+
+	/// <summary>A fight ended: a win counts for the player's zombie.</summary>
+	public void CheckAchievementsForFights(CharacterController a_player, bool a_isWin)
+	{
+		Zombie l_zombie = a_player.MyZombieConfig.MyZombie;
+		if (a_isWin)
+			Count(eAchievementType.FIGHTS_WON, l_zombie.Key, l_zombie.Type.ToString());
+	}
+
+	/// <summary>
+	/// The player's moves: at the fight's end (a_isFightEnd) a rip-off done in it counts for the
+	/// player's zombie.
+	/// </summary>
+	public void CheckAchievementsForMoves(CharacterController a_player, CharacterStateMonitor.eCharacterStates a_state, bool a_isFightEnd)
+	{
+		Zombie l_zombie = a_player.MyZombieConfig.MyZombie;
+		if (a_isFightEnd && GameManager.Instance.CurrentFightMode.IsRipOffDone)
+			Count(eAchievementType.RIP_OFFS, l_zombie.Key, l_zombie.Type.ToString());
 	}
 	#endregion
 

@@ -13,4 +13,26 @@ public class AudioPlaylistController : MonoBehaviour
 	public void ToggleLeagueState(bool a_isLeague)
 	{
 	}
+
+	#region Zombie sounds
+	System.Collections.Generic.Dictionary<Custom.UFE.Player, string> m_zombieSoundGroups = new System.Collections.Generic.Dictionary<Custom.UFE.Player, string>();
+
+	/// <summary>The sounds of the zombie a_zombieKey play in a_player's slot.</summary>
+	public void LoadSoundGroup(string a_zombieKey, Custom.UFE.Player a_player)
+	{
+		m_zombieSoundGroups[a_player] = a_zombieKey;
+	}
+
+	/// <summary>Plays the taunt of a clip for the zombie a_zombieKey.</summary>
+	public void PlayTauntSound(string a_clipName, string a_zombieKey)
+	{
+		MasterAudio.PlaySound(a_zombieKey, 1f, null, 0f, a_clipName);
+	}
+
+	/// <summary>The zombie in a_player's slot falls silent.</summary>
+	public void StopZombieSound(Custom.UFE.Player a_player)
+	{
+		m_zombieSoundGroups.Remove(a_player);
+	}
+	#endregion
 }

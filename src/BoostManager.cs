@@ -33,6 +33,9 @@ public class BoostManager
         get { return m_currentSPBoost; }
         set { m_currentSPBoost = value; }
     }
+
+    /// <summary>The in-fight events of the fighter using these boosts.</summary>
+    public InGameEventManager InGameEventMgr { get; set; }
     #endregion
 
     #region Public methods

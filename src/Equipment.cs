@@ -473,4 +473,21 @@ public class Equipment : EquipmentBase
         return -1;
     }
     #endregion
+
+    #region In fight
+    /// <summary>
+    /// The item's passive (a passive of the passive data keyed like the item), if it has one, starts
+    /// working for a_owner with the zombie's.
+    /// </summary>
+    public void InitialiazeAndActivatePassives(CharacterController a_owner)
+    {
+        PassiveManager l_passives = new PassiveManager();
+        l_passives.EditorInit();
+        if (!l_passives.IsKeyExists(Key))
+            return;
+        BaseCharacterPassive l_passive = l_passives.GetPassiveForKey(Key);
+        l_passive.Activate(a_owner);
+        a_owner.MyZombieConfig.MyZombie.ActivePassiveLists.Add(l_passive);
+    }
+    #endregion
 }

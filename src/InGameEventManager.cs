@@ -11,7 +11,7 @@ using Custom.UFE;
 public class InGameEventManager
 {
 	#region Variables
-	private MonoBehaviour m_myController;
+	private CharacterController m_myController;
 	private float m_fightStartTime;
 	private float m_fightEndTime;
 	private bool m_isFightOver;
@@ -88,17 +88,14 @@ public class InGameEventManager
 	/// <summary>
 	/// The hub of a_myController, fighting a_oppController (the fight's CharacterControllers).
 	/// </summary>
-	public InGameEventManager(MonoBehaviour a_myController, MonoBehaviour a_oppController)
+	public InGameEventManager(CharacterController a_myController, CharacterController a_oppController)
 	{
 		m_myController = a_myController;
 	}
 
 	#region Properties
-	/// <summary>
-	/// This fighter's CharacterController. It is typed dynamic because CharacterController (the
-	/// fight scene) is not in the build yet; callers use its LvlController.
-	/// </summary>
-	public dynamic MyController
+	/// <summary>This fighter's CharacterController.</summary>
+	public CharacterController MyController
 	{
 		get { return m_myController; }
 	}

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Custom.UFE;
-using DBDefinitions;
+using GalneLin;
 using SecureData;
 using UnityEngine;
 
@@ -803,7 +803,7 @@ public class LevelController : MonoBehaviour
                 CurrentInGameFightMode.Player1FinishingKnockDown1_FightMode();
                 break;
             case eFinishingMoves.KNOCKDOWN2:
-                CurrentInGameFightMode.Player1FinishingKnockDown1_FightMode();
+                CurrentInGameFightMode.Player1FinishingKnockDown2_FightMode();
                 break;
             case eFinishingMoves.RIP:
                 CurrentInGameFightMode.Player1RipOff_FightMode();

@@ -101,4 +101,14 @@ public class MoveManager
         }
     }
     #endregion
+
+    #region In fight
+    /// <summary>The name key of a move of the coming fight's player (a_isPlayer) or opponent, or null.</summary>
+    public string GetMoveName(eAnimationMovesState a_move, bool a_isPlayer)
+    {
+        string l_name;
+        (a_isPlayer ? m_playerMoveNames : m_opponentMoveNames).TryGetValue(a_move, out l_name);
+        return l_name;
+    }
+    #endregion
 }

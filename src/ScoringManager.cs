@@ -69,6 +69,7 @@ public class ScoringManager
 		m_challengeBonusAll = NewReward();
 		m_totalRewardWithFightEndChallengesOnly = NewReward();
 		m_totalRewardAllChallengesIncluded = NewReward();
+		m_fightBonus = 0;
 	}
 
 	/// <summary>
@@ -96,16 +97,18 @@ public class ScoringManager
 	}
 
 	/// <summary>
-	/// A win pays RewardOnWin, its coins and XP scaled by the multiplier for the number of wins.
+	/// A win pays RewardOnWin plus the fight's bonuses in silver, its coins and XP scaled by the
+	/// multiplier for the number of wins.
 	/// </summary>
 	public void FightWinCalculations()
 	{
 		m_isWin = true;
+		AddWinBonuses();
 		Reward l_win = m_currentFightMode.RewardOnWin;
 		float l_multiplier = SecureData.GameManager.Instance.GetRewardMultiplier(m_currentFightMode.FightWins);
 		m_fightReward = NewReward();
 		m_fightReward.CurrencyReward.GoldCoins = (int)(l_win.CurrencyReward.GoldCoins * l_multiplier);
-		m_fightReward.CurrencyReward.SilverCoins = (int)(l_win.CurrencyReward.SilverCoins * l_multiplier);
+		m_fightReward.CurrencyReward.SilverCoins = (int)((l_win.CurrencyReward.SilverCoins + m_fightBonus) * l_multiplier);
 		m_fightReward.XpReward = (int)(l_win.XpReward * l_multiplier);
 		m_fightReward.StarReward = l_win.StarReward;
 	}
@@ -174,6 +177,100 @@ public class ScoringManager
 			Add(l_sum, l_pair.Value.SecObjRewardEarned);
 		}
 		return l_sum;
+	}
+	#endregion
+
+	#region Fight bonuses
+	int m_fightBonus;
+	InGameEventManager m_inGameEventMgr;
+	InGameTextSystemController m_inGameTextController;
+
+	/// <summary>Player 1's events, whose moves earn the fight's bonuses.</summary>
+	public InGameEventManager InGameEventMgr
+	{
+		set { m_inGameEventMgr = value; }
+	}
+
+	/// <summary>Shows each bonus as it is earned.</summary>
+	public InGameTextSystemController InGameTextController
+	{
+		set { m_inGameTextController = value; }
+	}
+
+	/// <summary>
+	/// Adds (true) or removes (false) the handlers that count player 1's landed combos and used boosts
+	/// at the bonuses of the fight (league, boss and tutorial fights have bonuses).
+	/// </summary>
+	public void RegisterCallbacks(bool a_register)
+	{
+		if (a_register)
+		{
+			m_inGameEventMgr.m_HandleIndividualComboAttacks_CollVector += OnComboLanded;
+			m_inGameEventMgr.m_BoostActivatedInFight += OnBoostUsed;
+		}
+		else
+		{
+			m_inGameEventMgr.m_HandleIndividualComboAttacks_CollVector -= OnComboLanded;
+			m_inGameEventMgr.m_BoostActivatedInFight -= OnBoostUsed;
+		}
+	}
+
+	void OnComboLanded(Custom.UFE.eAnimationMovesState a_move, Vector3 a_hitPoint)
+	{
+		FightMode l_fight = m_currentFightMode as FightMode;
+		if (l_fight == null)
+		{
+			return;
+		}
+		switch (Custom.UFE.ControlsScript.Unarmed(a_move))
+		{
+			case Custom.UFE.eAnimationMovesState.comboAttack_5_ShortCinematic: AddBonus(l_fight.ShortCinematicBonus); break;
+			case Custom.UFE.eAnimationMovesState.comboAttack_6_Projectile: AddBonus(l_fight.ProjectileBonus); break;
+			case Custom.UFE.eAnimationMovesState.comboAttack_7_CinematicBite: AddBonus(l_fight.CinematicBiteBonus); break;
+			case Custom.UFE.eAnimationMovesState.comboAttack_8_KnockDown: AddBonus(l_fight.KnockDownBonus); break;
+			case Custom.UFE.eAnimationMovesState.comboAttack_10:
+			case Custom.UFE.eAnimationMovesState.comboAttack_11:
+			case Custom.UFE.eAnimationMovesState.comboAttack_12:
+			case Custom.UFE.eAnimationMovesState.comboAttack_13:
+			case Custom.UFE.eAnimationMovesState.comboAttack_14: AddBonus(l_fight.ClassComboBonus); break;
+			default: AddBonus(l_fight.MediumComboBonus); break;
+		}
+	}
+
+	void OnBoostUsed(string a_boostID)
+	{
+		FightMode l_fight = m_currentFightMode as FightMode;
+		if (l_fight != null)
+		{
+			AddBonus(l_fight.BoostBonus);
+		}
+	}
+
+	void AddBonus(int a_bonus)
+	{
+		m_fightBonus += a_bonus;
+		if (m_inGameTextController != null && a_bonus > 0)
+		{
+			m_inGameTextController.ShowScoreBonus(a_bonus);
+		}
+	}
+
+	/// <summary>
+	/// The bonuses of a win: the rip-off, fighting with a weapon and with armour, and each second left
+	/// on the clock.
+	/// </summary>
+	void AddWinBonuses()
+	{
+		FightMode l_fight = m_currentFightMode as FightMode;
+		if (l_fight == null)
+		{
+			return;
+		}
+		AbstractZombieConfig l_config = SecureData.GameManager.Instance.PlayerProfile.ZombieConfigMgr.SelectedZombieConfig;
+		if (l_fight.IsRipOffDone) m_fightBonus += l_fight.RipBonus;
+		if (l_config.MyWeapon != null) m_fightBonus += l_fight.WeaponBonus;
+		if (l_config.MyArmor != null) m_fightBonus += l_fight.ArmorBonus;
+		m_fightBonus += l_fight.TimeBonus * System.Math.Max(0, (int)(l_fight.TotalTime - m_fightTimeElapsed));
 	}
 	#endregion
 }

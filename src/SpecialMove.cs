@@ -38,7 +38,7 @@ public class SpecialMove
         set { m_reqZombieLevel = value; }
     }
 
-    /// <summary>Damage the move has dealt in the current fight.</summary>
+    /// <summary>Damage of the move in the current fight: its zombie's damage times its level's boost.</summary>
     public float TotalDamage
     {
         get { return m_totalDamage; }

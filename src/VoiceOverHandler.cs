@@ -18,4 +18,10 @@ public class VoiceOverHandler : MonoBehaviour
 			return;
 		MasterAudio.PlaySound(m_soundGroup, 1f, null, 0f, "ufz_vo_" + a_type.ToString().ToLower());
 	}
+
+	/// <summary>The fighters are in: the announcer welcomes them.</summary>
+	public void Init(LevelController a_levelController)
+	{
+		FireVo(eVOType.WELCOMEFREAK);
+	}
 }

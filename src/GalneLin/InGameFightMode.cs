@@ -2,6 +2,7 @@ namespace GalneLin
 {
 	using System.Collections.Generic;
 	using UnityEngine;
+	using SecureData;
 
 	/// <summary>
 	/// League fight mode. On a win it can unlock the next fight, the next league, the defeated

@@ -1,6 +1,7 @@
 namespace GalneLin
 {
     using UnityEngine;
+    using SecureData;
 
 	/// <summary>
 	/// Tutorial fight. It registers no objective callbacks, no coin effects, no game timer and no

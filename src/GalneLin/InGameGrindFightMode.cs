@@ -1,6 +1,7 @@
 namespace GalneLin
 {
 	using UnityEngine;
+	using SecureData;
 
 	/// <summary>
 	/// Repeatable grind fight. It scores and rewards like a league fight but never unlocks fights,

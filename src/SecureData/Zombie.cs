@@ -671,5 +671,29 @@ namespace SecureData
         }
 
         #endregion
-    }
+    
+        #region In fight
+        List<BaseCharacterPassive> m_activePassiveLists;
+
+        /// <summary>The passives working for this zombie in the fight under way.</summary>
+        public List<BaseCharacterPassive> ActivePassiveLists
+        {
+            get { return m_activePassiveLists; }
+        }
+
+        /// <summary>The zombie's passives start working against a_owner's opponent.</summary>
+        public void InitializePassives(CharacterController a_owner)
+        {
+            m_activePassiveLists = new List<BaseCharacterPassive>();
+            if (m_passiveList == null)
+                return;
+            foreach (BaseCharacterPassive l_passive in m_passiveList)
+            {
+                BaseCharacterPassive l_active = new BaseCharacterPassive(l_passive.Key, l_passive.PassiveType, l_passive.Value);
+                l_active.Activate(a_owner);
+                m_activePassiveLists.Add(l_active);
+            }
+        }
+        #endregion
+}
 }

@@ -63,6 +63,21 @@ namespace UnityEngine
 
         /// <summary>Sets a global shader float (kept only).</summary>
         public static void SetGlobalFloat(string a_propertyName, float a_value) { m_globalFloats[a_propertyName] = a_value; }
+
+        private static readonly Dictionary<string, Shader> m_shaders = new Dictionary<string, Shader>();
+
+        /// <summary>The shader of this name (one per name).</summary>
+        public static Shader Find(string a_name)
+        {
+            Shader l_shader;
+            if (!m_shaders.TryGetValue(a_name, out l_shader))
+            {
+                l_shader = new Shader();
+                l_shader.m_name = a_name;
+                m_shaders[a_name] = l_shader;
+            }
+            return l_shader;
+        }
     }
 
     /// <summary>A material: a shader and the property values set on it.</summary>

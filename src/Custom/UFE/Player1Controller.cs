@@ -1,7 +1,6 @@
 using Custom.UFE;
 using UnityEngine;
 using SecureData;
-using HutongGames.PlayMaker;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 namespace Custom.UFE

@@ -1,0 +1,76 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The base of the tutorial managers: an ordered list of phases with one current; when the current
+/// phase ends the manager moves on to the next. In a fight the manager also hears the player's
+/// animations.
+/// </summary>
+public abstract class FtueManagerBase : MonoBehaviour
+{
+	[SerializeField]
+	protected List<FtuePhaseBase> m_phaseList = new List<FtuePhaseBase>();
+
+	protected int m_currentPhase;
+
+	protected virtual void Start()
+	{
+		OnReset();
+		SetPhaseToCurrent();
+	}
+
+	protected virtual void Update()
+	{
+	}
+
+	protected virtual void OnDestroy()
+	{
+	}
+
+	/// <summary>Back to the first phase, every phase hidden.</summary>
+	public virtual void OnReset()
+	{
+		m_currentPhase = 0;
+		foreach (FtuePhaseBase l_phase in m_phaseList)
+		{
+			l_phase.gameObject.SetActive(false);
+		}
+	}
+
+	public virtual void NextPhase()
+	{
+		m_currentPhase++;
+	}
+
+	public virtual void OnCurrentPhaseEnd()
+	{
+		NextPhase();
+		SetPhaseToCurrent();
+	}
+
+	/// <summary>Shows the current phase, which reports its end to this manager.</summary>
+	public virtual void SetPhaseToCurrent()
+	{
+		if (m_currentPhase < m_phaseList.Count)
+		{
+			FtuePhaseBase l_phase = m_phaseList[m_currentPhase];
+			l_phase.RegisterDel(OnCurrentPhaseEnd);
+			l_phase.gameObject.SetActive(true);
+			l_phase.SetThisPhase();
+		}
+	}
+
+	public virtual void MyAnimationStarted(Custom.UFE.eAnimationMovesState _AnimState)
+	{
+	}
+
+	public virtual void MyActionMoveCompleted(Custom.UFE.eAnimationMovesState _AnimState)
+	{
+	}
+
+	/// <summary>Whether the tutorial is at its special-gauge step (only the in-fight tutorial has one).</summary>
+	public virtual bool ISSpAttackFTUE_SPFill()
+	{
+		return false;
+	}
+}
