@@ -117,12 +117,12 @@ namespace Custom.UFE
             eAnimationMovesState l_plain = ControlsScript.Unarmed(a_state);
             if (l_plain >= eAnimationMovesState.basicAttack_1 && l_plain <= eAnimationMovesState.basicAttack_6)
             {
-                Set(l_move, 20, 10, 1f, 3f);
+                Set(l_move, 20, 10, 1f, 5f);
                 l_move.frameLinks = new FrameLink[] { new FrameLink { activeFramesBegins = 4, activeFramesEnds = 18 } };
             }
             else if (l_plain >= eAnimationMovesState.comboAttack_1 && l_plain <= eAnimationMovesState.comboAttack_4 || l_plain == eAnimationMovesState.comboAttack_9)
             {
-                Set(l_move, 25, 12, 1.5f, 5f);
+                Set(l_move, 25, 12, 1.5f, 7f);
             }
             else if (l_plain >= eAnimationMovesState.comboAttack_5_ShortCinematic && l_plain <= eAnimationMovesState.comboAttack_8_KnockDown)
             {
