@@ -158,14 +158,13 @@ public class FightTests
     }
 
     [Fact]
-    public void WranglerFightEndsWhenTheClockRunsOutAndTheFullerHealthWins()
+    public void WranglerFightEndsWhenTheClockRunsOutAndATieGoesToThePlayer()
     {
         GameManager l_game = Boot("stalker_1");
         FightModeBase l_fight = League(0).WranglerFights[0];
         int l_gold = l_game.PlayerProfile.Currency.GoldCoins;
         FightScene l_scene = StartFight(l_fight);
         Assert.IsType<GalneLin.InGameWranglerMode>(l_scene.Level.CurrentInGameFightMode);
-        l_scene.Swipe(eSwipeDirection.LEFT, 30);
 
         Assert.False(l_scene.StepUntil(() => l_scene.State != eInGameStates.FIGHT, 30 * (l_fight.TotalTime - 3)));
         Assert.True(l_scene.StepUntil(() => l_scene.State != eInGameStates.FIGHT, 150));
