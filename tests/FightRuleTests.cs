@@ -6,30 +6,9 @@ using Xunit;
 /// <summary>The rules under the fights: damage, the time-out result, the challenges, the reward multiplier.</summary>
 public class FightRuleTests
 {
-    static GameManager Boot(string a_zombie)
-    {
-        GameBoot.NewDataFolder();
-        GameBoot.Launch(3);
-        GameManager.Instance.MyFtueManager.CurrentStage = eFtuePhases.FTUE_COMPLET;
-        GameBoot.Quit();
-        GameBoot.Launch(3);
-        FightScene.SelectZombie(a_zombie);
-        return GameManager.Instance;
-    }
-
     static FightModeBase Fight(int a_league, int a_index)
     {
         return GameManager.Instance.CurrentGameModeManager.ModeList[a_league].AllFights[a_index];
-    }
-
-    static FightScene StartFight(FightModeBase a_fight)
-    {
-        FightScene.Choose(a_fight);
-        FightScene l_scene = new FightScene();
-        Assert.True(l_scene.StepUntil(() => l_scene.State == eInGameStates.COUNTDOWN321));
-        l_scene.Level.AIBrain.ChangeBrainState(Brain.eBrainState.DORMANT);
-        Assert.True(l_scene.StepUntil(() => l_scene.State == eInGameStates.FIGHT));
-        return l_scene;
     }
 
     static RalletecInputControllerPlayer2 Opponent()
@@ -41,8 +20,8 @@ public class FightRuleTests
     public void DamageFollowsClassAdvantageTheOpponentsMultiplierAndBlockAndTheClockFavoursFullerHealth()
     {
         // A stalker against the sewer boss: a brute (stalkers beat brutes) with 1.5 times the health.
-        Boot("stalker_1");
-        FightScene l_scene = StartFight(Fight(0, 4));
+        FightScene.Boot("stalker_1");
+        FightScene l_scene = FightScene.Start(Fight(0, 4));
         CharacterController l_player = l_scene.P1;
         CharacterController l_boss = l_scene.P2;
         int l_bossDamage = l_boss.MyZombieConfig.MyZombie.Damage + l_boss.MyZombieConfig.MyWeapon.TotalValue;
@@ -80,7 +59,7 @@ public class FightRuleTests
     [Fact]
     public void ChallengesCountTheirEventsAndPayTheFirstTimeOnly()
     {
-        GameManager l_game = Boot("stalker_1");
+        GameManager l_game = FightScene.Boot("stalker_1");
         PlayerProfile l_profile = l_game.PlayerProfile;
         BoostBase l_boost = l_profile.Inventory.BoostMgr.GetBoostByStringID("REFLEXES");
         l_boost.PurchaseThisBoost(1);
@@ -90,7 +69,7 @@ public class FightRuleTests
             + "OBJ_BASIC5_3,OBJ_HITS_8,OBJ_TAUNT,OBJ_CONTROLS,OBJ_SP1,OBJ_QTE_MAX_1,OBJ_BOOST_1,OBJ_NO_LEFT_SWIPES,OBJ_RIP,OBJ_ALL_CHALLENGES";
         l_fight.ObjectiveKeys = l_keys;
         l_fight.LoadObjectives();
-        FightScene l_scene = StartFight(l_fight);
+        FightScene l_scene = FightScene.Start(l_fight);
         l_scene.Player.OnTwoFingerHold(true);
         for (int i = 0; i < 3; i++)
         {
@@ -156,7 +135,7 @@ public class FightRuleTests
         l_fight.ObjectiveKeys = l_keys;
         l_fight.LoadObjectives();
         Assert.Equal(1, l_fight.ObjCollection["OBJ_BITE_1"]);
-        l_scene = StartFight(l_fight);
+        l_scene = FightScene.Start(l_fight);
         int l_silver = l_profile.Currency.SilverCoins;
         l_scene.Swipe(eSwipeDirection.DOWN, 3);
         l_scene.Swipe(eSwipeDirection.UP, 60);
@@ -168,7 +147,7 @@ public class FightRuleTests
     [Fact]
     public void RewardMultiplierFallsWithEachPlayByFightType()
     {
-        GameManager l_game = Boot("stalker_1");
+        GameManager l_game = FightScene.Boot("stalker_1");
         LeagueMode l_league = (LeagueMode)l_game.CurrentGameModeManager.ModeList[0];
         FightModeBase[] l_fights = { l_league.AllFights[0], l_league.AllFights[1], l_league.AllFights[4], l_league.GrindFights[0], l_league.WranglerFights[0] };
         float[][] l_expected =

@@ -18,6 +18,29 @@ public class FightScene
     public readonly IngameHUDController Hud;
     public readonly UISprite QTEArrow;
 
+    /// <summary>A game past its tutorials, on the menu, with the player's zombie of a_zombie.</summary>
+    public static GameManager Boot(string a_zombie)
+    {
+        GameBoot.NewDataFolder();
+        GameBoot.Launch(3);
+        GameManager.Instance.MyFtueManager.CurrentStage = eFtuePhases.FTUE_COMPLET;
+        GameBoot.Quit();
+        GameBoot.Launch(3);
+        SelectZombie(a_zombie);
+        return GameManager.Instance;
+    }
+
+    /// <summary>The scenes of a_fight, run to the fight's start with the AI asleep.</summary>
+    public static FightScene Start(FightModeBase a_fight)
+    {
+        Choose(a_fight);
+        FightScene l_scene = new FightScene();
+        Xunit.Assert.True(l_scene.StepUntil(() => l_scene.State == eInGameStates.COUNTDOWN321));
+        l_scene.Level.AIBrain.ChangeBrainState(Brain.eBrainState.DORMANT);
+        Xunit.Assert.True(l_scene.StepUntil(() => l_scene.State == eInGameStates.FIGHT));
+        return l_scene;
+    }
+
     /// <summary>What the prefight's Fight does: a_fight becomes the current fight, with its challenges and move names.</summary>
     public static void Choose(FightModeBase a_fight)
     {

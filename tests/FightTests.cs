@@ -7,32 +7,9 @@ using Xunit;
 /// <summary>J9, J10, J11: fights played from the fight scene's objects, their result and rewards.</summary>
 public class FightTests
 {
-    /// <summary>A game past its tutorials, on the menu, with the player's zombie of a_zombie.</summary>
-    static GameManager Boot(string a_zombie)
-    {
-        GameBoot.NewDataFolder();
-        GameBoot.Launch(3);
-        GameManager.Instance.MyFtueManager.CurrentStage = eFtuePhases.FTUE_COMPLET;
-        GameBoot.Quit();
-        GameBoot.Launch(3);
-        FightScene.SelectZombie(a_zombie);
-        return GameManager.Instance;
-    }
-
     static LeagueMode League(int a_index)
     {
         return (LeagueMode)GameManager.Instance.CurrentGameModeManager.ModeList[a_index];
-    }
-
-    /// <summary>The scenes of a_fight, run to the fight's start with the AI asleep.</summary>
-    static FightScene StartFight(FightModeBase a_fight)
-    {
-        FightScene.Choose(a_fight);
-        FightScene l_scene = new FightScene();
-        Assert.True(l_scene.StepUntil(() => l_scene.State == eInGameStates.COUNTDOWN321));
-        l_scene.Level.AIBrain.ChangeBrainState(Brain.eBrainState.DORMANT);
-        Assert.True(l_scene.StepUntil(() => l_scene.State == eInGameStates.FIGHT));
-        return l_scene;
     }
 
     /// <summary>Player 1 swipes until player 2 is out, then follows the rip-off hints.</summary>
@@ -57,7 +34,7 @@ public class FightTests
     [Fact]
     public void LeagueFightRunsFromCountdownToRipOffAndSettlesItsResult()
     {
-        GameManager l_game = Boot("stalker_1");
+        GameManager l_game = FightScene.Boot("stalker_1");
         PlayerProfile l_profile = l_game.PlayerProfile;
         PlayerZombieConfig l_config = l_profile.ZombieConfigMgr.SelectedZombieConfig;
         Equipment l_weapon = l_profile.Inventory.WeaponMgr.GetWeaponFromKey("weapon_8");
@@ -135,10 +112,10 @@ public class FightTests
     [Fact]
     public void GrindFightShowsACoinForEachNewComboAndUnlocksNothing()
     {
-        GameManager l_game = Boot("stalker_1");
+        GameManager l_game = FightScene.Boot("stalker_1");
         FightModeBase l_fight = League(0).GrindFights[0];
         bool l_nextUnlockable = League(0).AllFights[2].CanBeUnLocked;
-        FightScene l_scene = StartFight(l_fight);
+        FightScene l_scene = FightScene.Start(l_fight);
         Assert.IsType<GalneLin.InGameGrindFightMode>(l_scene.Level.CurrentInGameFightMode);
 
         l_scene.Swipe(eSwipeDirection.LEFT, 3);
@@ -160,10 +137,10 @@ public class FightTests
     [Fact]
     public void WranglerFightEndsWhenTheClockRunsOutAndATieGoesToThePlayer()
     {
-        GameManager l_game = Boot("stalker_1");
+        GameManager l_game = FightScene.Boot("stalker_1");
         FightModeBase l_fight = League(0).WranglerFights[0];
         int l_gold = l_game.PlayerProfile.Currency.GoldCoins;
-        FightScene l_scene = StartFight(l_fight);
+        FightScene l_scene = FightScene.Start(l_fight);
         Assert.IsType<GalneLin.InGameWranglerMode>(l_scene.Level.CurrentInGameFightMode);
 
         Assert.False(l_scene.StepUntil(() => l_scene.State != eInGameStates.FIGHT, 30 * (l_fight.TotalTime - 3)));
@@ -179,12 +156,12 @@ public class FightTests
     [Fact]
     public void BossFightWinUnlocksTheNextLeagueTheDefeatedZombieAndACrown()
     {
-        GameManager l_game = Boot("stalker_2");
+        GameManager l_game = FightScene.Boot("stalker_2");
         List<FightModeBase> l_fights = League(1).AllFights;
         FightModeBase l_boss = l_fights[l_fights.Count - 1];
         Assert.Equal(eFightType.BOSS_FIGHT, l_boss.FightType);
         int l_gold = l_game.PlayerProfile.Currency.GoldCoins;
-        FightScene l_scene = StartFight(l_boss);
+        FightScene l_scene = FightScene.Start(l_boss);
         Assert.Equal(l_scene.P2.HealthMgr.GetTotalHealth(), (int)l_scene.P2.HealthMgr.MaxHealth);
 
         KnockOutAndRipOff(l_scene);
@@ -202,7 +179,7 @@ public class FightTests
     [Fact]
     public void LostFightPaysTheLossOnlyAndTakesTheEnergy()
     {
-        GameManager l_game = Boot("stalker_1");
+        GameManager l_game = FightScene.Boot("stalker_1");
         PlayerProfile l_profile = l_game.PlayerProfile;
         FightModeBase l_fight = League(0).AllFights[1];
         int l_energy = l_profile.BrainPowerFilledSlots;
