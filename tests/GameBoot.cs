@@ -21,10 +21,14 @@ public static class GameBoot
         return l_folder;
     }
 
-    /// <summary>As if the process ended and started again: the engine and every singleton of the game are forgotten.</summary>
+    /// <summary>As if the process ended and started again: the engine, every singleton of the game, every static
+    /// event handler, the billing stand-in's state and any remote variable a test set are forgotten.</summary>
     public static void Restart()
     {
         EngineLoop.Reset();
+        Unibiller.TestApprovePurchases = false;
+        typeof(Unibiller).GetField("m_initialised", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
+        c_remoteVariables.SetValue(null, null);
         foreach (Type l_type in typeof(GameController).Assembly.GetTypes())
         {
             if (l_type.IsGenericTypeDefinition || l_type.IsValueType)
@@ -33,7 +37,7 @@ public static class GameBoot
             }
             foreach (FieldInfo l_field in l_type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
             {
-                if (l_field.FieldType == l_type && l_field.IsInitOnly == false && l_field.IsLiteral == false)
+                if ((l_field.FieldType == l_type || typeof(Delegate).IsAssignableFrom(l_field.FieldType)) && l_field.IsInitOnly == false && l_field.IsLiteral == false)
                 {
                     l_field.SetValue(null, null);
                 }
@@ -41,11 +45,22 @@ public static class GameBoot
         }
     }
 
-    /// <summary>Creates (GameManagerController) with GameController and steps the given frames.</summary>
+    private static readonly FieldInfo c_remoteVariables = typeof(RGPlugins.PluginsManager).GetField("m_variables", BindingFlags.Static | BindingFlags.NonPublic);
+
+    /// <summary>Sets a remote variable as the remote-config server would serve it, until the next restart.</summary>
+    public static void RemoteVariable(string a_key, string a_value)
+    {
+        RGPlugins.PluginsManager.GetVariableValue(a_key);
+        ((System.Collections.Generic.Dictionary<string, string>)c_remoteVariables.GetValue(null))[a_key] = a_value;
+    }
+
+    /// <summary>Creates the first scene's objects as the host does, (GameManagerController) with GameController and
+    /// the IAPManager with its products asset, and steps the given frames.</summary>
     public static void Launch(int a_frames)
     {
         GameObject l_controller = new GameObject("(GameManagerController)");
         l_controller.AddComponent<GameController>();
+        Scene.Set(new GameObject("IAPManager").AddComponent<IAPManager>(), "m_productsData", Resources.Load("IAP/UFZProductsdata", typeof(UFZProductsdata)));
         Step(a_frames);
     }
 

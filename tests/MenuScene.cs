@@ -27,7 +27,10 @@ public class MenuScene
         Scene.Set(TopBar, "m_uiController", Menu);
         TopBar.m_labCashGold.text = "0";
         TopBar.m_labCashSilver.text = "0";
-        string[] l_buttons = { "m_backBtn", "m_playerProfileBtn", "m_achievementsBtn", "m_storeBtn", "m_InboxBtn", "m_energyButton" };
+        UILabel l_inboxCount = Scene.Get<UILabel>(TopBar, "m_NewRewardCount");
+        l_inboxCount.transform.parent = new GameObject("InboxBadge").AddComponent<UISprite>().transform;
+        l_inboxCount.transform.parent.parent = TopBar.transform;
+        string[] l_buttons = { "m_playerProfileBtn", "m_backBtn", "m_achievementsBtn", "m_storeBtn", "m_InboxBtn", "m_energyButton" };
         HudTabButton[] l_tabs = new HudTabButton[l_buttons.Length];
         for (int i = 0; i < l_buttons.Length; i++)
         {
@@ -36,7 +39,11 @@ public class MenuScene
             l_tabs[i] = l_button.AddComponent<HudTabButton>();
             Scene.Fill(l_tabs[i]);
             Scene.Set(l_tabs[i], "m_colider", l_button.AddComponent<BoxCollider>());
-            l_tabs[i].m_hudTab = i == 0 ? HudTabButton.HudTab.BACK : HudTabButton.HudTab.NONE;
+            Scene.Set(l_tabs[i], "m_GameObj", new[] { new GameObject("Icon") });
+            Scene.Set(l_tabs[i], "m_unselectedColor", new Color32[1]);
+            Scene.Set(l_tabs[i], "m_selectedColor", new Color32[1]);
+            Scene.Set(l_tabs[i], "m_disabledColor", new Color32[1]);
+            l_tabs[i].m_hudTab = l_buttons[i] == "m_backBtn" ? HudTabButton.HudTab.BACK : HudTabButton.HudTab.NONE;
         }
         HudTabControl l_hud = Scene.Create<HudTabControl>("HudTabs", TopBar);
         Scene.Set(l_hud, "m_tabs", l_tabs);
@@ -51,6 +58,14 @@ public class MenuScene
         T l_screen = Scene.Create<T>(a_state.ToString(), Menu);
         m_screens[(int)a_state] = l_screen.gameObject;
         return l_screen;
+    }
+
+    /// <summary>A popup's prefab, named by its popup id, given to the popup manager as the scene gives it.</summary>
+    public T Popup<T>(string a_popupID) where T : PopUp
+    {
+        T l_prefab = Scene.Prefab<T>(a_popupID);
+        Scene.Get<System.Collections.Generic.List<GameObject>>(Popups, "m_popupPrefabs").Add(l_prefab.gameObject);
+        return l_prefab;
     }
 
     /// <summary>Loads the menu on a_start, as the fight or the start-up leave it, and runs its first frame.</summary>
