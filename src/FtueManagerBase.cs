@@ -13,6 +13,35 @@ public abstract class FtueManagerBase : MonoBehaviour
 
 	protected int m_currentPhase;
 
+	private bool m_isStartCall;
+	private bool m_isBasicAttackTutorial;
+
+	/// <summary>
+	/// Whether the manager has been started (by its Start or by a first SetPhaseToCurrent).
+	/// </summary>
+	public bool IsStartCall
+	{
+		get { return m_isStartCall; }
+		set { m_isStartCall = value; }
+	}
+
+	/// <summary>
+	/// Set by the lesson running now: true while it is the basic (light) attack lesson.
+	/// </summary>
+	public bool ISBasicAttackTutorial
+	{
+		get { return m_isBasicAttackTutorial; }
+		set { m_isBasicAttackTutorial = value; }
+	}
+
+	/// <summary>
+	/// Whether a dialog is up (the game's flag), while which the back key closes nothing.
+	/// </summary>
+	public bool ISDialogPop
+	{
+		get { return SecureData.GameManager.Instance.ISDialogPop; }
+	}
+
 	protected virtual void Start()
 	{
 		OnReset();
@@ -54,8 +83,8 @@ public abstract class FtueManagerBase : MonoBehaviour
 		if (m_currentPhase < m_phaseList.Count)
 		{
 			FtuePhaseBase l_phase = m_phaseList[m_currentPhase];
+			l_phase.m_ftueMag = this;
 			l_phase.RegisterDel(OnCurrentPhaseEnd);
-			l_phase.gameObject.SetActive(true);
 			l_phase.SetThisPhase();
 		}
 	}

@@ -119,6 +119,7 @@ public class InGameFtueManager : FtueManagerBase
         m_LvlController.CurrentFTUEMgr = m_SkipFtue;
         m_SkipFtue.GetAnimation = m_Animation;
         m_SkipFtue.gameObject.SetActive(true);
+        m_SkipFtue.OnFtueSkip();
     
     }
 

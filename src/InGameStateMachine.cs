@@ -32,7 +32,7 @@ public class InGameStateMachine
 	}
 
 	/// <summary>
-	/// Makes every listed state: the countdown and rip-off states have their own class.
+	/// Makes every listed state: the countdown, rip-off and tutorial popup states have their own class.
 	/// </summary>
 	public void InitStates()
 	{
@@ -48,6 +48,9 @@ public class InGameStateMachine
 					break;
 				case eInGameStates.PLAYER1_RIP_OFF_QTE_FAIL:
 					m_states[l_id] = new InGameStatePlayer1RipOffFail(l_id, m_fightMode);
+					break;
+				case eInGameStates.FTUE_LUCREZIA_POPUP:
+					m_states[l_id] = new InGameStateFtuePopup(l_id, m_fightMode);
 					break;
 				default:
 					m_states[l_id] = new InGameStateBase(l_id, m_fightMode);

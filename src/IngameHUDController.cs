@@ -20,6 +20,9 @@ public class IngameHUDController : MonoBehaviour
 	[SerializeField]
 	UILabel m_timerLabel;
 
+	[SerializeField]
+	InGamePauseScreen m_pauseScreen;
+
 	public InGameTextHandler InGameTextHandler
 	{
 		get { return m_inGameTextHandler; }
@@ -40,9 +43,21 @@ public class IngameHUDController : MonoBehaviour
 		get { return m_sunShine; }
 	}
 
+	public InGamePauseScreen PauseScreen
+	{
+		get { return m_pauseScreen; }
+	}
+
 	/// <summary>Shows the seconds left, rounded up.</summary>
 	public void ShowTime(float a_secondsLeft)
 	{
 		m_timerLabel.text = ((int)System.Math.Ceiling(a_secondsLeft)).ToString();
+	}
+
+	/// <summary>The pause button: the fight pauses and the pause screen shows.</summary>
+	public void OnPauseClicked(GameObject a_button)
+	{
+		GameObject.Find("(Level Controller)").GetComponent<LevelController>().PauseGame();
+		m_pauseScreen.gameObject.SetActive(true);
 	}
 }

@@ -7,7 +7,7 @@ using UnityEngine;
 /// icon, name, level, stat bar, durability bar with its refill panel, and the buttons to buy it,
 /// equip or unequip it and buy or rush its next upgrade.
 /// </summary>
-public class LabEquipmentStatsScreenController : MonoBehaviour
+public class LabEquipmentStatsScreenController : EquipmentScreenToggleController
 {
     #region Inspector
     [SerializeField]
@@ -88,6 +88,7 @@ public class LabEquipmentStatsScreenController : MonoBehaviour
             l_equipment.UpgradeDeliveredCallback = OnUpgradeDelivered;
         }
         m_durability.SetPanel(m_state, this, null);
+        RaiseNonPurchaseEvent(m_state);
     }
 
     /// <summary>

@@ -147,7 +147,7 @@ public class ZombieStoreFtue : MonoBehaviour
     {
         // Only the card-info state of the top bar can start the weapon or armor step. It also
         // needs items still left to buy and no step holding the lock.
-        if (_tab == LabEquipmentController.eEquipmentStates.cardInfo)
+        if (_tab == LabEquipmentController.eEquipmentStates.SelectionScreen)
         {
             if (!m_IsLock && GameManager.Instance.MenuConfigObj.m_purchaseDisplay == eStorePurchaseStatus.ITEMS_TO_PURCHASE)
             {
