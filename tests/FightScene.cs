@@ -64,8 +64,9 @@ public class FightScene
         l_configs.SelectedZombieConfig = l_configs.GetZombieConfigByKey(a_key);
     }
 
-    /// <summary>Builds the scenes of the current fight and runs them until the engine has put both fighters in.</summary>
-    public FightScene()
+    /// <summary>Builds the scenes of the current fight and runs them until the engine has put both fighters in;
+    /// a_hudScene adds what else the HUD scene holds (the tutorials) before it starts.</summary>
+    public FightScene(Action<InGameFightUIManager> a_hudScene = null)
     {
         Level = Scene.Create<LevelController>("(Level Controller)");
         Level.gameObject.AddComponent<AutoMovementPlayerNew>();
@@ -92,6 +93,10 @@ public class FightScene
         Scene.Set(Hud, "m_opponentHud", Bars(Scene.Create<OpponentHUDManager>("OpponentHud", Hud)));
         Scene.Set(Hud, "m_sunShine", Scene.Activate(Scene.Create<InGameSunShineMeter>("SunShine", Hud)));
         QTEArrow = Scene.Get<UISprite>(Scene.Activate(Scene.Create<QTE_ShowNextInput>("QTENextInput", Hud)), "m_arrow");
+        if (a_hudScene != null)
+        {
+            a_hudScene(l_ui);
+        }
         Scene.Activate(l_ui);
         GameBoot.Step(1);
 
