@@ -1,0 +1,254 @@
+using System.Collections.Generic;
+using SecureData;
+using UnityEngine;
+using Xunit;
+
+/// <summary>J23.3 to J23.6: the menu's tutorials, from the lab scene's objects, and the rules they rest on.</summary>
+public class MenuTutorialTests
+{
+    /// <summary>
+    /// The lab with the menu's tutorials as its screen holds them: the menu tutorial manager and the zombie store
+    /// tutorial with its step managers (store, upgrade, weapon, armour), their phases, messages and pointers, all
+    /// inactive until a step starts.
+    /// </summary>
+    class LabTutorials
+    {
+        public readonly LabScene Lab;
+        public readonly MenuFTUEManager Manager;
+        public readonly ZombieStoreFtue Steps;
+        public readonly ZombieStoreFtueManager Store;
+        public readonly ZombieUpGradeFtueManager Upgrade;
+        public readonly HealthUpgrade Health;
+        public readonly ZombieWeaponFtueManager Weapon;
+        public readonly ZombieArmorFtueManager Armor;
+        public readonly GameObject UpgradeOk;
+        public readonly GameObject WeaponOk;
+
+        public LabTutorials()
+        {
+            Lab = new LabScene();
+            Component l_root = Lab.Store.transform.parent;
+            LabTabButton[] l_tabs = Scene.Get<LabTabButton[]>(Lab.Store.OptionsController, "m_labButtons");
+            UIGrid l_zombieGrid = Scene.Get<UIGrid>(Lab.Part<LabSelectionScreenController>(), "m_gridZombies");
+            Scene.Get<GameObject>(Lab.Part<LabSelectionScreenController>(), "m_zombiePrefAbs").AddComponent<BoxCollider>();
+            Manager = Scene.Create<MenuFTUEManager>("MenuFtue", l_root);
+            Steps = Scene.Create<ZombieStoreFtue>("ZombieStoreFtue", l_root);
+            Store = Scene.Create<ZombieStoreFtueManager>("StoreFtue", Steps);
+            Upgrade = Scene.Create<ZombieUpGradeFtueManager>("UpgradeFtue", Steps);
+            Weapon = Scene.Create<ZombieWeaponFtueManager>("WeaponFtue", Steps);
+            Armor = Scene.Create<ZombieArmorFtueManager>("ArmorFtue", Steps);
+            Set(Manager, "m_menuUIController", Lab.Menu.Menu, "m_zombieStoreFtue", Steps, "m_backButton", TopBar("m_backBtn"));
+            Set(Steps, "m_menuFtueMag", Manager, "m_ZombieNewButton", l_tabs[(int)eStoreTab.New].gameObject, "m_ZombieButton", l_tabs[(int)eStoreTab.Zombies].gameObject,
+                "m_ZombieWeaponButton", l_tabs[(int)eStoreTab.Weapons].gameObject, "m_ZombieArmorButton", l_tabs[(int)eStoreTab.Armors].gameObject,
+                "m_NextButton", l_tabs[(int)eStoreTab.Next].gameObject, "m_zombieStoreFtue", Store, "m_zombieWeaponFtue", Weapon, "m_zombieArmorFtue", Armor,
+                "m_zombieUpGradeFtue", Upgrade, "m_TopBarControl", Lab.Store.LabEquipmentScreenController, "m_ZombieHealth", Lab.Part<LabZombieHealthUpgradeController>(),
+                "m_grid", l_zombieGrid, "m_Achivement", TopBar("m_achievementsBtn"), "m_profile", TopBar("m_playerProfileBtn"), "m_iapStore", TopBar("m_storeBtn"),
+                "m_inbox", TopBar("m_InboxBtn"), "m_BackButton", TopBar("m_backBtn"), "m_BackButtonCallToAction", Pointer(Steps), "m_NextButtonCallToAction", Pointer(Steps),
+                "m_weaponCall", Pointer(Steps), "m_armorCall", Pointer(Steps));
+            Scene.Activate(Manager);
+
+            ZombieStatsScreenToggleController l_toggle = Scene.Get<ZombieStatsScreenToggleController>(Lab.ZombieStats, "m_toggleController");
+            FTUEMessage l_message = FtueWidgets.Message(Store);
+            Set(Store, "m_zombieStoreFtue", Steps, "m_ToggleControl", l_toggle, "m_phaseList", new List<FtuePhaseBase>
+            {
+                Phase<StoreFtuePhase1>(Store, "m_npcMessage", l_message, "m_tab", eStoreTab.Zombies, "m_grid", l_zombieGrid, "m_cardKey", "stalker_1", "m_cardCTA", Pointer(Store)),
+                Phase<StoreFtuePhase2>(Store, "m_npcMessage", l_message, "m_buyCallToAction", Pointer(Store)),
+            });
+
+            // The zombie stats screen's tabs: brain power, health and the first special.
+            LabZombieHealthUpgradeController l_health = Lab.Part<LabZombieHealthUpgradeController>();
+            LabZombieSpecialHandler l_specials = Lab.Part<LabZombieSpecialHandler>();
+            GameObject l_sp1 = Scene.Get<LabSpecialStructure[]>(l_specials, "m_specials")[0].gameObject;
+            TabController l_statTabs = Scene.Create<TabController>("StatTabs", Lab.ZombieStats);
+            GameObject l_energy = new GameObject("Energy");
+            l_energy.transform.parent = l_statTabs.transform;
+            Scene.Set(l_statTabs, "m_tabs", new TabButton[] { Tab(l_energy, ZombieLabel.ZombieTab.ENERGY), Tab(Scene.Get<GameObject>(l_health, "m_buttonObj"), ZombieLabel.ZombieTab.HEALTH), Scene.Get<SPTapButton>(l_sp1.GetComponent<LabSpecialStructure>(), "m_tab") });
+            Scene.Activate(l_statTabs);
+            Health = Phase<HealthUpgrade>(Upgrade, "m_UpGradeManager", Upgrade, "m_ZombieHealth", l_health, "m_ZombieSpecial", l_specials, "m_tabController", l_statTabs,
+                "m_UpgradebuyCallToAction", Pointer(Upgrade, Scene.Get<UIBuyBtnHandler>(l_health, "m_buyBtn").gameObject),
+                "m_Sp1BuyCallToAction", Pointer(Upgrade, Scene.Get<UIBuyBtnHandler>(l_specials, "m_buyBtn").gameObject),
+                "m_SkipTimer", Pointer(Upgrade), "m_spbuttonCallToAction", Pointer(Upgrade, l_sp1), "m_indicator", new[] { Pointer(Upgrade) });
+            UpgradeOk = Scene.Get<GameObject>(Health, "m_OkButton");
+            Set(Health, "m_npcMessage", FtueWidgets.Message(Health), "m_firstNpcMessage", FtueWidgets.Message(Health, UpgradeOk));
+            Scene.Get<GameObject>(Health, "m_BioButton").AddComponent<UIButton>().gameObject.AddComponent<BoxCollider>();
+            foreach (string l_bar in new[] { "m_Health", "m_Special" })
+            {
+                Scene.Get<GameObject>(Health, l_bar).AddComponent<UIWidget>().gameObject.AddComponent<BoxCollider>();
+            }
+            Set(Upgrade, "m_zombieStoreFtue", Steps, "m_ToggleControl", l_toggle, "m_phaseList", new List<FtuePhaseBase> { Health });
+
+            WeaponFtuePhase3 l_done = Phase<WeaponFtuePhase3>(Weapon, "m_Manager", Weapon);
+            WeaponOk = Scene.Get<GameObject>(l_done, "m_okButton");
+            l_message = FtueWidgets.Message(Weapon, WeaponOk);
+            WeaponFtuePhase1 l_card = Phase<WeaponFtuePhase1>(Weapon, "m_manager", Weapon, "m_npcMessage", l_message, "m_equipmentSelectionScreen", Lab.Part<LabEquipmentselectionScreen>(),
+                "m_cardCTA", Pointer(Weapon), "m_callToAction", Pointer(Weapon), "m_zombieButton", l_tabs[(int)eStoreTab.Zombies].gameObject);
+            Scene.Set(l_done, "m_npcMessage", l_message);
+            Set(Weapon, "m_zombieStoreFtue", Steps, "m_npcMessage", l_message, "m_toggleControl", Lab.EquipmentStats, "m_TopBarControl", Lab.Store.LabEquipmentScreenController,
+                "m_phase1", l_card, "m_phaseList", new List<FtuePhaseBase>
+                {
+                    l_card, Phase<WeaponFtuePhase2>(Weapon, "m_Manager", Weapon, "m_StateControl", Lab.EquipmentStats, "m_npcMessage", l_message, "m_callToAction", Pointer(Weapon)), l_done
+                });
+
+            Set(Armor, "m_zombieStoreFtue", Steps, "m_phaseList", new List<FtuePhaseBase> { Phase<StoreFtuePhase1>(Armor, "m_npcMessage", FtueWidgets.Message(Armor), "m_tab", eStoreTab.Armors) });
+        }
+
+        /// <summary>Opens the menu on the lab, where the menu's last screen left it.</summary>
+        public LabTutorials Open()
+        {
+            Lab.Open();
+            return this;
+        }
+
+        GameObject TopBar(string a_button)
+        {
+            return Scene.Get<GameObject>(Lab.Menu.TopBar, a_button);
+        }
+
+        /// <summary>A phase under its manager, with the menu tutorial manager and the fields given.</summary>
+        T Phase<T>(Component a_manager, params object[] a_fields) where T : FtuePhaseBase
+        {
+            T l_phase = FtueWidgets.Phase<T>(a_manager, null);
+            Scene.Set(l_phase, "m_menuFtueMag", Manager);
+            Set(l_phase, a_fields);
+            return l_phase;
+        }
+
+        static void Set(object a_target, params object[] a_fields)
+        {
+            for (int i = 0; i < a_fields.Length; i += 2)
+            {
+                Scene.Set(a_target, (string)a_fields[i], a_fields[i + 1]);
+            }
+        }
+
+        static CallToAction Pointer(Component a_parent, GameObject a_target = null)
+        {
+            CallToAction l_pointer = Scene.Create<CallToAction>("Pointer", a_parent);
+            l_pointer.m_Parent = a_target;
+            return l_pointer;
+        }
+
+        static ZombieLabel Tab(GameObject a_object, ZombieLabel.ZombieTab a_tab)
+        {
+            ZombieLabel l_tab = a_object.AddComponent<ZombieLabel>();
+            Scene.Fill(l_tab);
+            Scene.Set(l_tab, "m_tab", a_tab);
+            return l_tab;
+        }
+    }
+
+    /// <summary>A started game as the tutorial fight leaves it, relaunched: the menu asked for on the lab.</summary>
+    static GameManager AfterTheTutorialFight()
+    {
+        GameBoot.NewDataFolder();
+        GameBoot.Launch(3);
+        GameManager.Instance.MyFtueManager.CurrentStage = eFtuePhases.FTUE_RESULT;
+        GameBoot.Quit();
+        GameBoot.Launch(3);
+        Assert.Equal(eMenuStates.LAB, GameManager.Instance.MenuConfigObj.StartStateForMenu);
+        return GameManager.Instance;
+    }
+
+    [Fact]
+    public void ZombieStoreTutorialPointsAtTheZombieToBuyAndLeadsToTheUpgradeTutorial()
+    {
+        GameManager l_game = AfterTheTutorialFight();
+        l_game.PlayerProfile.Currency.SilverCoins = 2000;
+        LabTutorials l_ftue = new LabTutorials().Open();
+        GameBoot.Step(5);
+
+        // The store tutorial lists the stalkers with only stalker_1 to pick.
+        Assert.True(l_ftue.Store.gameObject.activeSelf);
+        List<LabZombieItemStructure> l_cards = l_ftue.Lab.ZombieCards();
+        Assert.Equal(new[] { "stalker_1", "stalker_2" }, l_cards.ConvertAll(c => c.Key));
+        Assert.False(NGUIStandIn.Click(l_cards[1].gameObject));
+        Assert.True(NGUIStandIn.Click(l_cards[0].gameObject));
+        GameBoot.Step(1);
+        StoreFtuePhase2 l_buy = Scene.Get<List<FtuePhaseBase>>(l_ftue.Store, "m_phaseList")[1] as StoreFtuePhase2;
+        Assert.True(l_buy.gameObject.activeSelf);
+        Assert.True(Scene.Get<CallToAction>(l_buy, "m_buyCallToAction").gameObject.activeSelf);
+
+        // Bought: the store tutorial is over for good and the upgrade tutorial starts.
+        ZombieStatsScreenToggleController l_statsButtons = Scene.Get<ZombieStatsScreenToggleController>(l_ftue.Lab.ZombieStats, "m_toggleController");
+        NGUIStandIn.Click(Scene.Get<GameObject>(l_statsButtons, "m_bioNonPurchased"));
+        LabZombieBioController l_bio = l_ftue.Lab.Part<LabZombieBioController>();
+        NGUIStandIn.Click(Scene.Get<UIBuyBtnHandler>(Scene.Get<LabZombieBioToggleController>(l_bio, "m_taggleScreenController"), "m_softNonPurchased").gameObject);
+        Assert.True(l_game.PlayerProfile.Inventory.ZombieMgr.GetZombieByKey("stalker_1").IsPurchased);
+        Assert.False(l_game.ISZombieStoreFTUE);
+        Assert.False(l_game.MyFtueManager.FtuePrefData.SetGetZombieStoreState);
+        GameBoot.Step(2);
+        Assert.True(l_ftue.Health.gameObject.activeSelf);
+        Assert.Equal(eFtuePhases.FTUE_ZOMBIE_UPGRADE, l_game.MyFtueManager.CurrentStage);
+    }
+
+    /// <summary>A player at wrangler level 3 (stalker_1's first health upgrade) who bought stalker_1 in the store tutorial, relaunched at the upgrade stage.</summary>
+    static GameManager AtTheUpgradeTutorial()
+    {
+        GameManager l_game = AfterTheTutorialFight();
+        FightScene.SelectZombie("stalker_1");
+        l_game.PlayerProfile.SaveAllPlayerData();
+        l_game.MyFtueManager.FtuePrefData.SetGetZombieStoreState = false;
+        l_game.MyFtueManager.FtuePrefData.SetGetZombieStoreFtueState = ZombieStoreFtueState.ZOMBIE_UPGRADE;
+        l_game.MyFtueManager.CurrentStage = eFtuePhases.FTUE_ZOMBIE_UPGRADE;
+        GameBoot.Quit();
+        GameBoot.Launch(3);
+        XPInfo l_xp = GameManager.Instance.PlayerProfile.XpInfo;
+        while (GameManager.Instance.PlayerProfile.WranglerInfo.WranglerLevel < 3)
+        {
+            l_xp.IncrementXP(l_xp.XPStep - l_xp.XP);
+        }
+        return GameManager.Instance;
+    }
+
+    [Fact]
+    public void ZombieUpgradeTutorialGrantsTheUpgradeOnceAndEndsTheTutorials()
+    {
+        GameManager l_game = AtTheUpgradeTutorial();
+        // The lab opens on the zombie's stats, where the tutorial starts and grants the next health upgrade and special.
+        Assert.Equal(LabZombieScreenController.eZombieLabStates.StatsScreen, l_game.MenuConfigObj.m_zombieLabState);
+        Zombie l_zombie = l_game.PlayerProfile.ZombieConfigMgr.SelectedZombieConfig.MyZombie;
+        Assert.Equal("stalker_1", l_zombie.Key);
+        int l_silver = l_game.PlayerProfile.Currency.SilverCoins;
+        int l_grant = (int)l_zombie.NextHealthUpgrade.Cost.SilverCoins + (int)l_zombie.SpecialList[0].GetNextUpgrade(l_zombie.SpecialList[0].CurrentUpgrade.Key).Cost.SilverCoins;
+        LabTutorials l_ftue = new LabTutorials().Open();
+        Assert.True(l_ftue.Lab.Store.LabZombieScreenController.ZombieState == LabZombieScreenController.eZombieLabStates.StatsScreen);
+        Assert.True(StepUntil(() => l_ftue.UpgradeOk.activeSelf));
+        Assert.Equal(l_silver + l_grant, l_game.PlayerProfile.Currency.SilverCoins);
+        Assert.True(l_game.MyFtueManager.FtuePrefData.SetGetZombieUpgradeCurrency);
+
+        // Okay, the health tab, buy, rush the delivery with the gold given for it.
+        NGUIStandIn.Click(l_ftue.UpgradeOk);
+        GameBoot.Step(1);
+        LabZombieHealthUpgradeController l_health = l_ftue.Lab.Part<LabZombieHealthUpgradeController>();
+        NGUIStandIn.Click(Scene.Get<GameObject>(l_health, "m_buttonObj"));
+        Assert.True(Scene.Get<CallToAction>(l_ftue.Health, "m_UpgradebuyCallToAction").gameObject.activeSelf);
+        l_health.OnBuyClicked();
+        Assert.Equal(l_silver + l_grant - (int)l_zombie.NextHealthUpgrade.Cost.SilverCoins, l_game.PlayerProfile.Currency.SilverCoins);
+        Assert.True(StepUntil(() => Scene.Get<CallToAction>(l_ftue.Health, "m_SkipTimer").gameObject.activeSelf));
+        int l_level = l_zombie.ZombieLevel;
+        l_health.OnBuyClicked();
+        Assert.Equal(l_level + 1, l_zombie.ZombieLevel);
+
+        // The rating, then the tutorials are over and saved so.
+        Assert.True(StepUntil(() => l_ftue.UpgradeOk.activeSelf));
+        NGUIStandIn.Click(l_ftue.UpgradeOk);
+        Assert.False(l_ftue.Health.gameObject.activeSelf);
+        Assert.False(l_game.ISZombieUpGradeFTUE);
+        Assert.Equal(eFtuePhases.FTUE_COMPLET, l_game.MyFtueManager.CurrentStage);
+        GameBoot.Quit();
+        GameBoot.Launch(3);
+        Assert.False(GameManager.Instance.ISZombieUpGradeFTUE);
+        Assert.Equal(eFtuePhases.FTUE_COMPLET, GameManager.Instance.MyFtueManager.CurrentStage);
+    }
+
+    static bool StepUntil(System.Func<bool> a_done, int a_maxFrames = 300)
+    {
+        for (int i = 0; i < a_maxFrames && !a_done(); i++)
+        {
+            GameBoot.Step(1);
+        }
+        return a_done();
+    }
+}
+
+
