@@ -7,8 +7,8 @@ using Xunit;
 public class MenuTutorialTests
 {
     /// <summary>
-    /// The lab with the menu's tutorials as its screen holds them: the menu tutorial manager and the zombie store
-    /// tutorial with its step managers (store, upgrade, weapon, armour), their phases, messages and pointers, all
+    /// The lab with the menu's tutorials as the menu holds them: the menu tutorial manager on the lab's screen, the
+    /// zombie store tutorial on the menu with its step managers (store, upgrade, weapon, armour), their phases, messages and pointers, all
     /// inactive until a step starts.
     /// </summary>
     class LabTutorials
@@ -31,8 +31,10 @@ public class MenuTutorialTests
             LabTabButton[] l_tabs = Scene.Get<LabTabButton[]>(Lab.Store.OptionsController, "m_labButtons");
             UIGrid l_zombieGrid = Scene.Get<UIGrid>(Lab.Part<LabSelectionScreenController>(), "m_gridZombies");
             Scene.Get<GameObject>(Lab.Part<LabSelectionScreenController>(), "m_zombiePrefAbs").AddComponent<BoxCollider>();
+            Scene.Get<GameObject>(Lab.Part<LabEquipmentselectionScreen>(), "m_equipmentPrefAbs").AddComponent<BoxCollider>();
             Manager = Scene.Create<MenuFTUEManager>("MenuFtue", l_root);
-            Steps = Scene.Create<ZombieStoreFtue>("ZombieStoreFtue", l_root);
+            // On the menu, so that it hears the lab's first screen.
+            Steps = Scene.Activate(Scene.Create<ZombieStoreFtue>("ZombieStoreFtue", Lab.Menu.Menu));
             Store = Scene.Create<ZombieStoreFtueManager>("StoreFtue", Steps);
             Upgrade = Scene.Create<ZombieUpGradeFtueManager>("UpgradeFtue", Steps);
             Weapon = Scene.Create<ZombieWeaponFtueManager>("WeaponFtue", Steps);
@@ -51,8 +53,8 @@ public class MenuTutorialTests
             FTUEMessage l_message = FtueWidgets.Message(Store);
             Set(Store, "m_zombieStoreFtue", Steps, "m_ToggleControl", l_toggle, "m_phaseList", new List<FtuePhaseBase>
             {
-                Phase<StoreFtuePhase1>(Store, "m_npcMessage", l_message, "m_tab", eStoreTab.Zombies, "m_grid", l_zombieGrid, "m_cardKey", "stalker_1", "m_cardCTA", Pointer(Store)),
-                Phase<StoreFtuePhase2>(Store, "m_npcMessage", l_message, "m_buyCallToAction", Pointer(Store)),
+                Phase<StoreFtuePhase1>(Store, "m_npcMessage", l_message, "m_message", "STORE_FTUE01", "m_tab", eStoreTab.Zombies, "m_grid", l_zombieGrid, "m_cardKey", "stalker_1", "m_cardCTA", Pointer(Store)),
+                Phase<StoreFtuePhase2>(Store, "m_npcMessage", l_message, "m_message", "STORE_FTUE02", "m_buyCallToAction", Pointer(Store)),
             });
 
             // The zombie stats screen's tabs: brain power, health and the first special.
@@ -68,7 +70,9 @@ public class MenuTutorialTests
                 "m_UpgradebuyCallToAction", Pointer(Upgrade, Scene.Get<UIBuyBtnHandler>(l_health, "m_buyBtn").gameObject),
                 "m_Sp1BuyCallToAction", Pointer(Upgrade, Scene.Get<UIBuyBtnHandler>(l_specials, "m_buyBtn").gameObject),
                 "m_SkipTimer", Pointer(Upgrade), "m_spbuttonCallToAction", Pointer(Upgrade, l_sp1), "m_indicator", new[] { Pointer(Upgrade) });
+            // The OK buttons show with their message's animation.
             UpgradeOk = Scene.Get<GameObject>(Health, "m_OkButton");
+            UpgradeOk.SetActive(false);
             Set(Health, "m_npcMessage", FtueWidgets.Message(Health), "m_firstNpcMessage", FtueWidgets.Message(Health, UpgradeOk));
             Scene.Get<GameObject>(Health, "m_BioButton").AddComponent<UIButton>().gameObject.AddComponent<BoxCollider>();
             foreach (string l_bar in new[] { "m_Health", "m_Special" })
@@ -79,6 +83,7 @@ public class MenuTutorialTests
 
             WeaponFtuePhase3 l_done = Phase<WeaponFtuePhase3>(Weapon, "m_Manager", Weapon);
             WeaponOk = Scene.Get<GameObject>(l_done, "m_okButton");
+            WeaponOk.SetActive(false);
             l_message = FtueWidgets.Message(Weapon, WeaponOk);
             WeaponFtuePhase1 l_card = Phase<WeaponFtuePhase1>(Weapon, "m_manager", Weapon, "m_npcMessage", l_message, "m_equipmentSelectionScreen", Lab.Part<LabEquipmentselectionScreen>(),
                 "m_cardCTA", Pointer(Weapon), "m_callToAction", Pointer(Weapon), "m_zombieButton", l_tabs[(int)eStoreTab.Zombies].gameObject);
@@ -89,7 +94,7 @@ public class MenuTutorialTests
                     l_card, Phase<WeaponFtuePhase2>(Weapon, "m_Manager", Weapon, "m_StateControl", Lab.EquipmentStats, "m_npcMessage", l_message, "m_callToAction", Pointer(Weapon)), l_done
                 });
 
-            Set(Armor, "m_zombieStoreFtue", Steps, "m_phaseList", new List<FtuePhaseBase> { Phase<StoreFtuePhase1>(Armor, "m_npcMessage", FtueWidgets.Message(Armor), "m_tab", eStoreTab.Armors) });
+            Set(Armor, "m_zombieStoreFtue", Steps, "m_phaseList", new List<FtuePhaseBase> { Phase<StoreFtuePhase1>(Armor, "m_npcMessage", FtueWidgets.Message(Armor), "m_message", "ARMOR_FTUE01", "m_tab", eStoreTab.Armors, "m_cardCTA", Pointer(Armor)) });
         }
 
         /// <summary>Opens the menu on the lab, where the menu's last screen left it.</summary>
@@ -249,6 +254,104 @@ public class MenuTutorialTests
         }
         return a_done();
     }
-}
 
+    /// <summary>A player with stalker_1 past the upgrade and prefight tutorials, relaunched; the prefight's weapon or armour
+    /// button leaves the lab listing the items to buy on a_tab.</summary>
+    static GameManager AtTheEquipmentTutorials(eStoreTab a_tab)
+    {
+        GameManager l_game = AfterTheTutorialFight();
+        FightScene.SelectZombie("stalker_1");
+        l_game.PlayerProfile.SaveAllPlayerData();
+        l_game.MyFtueManager.CurrentStage = eFtuePhases.FTUE_COMPLET;
+        l_game.MyFtueManager.FtuePrefData.SetGetZombieUpGradeState = false;
+        l_game.MyFtueManager.FtuePrefData.SetGetArmorWeaponPre = true;
+        GameBoot.Quit();
+        GameBoot.Launch(3);
+        GameManager.Instance.MenuConfigObj.SelectTabInStore = a_tab;
+        GameManager.Instance.MenuConfigObj.m_purchaseDisplay = eStorePurchaseStatus.ITEMS_TO_PURCHASE;
+        return GameManager.Instance;
+    }
+
+    [Fact]
+    public void WeaponTutorialGivesTheCheapestWeaponsPriceAndEndsWithItsFlag()
+    {
+        GameManager l_game = AtTheEquipmentTutorials(eStoreTab.Weapons);
+        int l_silver = l_game.PlayerProfile.Currency.SilverCoins;
+        LabTutorials l_ftue = new LabTutorials().Open();
+        Assert.True(StepUntil(() => Scene.Get<List<FtuePhaseBase>>(l_ftue.Weapon, "m_phaseList")[0].gameObject.activeSelf));
+        Assert.Equal(eFtuePhases.FTUE_ZOMBIE_WEAPON, l_game.MyFtueManager.CurrentStage);
+        Equipment l_weapon = l_game.PlayerProfile.Inventory.WeaponMgr.GetWeaponFromKey(l_ftue.Weapon.WeaponKey);
+        List<LabEquipmentItemStructure> l_cards = l_ftue.Lab.EquipmentCards();
+        LabEquipmentItemStructure l_other = l_cards.Find(c => c.Key != l_weapon.Key);
+        Assert.False(NGUIStandIn.Click(l_other.gameObject));
+        Assert.True(NGUIStandIn.Click(l_cards.Find(c => c.Key == l_weapon.Key).gameObject));
+
+        // Its price is given once, bought, equipped: the tutorial ends.
+        StepUntil(() => false, 30);
+        Assert.Equal(l_silver + (int)l_weapon.Cost.SilverCoins, l_game.PlayerProfile.Currency.SilverCoins);
+        l_ftue.Lab.EquipmentStats.OnSoftBuyClicked();
+        StepUntil(() => false, 30);
+        Assert.Equal(l_silver, l_game.PlayerProfile.Currency.SilverCoins);
+        l_ftue.Lab.EquipmentStats.OnEquipClicked();
+        Assert.True(StepUntil(() => l_ftue.WeaponOk.activeSelf));
+        Assert.False(l_game.ISZombieWeaponFTUE);
+        Assert.False(l_game.MyFtueManager.FtuePrefData.SetGetZombieWeaponState);
+        NGUIStandIn.Click(l_ftue.WeaponOk);
+        Assert.Equal(eFtuePhases.FTUE_COMPLET, l_game.MyFtueManager.CurrentStage);
+        Assert.Equal(l_weapon, l_game.PlayerProfile.ZombieConfigMgr.SelectedZombieConfig.MyWeapon);
+    }
+
+    [Fact]
+    public void ArmourTutorialRunsItsPhasesAndEndsWithItsFlag()
+    {
+        GameManager l_game = AtTheEquipmentTutorials(eStoreTab.Armors);
+        LabTutorials l_ftue = new LabTutorials().Open();
+        FtuePhaseBase l_pick = Scene.Get<List<FtuePhaseBase>>(l_ftue.Armor, "m_phaseList")[0];
+        Assert.True(StepUntil(() => l_pick.gameObject.activeSelf));
+        Assert.Equal(eFtuePhases.FTUE_ZOMBIE_ARMOR, l_game.MyFtueManager.CurrentStage);
+        Assert.True(NGUIStandIn.Click(l_ftue.Lab.EquipmentCards()[0].gameObject));
+        Assert.False(l_pick.gameObject.activeSelf);
+        Assert.False(l_game.ISZombieArmorFTUE);
+        Assert.False(l_game.MyFtueManager.FtuePrefData.SetGetZombieArmorState);
+        Assert.Equal(eFtuePhases.FTUE_COMPLET, l_game.MyFtueManager.CurrentStage);
+    }
+
+    /// <summary>The sunshine animation as its screen holds it, hidden, with the sunshine tutorial and its two phases.</summary>
+    static SunshineAnimation SunshineScreen()
+    {
+        SunshineAnimation l_animation = Scene.Create<SunshineAnimation>("SunshineAnimation");
+        FtueSunshineManager l_ftue = Scene.Create<FtueSunshineManager>("SunshineFtue", l_animation);
+        Scene.Set(l_ftue, "m_messageNpc", FtueWidgets.Message(l_ftue));
+        List<FtuePhaseBase> l_phases = new List<FtuePhaseBase> { FtueWidgets.Phase<SunshinePhase1>(l_ftue, "m_sunshineMgr"), FtueWidgets.Phase<SunshinePhase2>(l_ftue, "m_sunshineMgr") };
+        l_phases.ForEach(p => Scene.Set(p, "m_sunShineController", l_animation));
+        Scene.Set(l_ftue, "m_phaseList", l_phases);
+        Scene.Set(l_animation, "m_sunshineFtue", l_ftue);
+        return l_animation;
+    }
+
+    [Fact]
+    public void SunshineTutorialShowsWithTheFirstSunshineOnly()
+    {
+        GameBoot.NewDataFolder();
+        GameBoot.Launch(3);
+        SunshineAnimation l_animation = SunshineScreen();
+        bool l_done = false;
+        l_animation.OnSunshineDone = () => l_done = true;
+        Scene.Activate(l_animation);
+        foreach (FtuePhaseBase l_phase in Scene.Get<List<FtuePhaseBase>>(Scene.Get<FtueSunshineManager>(l_animation, "m_sunshineFtue"), "m_phaseList"))
+        {
+            Assert.True(StepUntil(() => l_phase.gameObject.activeInHierarchy));
+            GameBoot.Step(1);
+            Assert.False(l_done);
+            NGUIStandIn.Click(Scene.Get<GameObject>(l_phase, "m_button"));
+        }
+        Assert.True(l_done);
+        Assert.False(GameManager.Instance.ISSunshineFTUE);
+
+        GameBoot.Quit();
+        GameBoot.Launch(3);
+        l_animation = Scene.Activate(SunshineScreen());
+        Assert.False(Scene.Get<FtueSunshineManager>(l_animation, "m_sunshineFtue").gameObject.activeSelf);
+    }
+}
 

@@ -7,7 +7,8 @@ using Xunit;
 /// <summary>The tutorials' widgets as their scenes hold them: animation sets, character messages, hint panels.</summary>
 public static class FtueWidgets
 {
-    /// <summary>An animation set with one slot per entry; a slot given an object plays a tween on it (which shows it).</summary>
+    /// <summary>An animation set with one slot per entry, each starting with the set; a slot given an object plays a tween
+    /// on it (which shows it) when a phase plays the slot.</summary>
     public static PlayAnimationSet Animations(Component a_parent, params GameObject[] a_tweened)
     {
         PlayAnimationSet l_set = Scene.Activate(Scene.Create<PlayAnimationSet>("Animations", a_parent));
@@ -18,6 +19,7 @@ public static class FtueWidgets
             if (a_tweened[i] != null)
             {
                 l_slots[i].m_tweener.Add(a_tweened[i].AddComponent<TweenPosition>());
+                l_slots[i].m_startTime = -1f;
             }
         }
         Scene.Set(l_set, "m_Animation", l_slots);
