@@ -353,5 +353,52 @@ public class MenuTutorialTests
         l_animation = Scene.Activate(SunshineScreen());
         Assert.False(Scene.Get<FtueSunshineManager>(l_animation, "m_sunshineFtue").gameObject.activeSelf);
     }
-}
 
+    [Fact]
+    public void LaunchResumesTheTutorialsAtTheSavedStage()
+    {
+        GameManager l_game = AfterTheTutorialFight();
+        FightScene.SelectZombie("stalker_1");
+        l_game.PlayerProfile.SaveAllPlayerData();
+        foreach (eFtuePhases l_stage in new[] { eFtuePhases.FTUE_INGAME, eFtuePhases.FTUE_ZOMBIE_STORE, eFtuePhases.FTUE_ZOMBIE_UPGRADE, eFtuePhases.FTUE_ZOMBIE_WEAPON, eFtuePhases.FTUE_ZOMBIE_ARMOR, eFtuePhases.FTUE_COMPLET })
+        {
+            GameManager.Instance.MyFtueManager.CurrentStage = l_stage;
+            GameBoot.Quit();
+            GameBoot.Launch(3);
+            MenuConfig l_menu = GameManager.Instance.MenuConfigObj;
+            Assert.Equal(l_stage == eFtuePhases.FTUE_INGAME, EngineLoop.LoadedScenes.Contains("FightScene"));
+            Assert.Equal(l_stage != eFtuePhases.FTUE_INGAME && l_stage != eFtuePhases.FTUE_COMPLET, l_menu.StartStateForMenu == eMenuStates.LAB);
+            Assert.Equal(l_stage == eFtuePhases.FTUE_ZOMBIE_UPGRADE, l_menu.m_zombieLabState == LabZombieScreenController.eZombieLabStates.StatsScreen);
+            Assert.Equal(l_stage == eFtuePhases.FTUE_ZOMBIE_WEAPON ? eStoreTab.Weapons : l_stage == eFtuePhases.FTUE_ZOMBIE_ARMOR ? eStoreTab.Armors : eStoreTab.Max, l_menu.SelectTabInStore);
+        }
+    }
+
+    [Fact]
+    public void UpgradeAndWeaponGrantsAreNotRepeatedWhenTheTutorialResumes()
+    {
+        GameManager l_game = AtTheUpgradeTutorial();
+        new LabTutorials().Open();
+        int l_silver = l_game.PlayerProfile.Currency.SilverCoins;
+        GameBoot.Quit();
+        GameBoot.Launch(3);
+        LabTutorials l_ftue = new LabTutorials().Open();
+        Assert.True(StepUntil(() => l_ftue.Health.gameObject.activeSelf));
+        Assert.Equal(l_silver, GameManager.Instance.PlayerProfile.Currency.SilverCoins);
+
+        l_game = AtTheEquipmentTutorials(eStoreTab.Weapons);
+        l_ftue = new LabTutorials().Open();
+        StepUntil(() => false, 10);
+        NGUIStandIn.Click(l_ftue.Lab.EquipmentCards().Find(c => c.Key == l_ftue.Weapon.WeaponKey).gameObject);
+        StepUntil(() => false, 30);
+        l_silver = l_game.PlayerProfile.Currency.SilverCoins;
+        GameBoot.Quit();
+        GameBoot.Launch(3);
+        // The weapon's stats screen, where the second phase resumes.
+        Assert.Equal(LabEquipmentController.eEquipmentStates.StatsScreen, GameManager.Instance.MenuConfigObj.m_equipmentState);
+        l_ftue = new LabTutorials().Open();
+        FtuePhaseBase l_buy = Scene.Get<List<FtuePhaseBase>>(l_ftue.Weapon, "m_phaseList")[1];
+        Assert.True(StepUntil(() => l_buy.gameObject.activeSelf));
+        StepUntil(() => false, 30);
+        Assert.Equal(l_silver, GameManager.Instance.PlayerProfile.Currency.SilverCoins);
+    }
+}
