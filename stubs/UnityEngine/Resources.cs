@@ -1,6 +1,6 @@
 // Stands in for the Unity engine: Resources and TextAsset. Assets are the files in the folder Resources/
 // next to the running assembly: text files (.txt .xml .csv .json .bytes .html) give a TextAsset, .prefab a
-// blank GameObject asset (with the engine components the file names, one a line, such as MeshRenderer),
+// blank GameObject asset (with the engine components or scripts the file names, one a line, such as MeshRenderer),
 // .png/.jpg a blank Texture2D, and a JSON file (.json or .asset) gives a ScriptableObject when that type is
 // asked for, or when the file's "m_Script" key names the class.
 using System;
@@ -98,7 +98,7 @@ namespace UnityEngine
                 GameObject l_prefab = new GameObject(Path.GetFileNameWithoutExtension(a_file), false);
                 foreach (string l_line in File.ReadAllLines(a_file))
                 {
-                    if (l_line.Trim().Length > 0) l_prefab.AddComponent(typeof(Object).Assembly.GetType("UnityEngine." + l_line.Trim(), true));
+                    if (l_line.Trim().Length > 0) l_prefab.AddComponent(typeof(Object).Assembly.GetType("UnityEngine." + l_line.Trim()) ?? typeof(Object).Assembly.GetType(l_line.Trim(), true));
                 }
                 return l_prefab;
             }
