@@ -30,12 +30,13 @@ public class LoadingManager
 	}
 
 	/// <summary>
-	/// Shows the loading scene on top of the current one, then loads the target scene in the
-	/// given style.
+	/// Replaces the current scene with the loading scene, then loads the target scene in the given
+	/// style; an additive target removes the loading scene's contents ("(Loading Scene)") once it
+	/// is ready.
 	/// </summary>
 	public void LoadSceneWithLoading(eScene a_scene, eLoadStyle a_style, eScene a_loadingScene)
 	{
-		LoadScene(a_loadingScene, eLoadStyle.LOAD_ADDITIVE);
+		LoadScene(a_loadingScene, eLoadStyle.LOAD_DIRECT);
 		LoadScene(a_scene, a_style);
 	}
 }
