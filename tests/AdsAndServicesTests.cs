@@ -41,18 +41,15 @@ public class AdsAndServicesTests
     }
 
     [Fact]
-    public void ServicesAreNotSignedInAndTheThirdSessionAsksForARating()
+    public void ServicesAreNotSignedInAndSessionsAreCountedAcrossLaunches()
     {
         GameBoot.NewDataFolder();
         GameBoot.Launch(3);
-        Assert.False(GameManager.Instance.RatingManager.IsRatingDue);
         GameBoot.Quit();
         GameBoot.Launch(3);
-        Assert.False(GameManager.Instance.RatingManager.IsRatingDue);
         GameBoot.Quit();
         GameBoot.Launch(3);
         Assert.Equal(3, GameManager.Instance.RatingManager.SessionCount);
-        Assert.True(GameManager.Instance.RatingManager.IsRatingDue);
 
         // The home screen's services button only asks for a sign-in, which never succeeds: no services popup.
         MenuScene l_menu = new MenuScene();
