@@ -6,12 +6,18 @@ using UnityEngine;
 /// </summary>
 public class AudioPlaylistController : MonoBehaviour
 {
+	[SerializeField]
+	private string m_leaguePlaylist = "LeaguePlaylist";
+
+	[SerializeField]
+	private string m_menuPlaylist = "MenuPlaylist";
+
 	/// <summary>
-	/// Switches between the league playlist (true) and the menu playlist (false). No audio device
-	/// here, so nothing changes.
+	/// Switches the music to the league playlist (true) or the menu playlist (false).
 	/// </summary>
 	public void ToggleLeagueState(bool a_isLeague)
 	{
+		MasterAudio.ChangePlaylistByName(a_isLeague ? m_leaguePlaylist : m_menuPlaylist);
 	}
 
 	#region Zombie sounds

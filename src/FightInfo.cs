@@ -41,6 +41,10 @@ public class FightInfo : MonoBehaviour
 		m_leagueScreen = a_leagueScreen;
 		UIEventListener.Get(gameObject).onClick = OnFightClicked;
 		PopulateFight();
+		if (m_fight != null)
+		{
+			CreateTypeIcon();
+		}
 	}
 
 	/// <summary>
@@ -76,4 +80,43 @@ public class FightInfo : MonoBehaviour
 	{
 		UIEventListener.Get(gameObject).onClick = null;
 	}
+
+	#region Fight type icon
+	/// <summary>
+	/// Makes the type icons (the icon's own copy of the map's icon prefabs).
+	/// </summary>
+	[SerializeField]
+	private FightTypeIconController m_typeIcons;
+
+	/// <summary>
+	/// Where the type icon goes.
+	/// </summary>
+	[SerializeField]
+	private GameObject m_typeIconRoot;
+
+	/// <summary>
+	/// Adds the fight's type icon: the league's boss, one zombie, a class (stamped while the player
+	/// owns no zombie of it) or any zombie.
+	/// </summary>
+	private void CreateTypeIcon()
+	{
+		FightTypeIconController.eFightIconType l_type = FightTypeIconController.eFightIconType.AnythingGoes;
+		bool l_isShowStamp = false;
+		if (m_fight.FightType == eFightType.BOSS_FIGHT)
+		{
+			l_type = FightTypeIconController.eFightIconType.BossLeague1 + Mathf.Min(m_fight.ParentMode.Index, 3);
+		}
+		else if (m_fight.ZombieId != "NULL")
+		{
+			l_type = FightTypeIconController.eFightIconType.CharacterSpecific;
+		}
+		else if (m_fight.ZombieClass >= SecureData.eZombieType.BRUTE && m_fight.ZombieClass <= SecureData.eZombieType.STALKER)
+		{
+			// The class icons follow the eZombieType order.
+			l_type = (FightTypeIconController.eFightIconType)m_fight.ZombieClass;
+			l_isShowStamp = !SecureData.GameManager.Instance.PlayerProfile.Inventory.ZombieMgr.IsZombieOwnedOfType(m_fight.ZombieClass);
+		}
+		m_typeIcons.CreateIcon(l_type, m_typeIconRoot, l_isShowStamp);
+	}
+	#endregion
 }

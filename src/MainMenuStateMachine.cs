@@ -35,6 +35,7 @@ public class MainMenuStateMachine : MenuStateMachine
 
 		AddState(new HomeScreenState((uint)eMenuStates.HOME_SCREEN, eMenuStates.HOME_SCREEN.ToString(), m_sharedStateData), a_controller);
 		AddState(new LeagueSelectionState((uint)eMenuStates.LEAGUE_SELECTION, eMenuStates.LEAGUE_SELECTION.ToString(), m_sharedStateData), a_controller);
+		AddState(new PrefightState((uint)eMenuStates.PRE_FIGHT, eMenuStates.PRE_FIGHT.ToString(), m_sharedStateData), a_controller);
 		AddState(new LabState((uint)eMenuStates.LAB, eMenuStates.LAB.ToString(), m_sharedStateData), a_controller);
 		AddState(new IAPState((uint)eMenuStates.IN_APP_PURCHASE_SERVER, eMenuStates.IN_APP_PURCHASE_SERVER.ToString(), m_sharedStateData), a_controller);
 		AddState(new GachaScreenState((uint)eMenuStates.GATCHA_SCREEN, eMenuStates.GATCHA_SCREEN.ToString(), m_sharedStateData), a_controller);

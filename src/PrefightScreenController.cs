@@ -1259,7 +1259,7 @@ public class PrefightScreenController : MonoBehaviour
             m_fightRewardIcon.spriteName = "coin_topbar_icon";
 		}
 
-		m_labFightReward.text = ScriptLocalization.Get("KEY_REWARD", false)+ " " + (int)(rew * GameManager.Instance.GetRewardMultiplier(a_fightBase.FightWins));
+		m_labFightReward.text = ScriptLocalization.Get("KEY_REWARD", false)+ " " + (int)(rew * GameManager.Instance.GetRewardMultiplier(a_fightBase.FightWins, false));
 	}
 
 	/// <summary>

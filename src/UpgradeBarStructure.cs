@@ -50,4 +50,37 @@ public class UpgradeBarStructure : MonoBehaviour
         }
         return Mathf.Clamp01((float)(a_value / a_maxValue));
     }
+
+    #region Pre-fight
+    /// <summary>The full scale behind the fills.</summary>
+    [SerializeField]
+    protected UISprite m_maxBarSprite;
+    [SerializeField]
+    protected UISprite m_maxAchievableBarSprite;
+    [SerializeField]
+    protected UISprite m_currentBarSprite;
+
+    /// <summary>
+    /// The pre-fight screen's colours for this bar: the full scale, the reachable fill, the reached
+    /// fill and the value text.
+    /// </summary>
+    public void SetProgressBarColorTheme(Color a_maxBarColor, Color a_maxAchievableBarColor, Color a_currentBarColor, Color a_barValueColor)
+    {
+        m_maxBarSprite.color = a_maxBarColor;
+        m_maxAchievableBarSprite.color = a_maxAchievableBarColor;
+        m_currentBarSprite.color = a_currentBarColor;
+        m_barValue.color = a_barValueColor;
+    }
+
+    /// <summary>
+    /// Fills the bar as SetProgressBar does, but the value shown is raised by a_boostUp percent (the
+    /// class advantage) and written in a_colorHex (NGUI colour markup), with a_extraValue after it.
+    /// For example, 50 with a 20 percent boost in "[00FF00]" reads "[00FF00]60[-]".
+    /// </summary>
+    public void SetProgressBar_PRE_FIGHT_ONLY(int a_maxValue, int a_currentValue, int a_achievableValue, float a_nextValue, float a_bonusValue, string a_extraValue, string a_colorHex, float a_boostUp)
+    {
+        SetProgressBar(a_maxValue, a_currentValue, a_achievableValue, a_nextValue, a_bonusValue, a_extraValue);
+        m_barValue.text = a_colorHex + (int)((a_currentValue + a_bonusValue) * (1f + a_boostUp / 100f)) + "[-]" + a_extraValue;
+    }
+    #endregion
 }

@@ -30,6 +30,15 @@ public class MasterAudio : MonoBehaviour
         return new DarkTonic.MasterAudio.PlaySoundResult();
     }
 
+    /// <summary>The playlist asked for last; nothing is heard, but it is recorded.</summary>
+    public static string CurrentPlaylistName { get; private set; }
+
+    /// <summary>Plays the named playlist in place of the current one; here it is only recorded.</summary>
+    public static void ChangePlaylistByName(string playlistName, bool playFirstClip = true)
+    {
+        CurrentPlaylistName = playlistName;
+    }
+
     /// <summary>Pauses all sound and music; nothing plays here.</summary>
     public static void PauseEverything()
     {

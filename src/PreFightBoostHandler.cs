@@ -1,0 +1,42 @@
+using UnityEngine;
+
+/// <summary>
+/// The boosts on the pre-fight screen: the normal and special-move boosts the player takes into
+/// the fight, and those the opponent brings. An icon shows a boost and is hidden without one.
+/// </summary>
+public class PreFightBoostHandler : MonoBehaviour
+{
+	[SerializeField]
+	private UISprite m_playerNormalBoost;
+
+	[SerializeField]
+	private UISprite m_playerSPBoost;
+
+	[SerializeField]
+	private UISprite m_oppNormalBoost;
+
+	[SerializeField]
+	private UISprite m_oppSPBoost;
+
+	/// <summary>
+	/// Shows the player's chosen boosts and the current fight's opponent boosts.
+	/// </summary>
+	public void SetBoostOnScreen(PreFightUIManager a_uiManager)
+	{
+		BoostManager l_boostMgr = SecureData.GameManager.Instance.PlayerProfile.Inventory.BoostMgr;
+		SecureData.OppZombieConfigDefinition l_opponent = a_uiManager.CurrentFight.OppZombieConfigDefinition;
+		SetBoost(m_playerNormalBoost, l_boostMgr.CurrentNormalBoost);
+		SetBoost(m_playerSPBoost, l_boostMgr.CurrentSPBoost);
+		SetBoost(m_oppNormalBoost, l_boostMgr.GetBoostByStringID(l_opponent.BoostNormal));
+		SetBoost(m_oppSPBoost, l_boostMgr.GetBoostByStringID(l_opponent.BoostSpecial));
+	}
+
+	private void SetBoost(UISprite a_icon, BoostBase a_boost)
+	{
+		a_icon.gameObject.SetActive(a_boost != null);
+		if (a_boost != null)
+		{
+			a_icon.spriteName = a_boost.BoostIconName;
+		}
+	}
+}
