@@ -29,6 +29,20 @@ public class TryOutTests
         Assert.Equal("mauler_1", l_configs.SelectedZombieConfig.MyZombie.Key);
         Assert.Same(l_own, l_configs.TemporaryZombieConfig);
         Assert.Equal(1, l_configs.SelectedZombieConfig.MyZombie.TryOutCount);
+
+        // Back in the menu after the fight, the lab offers the class and the player's own zombie is selected again.
+        LabScene l_lab = new LabScene();
+        l_lab.Menu.Popup<TryOutZombiePurchasePopup>(StringIdentifier.POPUP_TRY_OUT_ZOMBIE_PURCHASE_MSG);
+        l_lab.Open();
+        TryOutZombiePurchasePopup l_offer = (TryOutZombiePurchasePopup)l_lab.Menu.Popups.CurrentPopup;
+        Assert.Equal(ScriptLocalization.Get("KEY_MAULER").ToUpper(), l_offer.m_className.text);
+        Assert.True(l_offer.m_maulerClass.activeSelf);
+        Assert.Same(l_own, l_configs.SelectedZombieConfig);
+        Assert.Null(l_configs.TemporaryZombieConfig);
+        l_offer.OnLaterClicked();
+        GameBoot.Step(1);
+        Assert.Null(l_lab.Menu.Popups.CurrentPopup);
+        Assert.Same(l_own, l_configs.SelectedZombieConfig);
         GameBoot.Quit();
         GameBoot.Launch(1);
         Assert.Equal(1, GameManager.Instance.PlayerProfile.Inventory.ZombieMgr.GetZombieByKey("mauler_1").TryOutCount);
