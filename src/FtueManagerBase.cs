@@ -42,10 +42,9 @@ public abstract class FtueManagerBase : MonoBehaviour
 		get { return SecureData.GameManager.Instance.ISDialogPop; }
 	}
 
+	/// <summary>Each manager starts its phases its own way (at once, later, or when first shown).</summary>
 	protected virtual void Start()
 	{
-		OnReset();
-		SetPhaseToCurrent();
 	}
 
 	protected virtual void Update()

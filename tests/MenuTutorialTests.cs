@@ -32,6 +32,7 @@ public class MenuTutorialTests
             UIGrid l_zombieGrid = Scene.Get<UIGrid>(Lab.Part<LabSelectionScreenController>(), "m_gridZombies");
             Scene.Get<GameObject>(Lab.Part<LabSelectionScreenController>(), "m_zombiePrefAbs").AddComponent<BoxCollider>();
             Scene.Get<GameObject>(Lab.Part<LabEquipmentselectionScreen>(), "m_equipmentPrefAbs").AddComponent<BoxCollider>();
+            System.Array.ForEach(l_tabs, t => t.gameObject.AddComponent<BoxCollider>());
             Manager = Scene.Create<MenuFTUEManager>("MenuFtue", l_root);
             // On the menu, so that it hears the lab's first screen.
             Steps = Scene.Activate(Scene.Create<ZombieStoreFtue>("ZombieStoreFtue", Lab.Menu.Menu));
@@ -255,7 +256,8 @@ public class MenuTutorialTests
         return a_done();
     }
 
-    /// <summary>A player with stalker_1 past the upgrade and prefight tutorials, relaunched; the prefight's weapon or armour
+    /// <summary>A player with stalker_1 past the upgrade tutorial, whose prefight boost tutorial a boost grant skipped,
+    /// relaunched; the prefight's weapon or armour
     /// button leaves the lab listing the items to buy on a_tab.</summary>
     static GameManager AtTheEquipmentTutorials(eStoreTab a_tab)
     {
@@ -264,7 +266,7 @@ public class MenuTutorialTests
         l_game.PlayerProfile.SaveAllPlayerData();
         l_game.MyFtueManager.CurrentStage = eFtuePhases.FTUE_COMPLET;
         l_game.MyFtueManager.FtuePrefData.SetGetZombieUpGradeState = false;
-        l_game.MyFtueManager.FtuePrefData.SetGetArmorWeaponPre = true;
+        l_game.SkipBoostFTUE();
         GameBoot.Quit();
         GameBoot.Launch(3);
         GameManager.Instance.MenuConfigObj.SelectTabInStore = a_tab;
@@ -400,5 +402,27 @@ public class MenuTutorialTests
         Assert.True(StepUntil(() => l_buy.gameObject.activeSelf));
         StepUntil(() => false, 30);
         Assert.Equal(l_silver, GameManager.Instance.PlayerProfile.Currency.SilverCoins);
+    }
+
+    [Fact]
+    public void WeaponAndArmourTabsOpenOnceThePrefightBoostTutorialIsDone()
+    {
+        AfterTheTutorialFight();
+        foreach (bool l_skipped in new[] { false, true })
+        {
+            if (l_skipped)
+            {
+                // As a pack's or a promo code's boost does.
+                GameManager.Instance.SkipBoostFTUE();
+                GameBoot.Quit();
+                GameBoot.Launch(3);
+            }
+            LabTutorials l_ftue = new LabTutorials().Open();
+            LabTabButton[] l_tabs = Scene.Get<LabTabButton[]>(l_ftue.Lab.Store.OptionsController, "m_labButtons");
+            Assert.Equal(l_skipped, NGUIStandIn.Click(l_tabs[(int)eStoreTab.Armors].gameObject));
+            Assert.Equal(l_skipped, NGUIStandIn.Click(l_tabs[(int)eStoreTab.Weapons].gameObject));
+        }
+        Assert.True(DataSaveUtility.Instance.GetBool("FTUE_BOOST_UNLOCKED"));
+        Assert.Equal(3, DataUtility.GetInt("_ftuePrefightPhase", 0));
     }
 }
