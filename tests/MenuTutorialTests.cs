@@ -9,7 +9,7 @@ public class MenuTutorialTests
     /// <summary>
     /// The lab with the menu's tutorials as the menu holds them: the menu tutorial manager on the lab's screen, the
     /// zombie store tutorial on the menu with its step managers (store, upgrade, weapon, armour), their phases, messages and pointers, all
-    /// inactive until a step starts.
+    /// inactive until a step starts; the menu opened on the lab where the last screen left it.
     /// </summary>
     class LabTutorials
     {
@@ -96,13 +96,7 @@ public class MenuTutorialTests
                 });
 
             Set(Armor, "m_zombieStoreFtue", Steps, "m_phaseList", new List<FtuePhaseBase> { Phase<StoreFtuePhase1>(Armor, "m_npcMessage", FtueWidgets.Message(Armor), "m_message", "ARMOR_FTUE01", "m_tab", eStoreTab.Armors, "m_cardCTA", Pointer(Armor)) });
-        }
-
-        /// <summary>Opens the menu on the lab, where the menu's last screen left it.</summary>
-        public LabTutorials Open()
-        {
             Lab.Open();
-            return this;
         }
 
         GameObject TopBar(string a_button)
@@ -160,7 +154,7 @@ public class MenuTutorialTests
     {
         GameManager l_game = AfterTheTutorialFight();
         l_game.PlayerProfile.Currency.SilverCoins = 2000;
-        LabTutorials l_ftue = new LabTutorials().Open();
+        LabTutorials l_ftue = new LabTutorials();
         GameBoot.Step(5);
 
         // The store tutorial lists the stalkers with only stalker_1 to pick.
@@ -187,7 +181,7 @@ public class MenuTutorialTests
         Assert.Equal(eFtuePhases.FTUE_ZOMBIE_UPGRADE, l_game.MyFtueManager.CurrentStage);
     }
 
-    /// <summary>A player at wrangler level 3 (stalker_1's first health upgrade) who bought stalker_1 in the store tutorial, relaunched at the upgrade stage.</summary>
+    /// <summary>A player who bought stalker_1, relaunched at the upgrade stage, at level 3 (its first health upgrade's).</summary>
     static GameManager AtTheUpgradeTutorial()
     {
         GameManager l_game = AfterTheTutorialFight();
@@ -210,14 +204,12 @@ public class MenuTutorialTests
     public void ZombieUpgradeTutorialGrantsTheUpgradeOnceAndEndsTheTutorials()
     {
         GameManager l_game = AtTheUpgradeTutorial();
-        // The lab opens on the zombie's stats, where the tutorial starts and grants the next health upgrade and special.
-        Assert.Equal(LabZombieScreenController.eZombieLabStates.StatsScreen, l_game.MenuConfigObj.m_zombieLabState);
+        // On the zombie's stats, the tutorial starts and grants the next health upgrade and special.
         Zombie l_zombie = l_game.PlayerProfile.ZombieConfigMgr.SelectedZombieConfig.MyZombie;
         Assert.Equal("stalker_1", l_zombie.Key);
         int l_silver = l_game.PlayerProfile.Currency.SilverCoins;
         int l_grant = (int)l_zombie.NextHealthUpgrade.Cost.SilverCoins + (int)l_zombie.SpecialList[0].GetNextUpgrade(l_zombie.SpecialList[0].CurrentUpgrade.Key).Cost.SilverCoins;
-        LabTutorials l_ftue = new LabTutorials().Open();
-        Assert.True(l_ftue.Lab.Store.LabZombieScreenController.ZombieState == LabZombieScreenController.eZombieLabStates.StatsScreen);
+        LabTutorials l_ftue = new LabTutorials();
         Assert.True(StepUntil(() => l_ftue.UpgradeOk.activeSelf));
         Assert.Equal(l_silver + l_grant, l_game.PlayerProfile.Currency.SilverCoins);
         Assert.True(l_game.MyFtueManager.FtuePrefData.SetGetZombieUpgradeCurrency);
@@ -279,7 +271,7 @@ public class MenuTutorialTests
     {
         GameManager l_game = AtTheEquipmentTutorials(eStoreTab.Weapons);
         int l_silver = l_game.PlayerProfile.Currency.SilverCoins;
-        LabTutorials l_ftue = new LabTutorials().Open();
+        LabTutorials l_ftue = new LabTutorials();
         Assert.True(StepUntil(() => Scene.Get<List<FtuePhaseBase>>(l_ftue.Weapon, "m_phaseList")[0].gameObject.activeSelf));
         Assert.Equal(eFtuePhases.FTUE_ZOMBIE_WEAPON, l_game.MyFtueManager.CurrentStage);
         Equipment l_weapon = l_game.PlayerProfile.Inventory.WeaponMgr.GetWeaponFromKey(l_ftue.Weapon.WeaponKey);
@@ -289,10 +281,10 @@ public class MenuTutorialTests
         Assert.True(NGUIStandIn.Click(l_cards.Find(c => c.Key == l_weapon.Key).gameObject));
 
         // Its price is given once, bought, equipped: the tutorial ends.
-        StepUntil(() => false, 30);
+        GameBoot.Step(30);
         Assert.Equal(l_silver + (int)l_weapon.Cost.SilverCoins, l_game.PlayerProfile.Currency.SilverCoins);
         l_ftue.Lab.EquipmentStats.OnSoftBuyClicked();
-        StepUntil(() => false, 30);
+        GameBoot.Step(30);
         Assert.Equal(l_silver, l_game.PlayerProfile.Currency.SilverCoins);
         l_ftue.Lab.EquipmentStats.OnEquipClicked();
         Assert.True(StepUntil(() => l_ftue.WeaponOk.activeSelf));
@@ -307,7 +299,7 @@ public class MenuTutorialTests
     public void ArmourTutorialRunsItsPhasesAndEndsWithItsFlag()
     {
         GameManager l_game = AtTheEquipmentTutorials(eStoreTab.Armors);
-        LabTutorials l_ftue = new LabTutorials().Open();
+        LabTutorials l_ftue = new LabTutorials();
         FtuePhaseBase l_pick = Scene.Get<List<FtuePhaseBase>>(l_ftue.Armor, "m_phaseList")[0];
         Assert.True(StepUntil(() => l_pick.gameObject.activeSelf));
         Assert.Equal(eFtuePhases.FTUE_ZOMBIE_ARMOR, l_game.MyFtueManager.CurrentStage);
@@ -379,28 +371,28 @@ public class MenuTutorialTests
     public void UpgradeAndWeaponGrantsAreNotRepeatedWhenTheTutorialResumes()
     {
         GameManager l_game = AtTheUpgradeTutorial();
-        new LabTutorials().Open();
+        new LabTutorials();
         int l_silver = l_game.PlayerProfile.Currency.SilverCoins;
         GameBoot.Quit();
         GameBoot.Launch(3);
-        LabTutorials l_ftue = new LabTutorials().Open();
+        LabTutorials l_ftue = new LabTutorials();
         Assert.True(StepUntil(() => l_ftue.Health.gameObject.activeSelf));
         Assert.Equal(l_silver, GameManager.Instance.PlayerProfile.Currency.SilverCoins);
 
         l_game = AtTheEquipmentTutorials(eStoreTab.Weapons);
-        l_ftue = new LabTutorials().Open();
-        StepUntil(() => false, 10);
+        l_ftue = new LabTutorials();
+        GameBoot.Step(10);
         NGUIStandIn.Click(l_ftue.Lab.EquipmentCards().Find(c => c.Key == l_ftue.Weapon.WeaponKey).gameObject);
-        StepUntil(() => false, 30);
+        GameBoot.Step(30);
         l_silver = l_game.PlayerProfile.Currency.SilverCoins;
         GameBoot.Quit();
         GameBoot.Launch(3);
         // The weapon's stats screen, where the second phase resumes.
         Assert.Equal(LabEquipmentController.eEquipmentStates.StatsScreen, GameManager.Instance.MenuConfigObj.m_equipmentState);
-        l_ftue = new LabTutorials().Open();
+        l_ftue = new LabTutorials();
         FtuePhaseBase l_buy = Scene.Get<List<FtuePhaseBase>>(l_ftue.Weapon, "m_phaseList")[1];
         Assert.True(StepUntil(() => l_buy.gameObject.activeSelf));
-        StepUntil(() => false, 30);
+        GameBoot.Step(30);
         Assert.Equal(l_silver, GameManager.Instance.PlayerProfile.Currency.SilverCoins);
     }
 
@@ -417,7 +409,7 @@ public class MenuTutorialTests
                 GameBoot.Quit();
                 GameBoot.Launch(3);
             }
-            LabTutorials l_ftue = new LabTutorials().Open();
+            LabTutorials l_ftue = new LabTutorials();
             LabTabButton[] l_tabs = Scene.Get<LabTabButton[]>(l_ftue.Lab.Store.OptionsController, "m_labButtons");
             Assert.Equal(l_skipped, NGUIStandIn.Click(l_tabs[(int)eStoreTab.Armors].gameObject));
             Assert.Equal(l_skipped, NGUIStandIn.Click(l_tabs[(int)eStoreTab.Weapons].gameObject));

@@ -7,8 +7,7 @@ using Xunit;
 /// <summary>The tutorials' widgets as their scenes hold them: animation sets, character messages, hint panels.</summary>
 public static class FtueWidgets
 {
-    /// <summary>An animation set with one slot per entry, each starting with the set; a slot given an object plays a tween
-    /// on it (which shows it) when a phase plays the slot.</summary>
+    /// <summary>An animation set, a slot per entry; a slot given an object tweens (shows) it when a phase plays it.</summary>
     public static PlayAnimationSet Animations(Component a_parent, params GameObject[] a_tweened)
     {
         PlayAnimationSet l_set = Scene.Activate(Scene.Create<PlayAnimationSet>("Animations", a_parent));
@@ -42,7 +41,7 @@ public static class FtueWidgets
         return l_label;
     }
 
-    /// <summary>A phase under its manager (both given to each other as the scene does), hidden.</summary>
+    /// <summary>A phase under its manager, hidden.</summary>
     public static T Phase<T>(Component a_manager, string a_managerField) where T : FtuePhaseBase
     {
         T l_phase = Scene.Create<T>(typeof(T).Name, a_manager);
@@ -59,7 +58,8 @@ public class TutorialFightTests
 {
     /// <summary>
     /// The fight tutorial as the HUD scene holds it: its manager, inactive until the fight shows it, with the
-    /// character's popup, the countdown, a swipe lesson, the block lesson and the specials lesson; the skip
+    /// character's popup, the countdown, a swipe lesson, the block lesson, the well done message over the pause screen
+    /// and the specials lesson; the skip
     /// manager with its countdown.
     /// </summary>
     class FightTutorial
@@ -71,6 +71,7 @@ public class TutorialFightTests
         public readonly BasicAttack Block;
         public readonly SpecialAttackFtue Specials;
         public readonly GameObject Ok;
+        public readonly GameObject WellDoneOk;
         public readonly GameObject Cancel;
 
         public FightTutorial(InGameFightUIManager a_ui)
@@ -87,14 +88,22 @@ public class TutorialFightTests
             Scene.Set(Popup, "m_displayMessage", FtueWidgets.Message(Popup, Ok, Cancel));
             Swipes = Lesson(SWIP_ARROW_DIRCTION.LEFT, 3);
             Block = Lesson(SWIP_ARROW_DIRCTION.TAP_2FINGER, 0);
+            ExcellentFtueMessage l_wellDone = FtueWidgets.Phase<ExcellentFtueMessage>(Manager, "m_inGameFtue");
+            WellDoneOk = Scene.Get<GameObject>(l_wellDone, "m_OkButton");
+            WellDoneOk.SetActive(false);
+            InGamePauseScreen l_pause = Scene.Create<InGamePauseScreen>("Pause", a_ui.HUDController);
+            Scene.Set(l_pause, "m_resumeCallToAction", Scene.Create<CallToAction>("Resume", l_pause));
+            Scene.Set(a_ui.HUDController, "m_pauseScreen", l_pause);
+            Scene.Set(l_wellDone, "m_hudController", a_ui.HUDController);
+            Scene.Set(l_wellDone, "m_displayMessage", FtueWidgets.Message(l_wellDone, WellDoneOk));
+            Scene.Set(l_wellDone, "m_ftueMessage", "KEY_FTUE_POPUP_TEXT3");
             Specials = FtueWidgets.Phase<SpecialAttackFtue>(Manager, "m_inGameFtue");
             Scene.Set(Specials, "m_spMessage", FtueWidgets.Label(Specials));
-            Scene.Set(Manager, "m_phaseList", new List<FtuePhaseBase> { Popup, FtueWidgets.Phase<FightCountDown>(Manager, "m_inGameFtue"), Swipes, Block, Specials });
+            Scene.Set(Manager, "m_phaseList", new List<FtuePhaseBase> { Popup, FtueWidgets.Phase<FightCountDown>(Manager, "m_inGameFtue"), Swipes, Block, l_wellDone, Specials });
             Scene.Set(a_ui, "m_inGameFtue", Manager);
         }
 
-        /// <summary>A lesson of a gesture: its hint (arrow or tap), its two messages and its panel of attacks
-        /// (slots 2 to 6 praise a move, 7 hides the panel, 8 shows it again).</summary>
+        /// <summary>A gesture's lesson: hint, messages, attacks panel (slots 2-6 praise, 7 hides, 8 shows).</summary>
         BasicAttack Lesson(SWIP_ARROW_DIRCTION a_gesture, int a_moves)
         {
             BasicAttack l_lesson = FtueWidgets.Phase<BasicAttack>(Manager, "m_inGameFtue");
@@ -178,8 +187,14 @@ public class TutorialFightTests
         FtueTap l_tap = Scene.Get<FtueTap>(l_tutorial.Block, "m_ftueTap");
         Assert.True(l_scene.StepUntil(() => l_tap.IsFinish, 200));
         l_scene.Player.OnTwoFingerHold(true);
-        Assert.True(l_scene.StepUntil(() => l_tutorial.Shown == l_tutorial.Specials, 200));
+        // Well done, over the paused fight; the pause screen's resume goes on to the specials.
+        Assert.True(l_scene.StepUntil(() => l_tutorial.WellDoneOk.activeSelf, 200));
         l_scene.Player.OnTwoFingerHold(false);
+        Assert.Equal(0f, Time.timeScale);
+        Assert.True(l_scene.Hud.PauseScreen.gameObject.activeSelf);
+        NGUIStandIn.Click(l_tutorial.WellDoneOk);
+        Assert.True(l_scene.StepUntil(() => l_tutorial.Shown == l_tutorial.Specials, 5));
+        l_scene.Hud.PauseScreen.OnResumeClicked();
 
         // Specials: a knock-out wins only once the gauge has held special 3.
         Assert.False(l_scene.Level.CurrentFTUEMgr.ISSpAttackFTUE_SPFill());
