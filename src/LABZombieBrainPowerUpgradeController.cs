@@ -1,4 +1,3 @@
-using I2.Loc;
 using SecureData;
 using UnityEngine;
 
@@ -118,8 +117,7 @@ public class LABZombieBrainPowerUpgradeController : LabZombieUpgradePanel
 		}
 		else if (l_next.IsLocked)
 		{
-			SetBottomPanel(UpdateStates.Lock_Msg);
-			m_labUpgradeLockMsg.text = string.Format(ScriptLocalization.Get("KEY_UPGRADE_LOCK_MSG"), l_next.WranglerLevelReq);
+			ShowWranglerLock(l_next.WranglerLevelReq);
 		}
 		else
 		{

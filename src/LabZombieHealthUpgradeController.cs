@@ -1,5 +1,4 @@
 using System;
-using I2.Loc;
 using SecureData;
 using UnityEngine;
 
@@ -183,8 +182,7 @@ public class LabZombieHealthUpgradeController : LabZombieUpgradePanel
 		}
 		else if (l_next.IsLocked)
 		{
-			SetBottomPanel(UpdateStates.Lock_Msg);
-			m_labUpgradeLockMsg.text = string.Format(ScriptLocalization.Get("KEY_UPGRADE_LOCK_MSG"), l_next.WranglerLevelReq);
+			ShowWranglerLock(l_next.WranglerLevelReq);
 		}
 		else
 		{

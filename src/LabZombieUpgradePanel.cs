@@ -99,6 +99,15 @@ public abstract class LabZombieUpgradePanel : MonoBehaviour
 	/// </summary>
 	protected abstract void SetUpgradeEventPanel();
 
+	/// <summary>
+	/// Shows the lock face with the wrangler level the next upgrade needs.
+	/// </summary>
+	protected void ShowWranglerLock(int a_wranglerLevelReq)
+	{
+		SetBottomPanel(UpdateStates.Lock_Msg);
+		m_labUpgradeLockMsg.text = string.Format(I2.Loc.ScriptLocalization.Get(StringIdentifier.KEY_UPGRADE_LOCK_MSG), a_wranglerLevelReq);
+	}
+
 	protected void SetBottomPanel(UpdateStates a_state)
 	{
 		m_upgradeEventRoot.SetActive(a_state == UpdateStates.UpdatePossible);

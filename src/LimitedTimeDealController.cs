@@ -89,7 +89,7 @@ public class LimitedTimeDealController : MonoBehaviour
 			return;
 		}
 
-		m_product = GameManager.Instance.GetStoreProductList.Find(p => p.productID == l_save.GetString(c_packNameKey));
+		m_product = GameManager.Instance.GetIAPStore.GetProduct(l_save.GetString(c_packNameKey));
 		m_timerKey = l_save.GetString(c_packNameKey) + "_" + l_save.GetInt(c_packNumberKey);
 		if (m_product == null || !GameManager.Instance.TimerMgr.IsKeyExist(ref m_timerKey))
 		{

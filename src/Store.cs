@@ -266,6 +266,13 @@ public class Store
 		return l_holder.PackImage;
 	}
 
+	/// <summary>The product with that billing id, or null.</summary>
+	public UFZStroeProduct GetProduct(string a_productID)
+	{
+		List<UFZStroeProduct> l_products = GameManager.Instance.GetStoreProductList;
+		return l_products == null ? null : l_products.Find(p => p.productID == a_productID);
+	}
+
 	/// <summary>Back from the background: the sale tags are refreshed.</summary>
 	public void OnApplicationPause(bool a_pauseStatus)
 	{
@@ -316,13 +323,6 @@ public class Store
 	{
 		InsufficientCurrencyPopup l_popup = (InsufficientCurrencyPopup)m_popUpManager.CreatePop("InsufficientCurrencyPopup", ePopupType.BYUSER, true);
 		l_popup.RegisterCallbacks(() => m_iapControl.NavigateToGoldTab(a_currency));
-	}
-
-	/// <summary>The product with that billing id, or null.</summary>
-	UFZStroeProduct GetProduct(string a_productID)
-	{
-		List<UFZStroeProduct> l_products = GameManager.Instance.GetStoreProductList;
-		return l_products == null ? null : l_products.Find(p => p.productID == a_productID);
 	}
 
 	void OnResume()
