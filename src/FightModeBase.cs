@@ -327,6 +327,14 @@ public abstract class FightModeBase
 	}
 
 	/// <summary>
+	/// Whether the post-fight canister reward was claimed.
+	/// </summary>
+	public bool IsGachaRewardCollected
+	{
+		get { return DataUtility.GetBool(m_key + m_gachaRewardKey, false); }
+	}
+
+	/// <summary>
 	/// Saves the fight's progress and its challenges' stars.
 	/// </summary>
 	public void SaveFightStats()

@@ -41,6 +41,8 @@ public class MainMenuStateMachine : MenuStateMachine
 		AddState(new GachaScreenState((uint)eMenuStates.GATCHA_SCREEN, eMenuStates.GATCHA_SCREEN.ToString(), m_sharedStateData), a_controller);
 		AddState(new HangoutState((uint)eMenuStates.HANGOUT, eMenuStates.HANGOUT.ToString(), m_sharedStateData), a_controller);
 		AddState(new RedeemRewardsScreenState((uint)eMenuStates.REDEEM, eMenuStates.REDEEM.ToString(), m_sharedStateData), a_controller);
+		AddState(new ResultScreenState((uint)eMenuStates.RESULT, eMenuStates.RESULT.ToString(), m_sharedStateData), a_controller);
+		AddState(new SunshineAnimState((uint)eMenuStates.SUNSHINE_ANIM, eMenuStates.SUNSHINE_ANIM.ToString(), m_sharedStateData), a_controller);
 
 		InitSharedStateData();
 		InitStates();

@@ -110,16 +110,14 @@ public class MainMenuUIController : UIManagerControllerBase
 	}
 
 	/// <summary>
-	/// Wires the top bar to the machine, fills it, and opens the start screen, or first the store
-	/// suggestion when one applies.
+	/// Wires the top bar to the machine, fills it, and opens the start screen with the store
+	/// suggestion over it when one applies.
 	/// </summary>
 	private void Start()
 	{
 		RegisterTopBarCallBacks();
-		if (!ShowSuggestion(GameManager.Instance.MenuConfigObj.StartStateForMenu))
-		{
-			StateMachine.ChangeState(GameManager.Instance.MenuConfigObj.StartStateForMenu);
-		}
+		StateMachine.ChangeState(GameManager.Instance.MenuConfigObj.StartStateForMenu);
+		ShowSuggestion(eMenuStates.LAB);
 		UpdateTopBar();
 	}
 
@@ -206,17 +204,16 @@ public class MainMenuUIController : UIManagerControllerBase
 
 	/// <summary>
 	/// Opens the store suggestion popup when one applies (after a lost fight); its buttons then go on
-	/// to a_nextState. False when there is none.
+	/// to a_nextState, the lab where "Take me there" sends the player.
 	/// </summary>
-	private bool ShowSuggestion(eMenuStates a_nextState)
+	private void ShowSuggestion(eMenuStates a_nextState)
 	{
 		SuggestionInfo l_suggestion = GameManager.Instance.SuggSysMgr.GetSuggestion();
 		if (l_suggestion == null)
 		{
-			return false;
+			return;
 		}
 		SuggestionPopupController l_popup = (SuggestionPopupController)m_popupManager.CreatePop(StringIdentifier.POPUP_STORE_SUGGESTION, ePopupType.BYGAME, true);
 		l_popup.SetPopup(this, l_suggestion, a_nextState);
-		return true;
 	}
 }

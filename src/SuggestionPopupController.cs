@@ -393,16 +393,15 @@ public class SuggestionPopupController : RG.POPUP.PopUp
 
     public void OnTakeMeThereClicked()
     {
-        // The state changes before SetLabScreen writes the store entry fields, so moving the
-        // routing ahead could change what the new state sees while it is entered.
-        this.m_uiController.MenuManager.StateMachine.ChangeState((int)m_nextState);
-
+        // SetLabScreen writes the store entry fields before the state changes, so the lab sees
+        // them while it is entered.
         // m_CurrentSuggInfo can be null after a decline; in that case only the state change
         // happens. Analytics gets true here and false on decline.
         if (m_CurrentSuggInfo != null)
         {
             SetLabScreen(m_CurrentSuggInfo);
         }
+        this.m_uiController.MenuManager.StateMachine.ChangeState((int)m_nextState);
         m_ZombieCard.gameObject.SetActive(false);
         m_EquipmentCard.gameObject.SetActive(false);
         // Analytics report

@@ -110,6 +110,44 @@ public class FightTests
     }
 
     [Fact]
+    public void ResultScreenShowsTheWinAndLeadsOnceToTheFightsCanisterReward()
+    {
+        GameManager l_game = FightScene.Boot("stalker_1");
+        FightModeBase l_fight = League(0).GrindFights[0];
+        Assert.Equal("FGR_SILVER_SMALL", l_fight.GachaReward);
+        FightScene l_scene = FightScene.Start(l_fight);
+        KnockOutAndRipOff(l_scene);
+        eMenuStates l_start = MenuAskedFor(l_scene);
+
+        LeagueScene l_league = new LeagueScene();
+        HomeTests.HomeScreen(l_league.Menu);
+        ResultScreenController l_result = l_league.Menu.Screen<ResultScreenController>(eMenuStates.RESULT);
+        GachaScreenController l_gacha = GachaTests.GachaScreen(l_league.Menu);
+        l_league.Menu.Open(l_start);
+        Assert.Equal(eMenuStates.RESULT, l_league.Menu.Machine.CurrentState);
+        Reward l_total = l_game.ScoreMgr.TotalRewardWithFightEndChallengesOnly;
+        Assert.Equal("Victory!", Scene.Get<UILabel>(l_result, "m_resultLabel").text);
+        Assert.Equal(l_total.CurrencyReward.SilverCoins.ToString(), Scene.Get<UILabel>(l_result, "m_silverLabel").text);
+        Assert.Equal(l_total.XpReward.ToString(), Scene.Get<UILabel>(l_result, "m_xpLabel").text);
+
+        // The button goes on to the reward's free draw, whose silver lands in the profile.
+        l_result.OnClick_Continue();
+        Assert.Equal(eMenuStates.GATCHA_SCREEN, l_league.Menu.Machine.CurrentState);
+        GachaTests.PickCanister(l_gacha, eDrawType.Bronze);
+        NGUIStandIn.Click(Scene.Get<GameObject>(l_gacha.m_gachDisplay, "m_buttonFree"));
+        GameBoot.Step(100);
+        int l_silver = l_game.PlayerProfile.Currency.SilverCoins;
+        NGUIStandIn.Click(Scene.Get<GameObject>(Scene.Get<SelectedCard>(l_gacha, "m_gachaSelection"), "m_claimButton"));
+        Assert.Equal(l_silver + 1000, l_game.PlayerProfile.Currency.SilverCoins);
+        Assert.Equal(eMenuStates.HOME_SCREEN, l_league.Menu.Machine.CurrentState);
+
+        // Given once: on a second visit the button leads to the league map.
+        l_league.Menu.Machine.ChangeState(eMenuStates.RESULT);
+        l_result.OnClick_Continue();
+        Assert.Equal(eMenuStates.LEAGUE_SELECTION, l_league.Menu.Machine.CurrentState);
+    }
+
+    [Fact]
     public void GrindFightShowsACoinForEachNewComboAndUnlocksNothing()
     {
         GameManager l_game = FightScene.Boot("stalker_1");

@@ -9,7 +9,7 @@ public class GachaTests
 {
     /// <summary>The gacha screen: the three 3D canisters (tween, collider, positions), the spin's canister slots,
     /// the prize display with its common-prize cycle, the card of the prize won with its zombie model, the blur.</summary>
-    private static GachaScreenController GachaScreen(MenuScene a_menu)
+    public static GachaScreenController GachaScreen(MenuScene a_menu)
     {
         GachaScreenController.m_currentState = eGachaState.Object3D;
         GachaScreenController l_gacha = a_menu.Screen<GachaScreenController>(eMenuStates.GATCHA_SCREEN);
@@ -55,7 +55,7 @@ public class GachaTests
     }
 
     /// <summary>Picks a canister as a tap on its model does.</summary>
-    private static void PickCanister(GachaScreenController a_gacha, eDrawType a_drawType)
+    public static void PickCanister(GachaScreenController a_gacha, eDrawType a_drawType)
     {
         a_gacha.DrawType = a_drawType;
         a_gacha.SetState(eGachaState.GachaUi);

@@ -310,42 +310,48 @@ public class MenuTutorialTests
         Assert.Equal(eFtuePhases.FTUE_COMPLET, l_game.MyFtueManager.CurrentStage);
     }
 
-    /// <summary>The sunshine animation as its screen holds it, hidden, with the sunshine tutorial and its two phases.</summary>
-    static SunshineAnimation SunshineScreen()
+    /// <summary>The menu with the result screen and the sunshine animation's screen, hidden, with the sunshine
+    /// tutorial and its two phases, opened on the sunshine animation as a fight that collected sunshine leaves it.</summary>
+    static SunshineAnimation OpenOnSunshine(out MenuScene a_menu)
     {
-        SunshineAnimation l_animation = Scene.Create<SunshineAnimation>("SunshineAnimation");
+        a_menu = new MenuScene();
+        a_menu.Screen<ResultScreenController>(eMenuStates.RESULT);
+        SunshineAnimation l_animation = a_menu.Screen<SunshineAnimation>(eMenuStates.SUNSHINE_ANIM);
         FtueSunshineManager l_ftue = Scene.Create<FtueSunshineManager>("SunshineFtue", l_animation);
         Scene.Set(l_ftue, "m_messageNpc", FtueWidgets.Message(l_ftue));
         List<FtuePhaseBase> l_phases = new List<FtuePhaseBase> { FtueWidgets.Phase<SunshinePhase1>(l_ftue, "m_sunshineMgr"), FtueWidgets.Phase<SunshinePhase2>(l_ftue, "m_sunshineMgr") };
         l_phases.ForEach(p => Scene.Set(p, "m_sunShineController", l_animation));
         Scene.Set(l_ftue, "m_phaseList", l_phases);
         Scene.Set(l_animation, "m_sunshineFtue", l_ftue);
+        a_menu.Open(eMenuStates.SUNSHINE_ANIM);
         return l_animation;
     }
 
     [Fact]
-    public void SunshineTutorialShowsWithTheFirstSunshineOnly()
+    public void SunshineAnimationShowsItsTutorialWithTheFirstSunshineOnlyThenTheResult()
     {
         GameBoot.NewDataFolder();
         GameBoot.Launch(3);
-        SunshineAnimation l_animation = SunshineScreen();
-        bool l_done = false;
-        l_animation.OnSunshineDone = () => l_done = true;
-        Scene.Activate(l_animation);
+        MenuScene l_menu;
+        SunshineAnimation l_animation = OpenOnSunshine(out l_menu);
+        UILabel l_message = Scene.Get<UILabel>(Scene.Get<FtueSunshineManager>(l_animation, "m_sunshineFtue").GetMessageNpc, "m_message");
         foreach (FtuePhaseBase l_phase in Scene.Get<List<FtuePhaseBase>>(Scene.Get<FtueSunshineManager>(l_animation, "m_sunshineFtue"), "m_phaseList"))
         {
             Assert.True(StepUntil(() => l_phase.gameObject.activeInHierarchy));
-            GameBoot.Step(1);
-            Assert.False(l_done);
+            l_message.text = "";
+            Assert.True(StepUntil(() => l_message.text == "Sunshine collected in fights fills this meter."));
+            Assert.Equal(eMenuStates.SUNSHINE_ANIM, l_menu.Machine.CurrentState);
             NGUIStandIn.Click(Scene.Get<GameObject>(l_phase, "m_button"));
         }
-        Assert.True(l_done);
+        Assert.Equal(eMenuStates.RESULT, l_menu.Machine.CurrentState);
         Assert.False(GameManager.Instance.ISSunshineFTUE);
 
+        // Later the animation ends by itself.
         GameBoot.Quit();
         GameBoot.Launch(3);
-        l_animation = Scene.Activate(SunshineScreen());
+        l_animation = OpenOnSunshine(out l_menu);
         Assert.False(Scene.Get<FtueSunshineManager>(l_animation, "m_sunshineFtue").gameObject.activeSelf);
+        Assert.True(StepUntil(() => l_menu.Machine.CurrentState == eMenuStates.RESULT));
     }
 
     [Fact]

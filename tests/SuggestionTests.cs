@@ -6,8 +6,8 @@ using Xunit;
 public class SuggestionTests
 {
     /// <summary>brute_1 owned and equipped (with weapon and armor when asked), a fight scored, and the menu with its
-    /// home screen, lab and the suggestion popup's prefab with its zombie and equipment cards, opened on the home
-    /// screen.</summary>
+    /// result screen, lab and the suggestion popup's prefab with its zombie and equipment cards, opened on the result
+    /// screen as the fight leaves it.</summary>
     private static LabScene OpenAfterFight(bool a_won, bool a_equipped)
     {
         GameBoot.NewDataFolder();
@@ -36,7 +36,7 @@ public class SuggestionTests
         }
 
         LabScene l_lab = new LabScene();
-        HomeTests.HomeScreen(l_lab.Menu);
+        l_lab.Menu.Screen<ResultScreenController>(eMenuStates.RESULT);
         SuggestionPopupController l_popup = l_lab.Menu.Popup<SuggestionPopupController>(StringIdentifier.POPUP_STORE_SUGGESTION);
         LabZombieItemStructure l_zombieCard = Scene.Create<LabZombieItemStructure>("ZombieCard", l_popup);
         foreach (string l_bar in new[] { "m_healthBar", "m_damageBar", "m_specialBar" })
@@ -48,7 +48,7 @@ public class SuggestionTests
         Scene.Set(l_equipmentCard, "m_upgradeBar", new UpgradeBarStructure[] { Scene.Create<LabEquipmentUpgradeStructure>("Bar", l_equipmentCard) });
         Scene.Set(l_popup, "m_EquipmentCard", l_equipmentCard);
 
-        l_lab.Menu.Open(eMenuStates.HOME_SCREEN);
+        l_lab.Menu.Open(eMenuStates.RESULT);
         return l_lab;
     }
 
@@ -57,7 +57,8 @@ public class SuggestionTests
     {
         LabScene l_lab = OpenAfterFight(false, false);
         SuggestionPopupController l_popup = Assert.IsType<SuggestionPopupController>(l_lab.Menu.Popups.CurrentPopup);
-        Assert.Equal(eMenuStates.NONE, l_lab.Menu.Menu.CurrentMenuState);
+        Assert.Equal(eMenuStates.RESULT, l_lab.Menu.Menu.CurrentMenuState);
+        Assert.Equal("Defeat", Scene.Get<UILabel>(l_lab.Menu.Menu.GetGameObjectForState(eMenuStates.RESULT).GetComponent<ResultScreenController>(), "m_resultLabel").text);
         Assert.Equal("Weapon Needed", l_popup.m_titleText.text);
         Assert.Equal("Buy and equip a weapon to hit harder.", l_popup.m_bodyText.text);
         LabEquipmentItemStructure l_card = Scene.Get<LabEquipmentItemStructure>(l_popup, "m_EquipmentCard");
@@ -65,13 +66,11 @@ public class SuggestionTests
         Assert.Equal("weapon_1", l_card.Key);
         Assert.Equal("500", Scene.Get<UILabel>(l_card, "m_silverCostLabel").text);
 
-        // The popup goes on to the home screen and leaves the store set on the weapons, where the lab then opens.
+        // The popup goes on to the lab, which opens on the weapons.
         l_popup.OnTakeMeThereClicked();
-        GameBoot.Step(1);
-        Assert.Equal(eMenuStates.HOME_SCREEN, l_lab.Menu.Menu.CurrentMenuState);
-        Assert.Null(l_lab.Menu.Popups.CurrentPopup);
-        l_lab.Menu.Machine.ChangeState(eMenuStates.LAB);
         GameBoot.Step(2);
+        Assert.Equal(eMenuStates.LAB, l_lab.Menu.Menu.CurrentMenuState);
+        Assert.Null(l_lab.Menu.Popups.CurrentPopup);
         Assert.Equal(eStoreTab.Weapons, l_lab.Store.LabManager.SelectedTab);
         Assert.Equal(LabManagerController.eLabScreenStates.Equipment, l_lab.Store.LabStateMachine.CurrentState);
     }
@@ -79,8 +78,8 @@ public class SuggestionTests
     [Fact]
     public void NoThanksGoesOnAndNoSuggestionFollowsAWin()
     {
-        // With weapon and armor on, the unlocked stalker not yet bought is suggested; no thanks goes on with the
-        // store's defaults.
+        // With weapon and armor on, the unlocked stalker not yet bought is suggested; no thanks goes on to the lab
+        // with the store's defaults.
         LabScene l_lab = OpenAfterFight(false, true);
         SuggestionPopupController l_popup = Assert.IsType<SuggestionPopupController>(l_lab.Menu.Popups.CurrentPopup);
         Assert.Equal("Stalker Needed", l_popup.m_titleText.text);
@@ -88,12 +87,12 @@ public class SuggestionTests
         GameManager.Instance.MenuConfigObj.SelectTabInStore = eStoreTab.Weapons;
         l_popup.OnNoThanksClicked();
         GameBoot.Step(1);
-        Assert.Equal(eMenuStates.HOME_SCREEN, l_lab.Menu.Menu.CurrentMenuState);
+        Assert.Equal(eMenuStates.LAB, l_lab.Menu.Menu.CurrentMenuState);
         Assert.Null(l_lab.Menu.Popups.CurrentPopup);
-        Assert.Equal(eStoreTab.Max, GameManager.Instance.MenuConfigObj.SelectTabInStore);
+        Assert.NotEqual(eStoreTab.Weapons, l_lab.Store.LabManager.SelectedTab);
 
         l_lab = OpenAfterFight(true, false);
         Assert.Null(l_lab.Menu.Popups.CurrentPopup);
-        Assert.Equal(eMenuStates.HOME_SCREEN, l_lab.Menu.Menu.CurrentMenuState);
+        Assert.Equal(eMenuStates.RESULT, l_lab.Menu.Menu.CurrentMenuState);
     }
 }
