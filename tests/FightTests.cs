@@ -13,7 +13,7 @@ public class FightTests
     }
 
     /// <summary>Player 1 swipes until player 2 is out, then follows the rip-off hints.</summary>
-    static void KnockOutAndRipOff(FightScene a_scene)
+    internal static void KnockOutAndRipOff(FightScene a_scene)
     {
         while (a_scene.State == eInGameStates.FIGHT)
         {
@@ -24,7 +24,7 @@ public class FightTests
     }
 
     /// <summary>Steps until the fight asks for the menu; the menu's first screen.</summary>
-    static eMenuStates MenuAskedFor(FightScene a_scene)
+    internal static eMenuStates MenuAskedFor(FightScene a_scene)
     {
         int l_loads = EngineLoop.LoadedScenes.Count;
         Assert.True(a_scene.StepUntil(() => EngineLoop.LoadedScenes.LastIndexOf("MenuScene") >= l_loads));

@@ -37,7 +37,7 @@ public class LeagueMapTests
     }
 
     [Fact]
-    public void OpenLeaguesShowTheirFightsStatesTypesAndTotalsWithoutAnUnlock()
+    public void OpenLeaguesShowTheirFightsStatesTypesTotalsAndAWonLeaguesCrownWithoutAnUnlock()
     {
         LeagueScene.NewPlayer();
         LeagueScene.OpenFight(1, 1);
@@ -68,5 +68,21 @@ public class LeagueMapTests
         Transform l_stalker = Scene.Get<GameObject>(l_scene.FightIcons(2)[2], "m_typeIconRoot").transform.GetChild(0);
         Assert.False(Scene.Get<GameObject>(l_stalker.GetComponent<ClassStampController>(), "m_stamp").activeSelf);
         Assert.Equal("m_anythingGoes(Clone)", Scene.Get<GameObject>(l_icons[2], "m_typeIconRoot").transform.GetChild(0).name);
+
+        // The first league's last fight, its boss, won: the map shows its crown, also after a relaunch.
+        Assert.False(Crown(l_scene).activeSelf);
+        FightScene l_fight = FightScene.Start(GameManager.Instance.CurrentGameModeManager.ModeList[0].AllFights[4]);
+        FightTests.KnockOutAndRipOff(l_fight);
+        FightTests.MenuAskedFor(l_fight);
+        Assert.True(Crown(new LeagueScene().Open()).activeSelf);
+        GameBoot.Quit();
+        GameBoot.Launch(3);
+        Assert.True(Crown(new LeagueScene().Open()).activeSelf);
+    }
+
+    /// <summary>The crown of the league the map is on.</summary>
+    static GameObject Crown(LeagueScene a_scene)
+    {
+        return Scene.Get<GameObject>(Scene.Get<LeagueUnlockAnimController>(a_scene.Map, "m_leagueUnlockAnim"), "m_corwnIconBtnGo");
     }
 }

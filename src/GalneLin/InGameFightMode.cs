@@ -235,8 +235,10 @@ namespace GalneLin
 				// Let's do the required info update here for the lovely league manager
 				LeagueMode linked = GameMgr.CurrentGameModeManager.GetNextLeague(); 
 				// Reached only for the last fight of the league, e.g. Index 4 when AllFights holds
-				// 5. IsLocked and the current league's IsFinished are left untouched here.
+				// 5. IsLocked is left untouched here; the current league is marked finished and saved.
 				linked.CanBeUnLocked = true;
+				((LeagueMode)GameMgr.CurrentGameMode).IsFinished = true;
+				((LeagueMode)GameMgr.CurrentGameMode).SaveStatus();
 				linked.SaveStatus();
 			}
 		}
