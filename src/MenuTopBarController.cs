@@ -683,11 +683,11 @@ public class MenuTopBarController : MonoBehaviour
                 }
             }
 
-            LeagueMode l_sewerLeague = (LeagueMode)SecureData.GameManager.Instance.CurrentGameModeManager.ModeList[(int)League.SEWER_LEAGUE];
+            List<FightModeBase> allLeagues = SecureData.GameManager.Instance.CurrentGameModeManager.ModeList[(int)eGameMode.LEAGUE].AllFights;
             // While the sewer league is unfinished, the store collider is disabled and greyed out
             // here. A later EnableTopBarButton(true) turns the collider back on until the next
             // call to this method.
-            if (l_sewerLeague.IsFinished == false)
+            if (allLeagues[(int)League.SEWER_LEAGUE].IsFinished == false)
             {
                 BoxCollider l_onlyButton = m_storeBtn.GetComponent<BoxCollider>();
                 l_onlyButton.enabled = false;

@@ -33,7 +33,7 @@ public class MenuTests
     {
         GameBoot.NewDataFolder();
         GameBoot.Launch(3);
-        ((LeagueMode)GameManager.Instance.CurrentGameModeManager.ModeList[0]).IsFinished = true;
+        GameManager.Instance.CurrentGameModeManager.ModeList[0].AllFights[0].ManageFightWinStats();
         MenuScene l_menu = OpenMenu();
         GameBoot.Step(1);
         PlayerProfile l_profile = GameManager.Instance.PlayerProfile;
@@ -70,7 +70,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void StoreButtonStaysGreyedUntilTheFirstLeagueIsFinished()
+    public void StoreButtonStaysGreyedUntilTheTutorialFightIsWon()
     {
         GameBoot.NewDataFolder();
         GameBoot.Launch(3);
@@ -78,8 +78,8 @@ public class MenuTests
         GameBoot.Step(1);
         Assert.False(Scene.Get<GameObject>(l_menu.TopBar, "m_storeBtn").GetComponent<BoxCollider>().enabled);
 
-        LeagueMode l_sewer = (LeagueMode)GameManager.Instance.CurrentGameModeManager.ModeList[(int)League.SEWER_LEAGUE];
-        l_sewer.IsFinished = true;
+        // The tutorial fight, the first league's first, won as its result records it.
+        GameManager.Instance.CurrentGameModeManager.ModeList[0].AllFights[0].ManageFightWinStats();
         l_menu.Machine.ChangeState(eMenuStates.IN_APP_PURCHASE_SERVER);
         GameBoot.Step(1);
         l_menu.Machine.ChangeState(eMenuStates.HOME_SCREEN);
