@@ -39,6 +39,12 @@ public class BoostBase
     {
         get { return m_boostIconName; }
     }
+
+    /// <summary>How many of this boost the owner holds.</summary>
+    public int Count
+    {
+        get { return m_count; }
+    }
     #endregion
 
     #region Public methods

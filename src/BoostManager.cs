@@ -62,5 +62,24 @@ public class BoostManager
         m_boostCollection.TryGetValue(a_stringID, out l_boost);
         return l_boost;
     }
+
+    /// <summary>
+    /// The next boost after a_current (from the first when null), in the data's order, that the owner
+    /// holds and that is of the special-move kind (SPECIAL_BOOST) when a_isSP, of the normal kind
+    /// otherwise; null after the last.
+    /// </summary>
+    public BoostBase GetNextOwnedBoost(BoostBase a_current, bool a_isSP)
+    {
+        bool l_isPastCurrent = a_current == null;
+        foreach (BoostBase l_boost in m_boostCollection.Values)
+        {
+            if (l_isPastCurrent && l_boost.Count > 0 && (l_boost.BoostStringID == "SPECIAL_BOOST") == a_isSP)
+            {
+                return l_boost;
+            }
+            l_isPastCurrent |= l_boost == a_current;
+        }
+        return null;
+    }
     #endregion
 }

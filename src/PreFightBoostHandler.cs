@@ -31,6 +31,28 @@ public class PreFightBoostHandler : MonoBehaviour
 		SetBoost(m_oppSPBoost, l_boostMgr.GetBoostByStringID(l_opponent.BoostSpecial));
 	}
 
+	/// <summary>
+	/// A tap on the player's normal boost slot takes the next normal boost the player owns into the
+	/// fight; after the last, none.
+	/// </summary>
+	public void OnPlayerNormalBoostClicked()
+	{
+		BoostManager l_boostMgr = SecureData.GameManager.Instance.PlayerProfile.Inventory.BoostMgr;
+		l_boostMgr.CurrentNormalBoost = l_boostMgr.GetNextOwnedBoost(l_boostMgr.CurrentNormalBoost, false);
+		SetBoost(m_playerNormalBoost, l_boostMgr.CurrentNormalBoost);
+	}
+
+	/// <summary>
+	/// A tap on the player's special-move boost slot takes the next special-move boost the player
+	/// owns into the fight; after the last, none.
+	/// </summary>
+	public void OnPlayerSPBoostClicked()
+	{
+		BoostManager l_boostMgr = SecureData.GameManager.Instance.PlayerProfile.Inventory.BoostMgr;
+		l_boostMgr.CurrentSPBoost = l_boostMgr.GetNextOwnedBoost(l_boostMgr.CurrentSPBoost, true);
+		SetBoost(m_playerSPBoost, l_boostMgr.CurrentSPBoost);
+	}
+
 	private void SetBoost(UISprite a_icon, BoostBase a_boost)
 	{
 		a_icon.gameObject.SetActive(a_boost != null);

@@ -43,9 +43,22 @@ public class FightTests
         int l_slots = l_weapon.BattleSlots;
         BoostBase l_boost = l_profile.Inventory.BoostMgr.GetBoostByStringID("HEALTH_REFILL");
         l_boost.PurchaseThisBoost(1);
-        l_profile.Inventory.BoostMgr.CurrentNormalBoost = l_boost;
         FightModeBase l_fight = League(0).AllFights[1];
-        FightScene.Choose(l_fight);
+
+        // On the pre-fight screen an owned boost is taken only by a tap on its kind's slot; a tap past the last takes none.
+        PrefightScreenController l_prefight = new LeagueScene().OpenPrefight(l_fight).Screen;
+        PreFightBoostHandler l_boosts = l_prefight.PrefightBoostHandler;
+        UISprite l_slot = Scene.Get<UISprite>(l_boosts, "m_playerNormalBoost");
+        Assert.False(l_slot.gameObject.activeSelf);
+        l_boosts.OnPlayerSPBoostClicked();
+        Assert.Null(l_profile.Inventory.BoostMgr.CurrentSPBoost);
+        l_boosts.OnPlayerNormalBoostClicked();
+        l_boosts.OnPlayerNormalBoostClicked();
+        Assert.False(l_slot.gameObject.activeSelf);
+        l_boosts.OnPlayerNormalBoostClicked();
+        Assert.Equal(l_boost.BoostIconName, l_slot.spriteName);
+        l_prefight.OnFightClicked();
+        GameBoot.Step(1);
         FightScene l_scene = new FightScene();
 
         // Both zombies: the player's selected config and the opponent from the fight's data.
@@ -71,6 +84,7 @@ public class FightTests
         Assert.True(l_scene.StepUntil(() => l_scene.Level.SecObjNotifHandler.IsNotificationActive, 30));
         Assert.Equal("Land a cinematic bite", Scene.Get<UILabel>(l_scene.Level.SecObjNotifHandler, "m_challengeInfo").text);
         l_scene.Hud.PlayerHud.OnNormalBoostClicked();
+        Assert.True(l_boost.IsConsumed);
 
         // The gauge fills with hits until the special can be used; it takes more than a hit.
         while (!l_scene.P1.GaugeMgr.IsSPAvailable(CharacterController.eSpecialMoves.SP1))
