@@ -142,12 +142,12 @@ public class InsufficientDurabilityAlert : RG.POPUP.PopUp
 	}
 
 	/// <summary>
-	/// Any gold value other than -10 is returned as the cost. Only -10 switches to the silver
-	/// amount.
+	/// Any gold value other than -9 or -8 is returned as the cost. Those marks, as in
+	/// CheckCurrencyType, switch to the silver amount.
 	/// </summary>
 	private int GetCost(SecureData.CurrencyHolder a_currency)
 	{
-		if((int)a_currency.GoldCoins != -10)
+		if((int)a_currency.GoldCoins != -9 && (int)a_currency.GoldCoins != -8)
 		{
 			return (int)a_currency.GoldCoins;
 		}

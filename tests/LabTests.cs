@@ -367,7 +367,7 @@ public class LabTests
     }
 
     [Fact]
-    public void DurabilityAlertOffersTheRechargeOfWhatRanOut()
+    public void DurabilityAlertOffersTheRechargeOfWhatRanOutOrWasUsedAndAllForTheirSum()
     {
         LabScene l_lab = OpenLab(0, 300, eStoreTab.Weapons, "brute_1", 1);
         PlayerProfile l_profile = GameManager.Instance.PlayerProfile;
@@ -380,6 +380,7 @@ public class LabTests
         l_config.SetEquippedWeaponFromKey("weapon_1");
         l_config.SetEquippedArmorFromKey("armor_1");
         l_config.MyWeapon.BattleSlots = 0;
+        l_config.MyArmor.BattleSlots = 1;
         l_profile.Currency.SilverCoins = 300;
 
         // As the lab does on entry from the pre-fight screen.
@@ -389,8 +390,8 @@ public class LabTests
         InsufficientDurabilityAlert l_alert = Assert.IsType<InsufficientDurabilityAlert>(l_lab.Menu.Popups.CurrentPopup);
         GameBoot.Step(1);
         Assert.Equal("100", Scene.Get<UILabel>(Scene.Get<UIBuyBtnHandler>(l_alert, "m_btnWeaponRecharge"), "m_labPrice").text);
-        Assert.False(Scene.Get<UIBuyBtnHandler>(l_alert, "m_btnArmorRecharge").gameObject.activeSelf);
-        Assert.False(Scene.Get<UIBuyBtnHandler>(l_alert, "m_btnRechargeAll").gameObject.activeSelf);
+        Assert.Equal("100", Scene.Get<UILabel>(Scene.Get<UIBuyBtnHandler>(l_alert, "m_btnArmorRecharge"), "m_labPrice").text);
+        Assert.Equal("200", Scene.Get<UILabel>(Scene.Get<UIBuyBtnHandler>(l_alert, "m_btnRechargeAll"), "m_labPrice").text);
 
         l_alert.OnRechargeWeaponClicked();
         Assert.Equal(3, l_config.MyWeapon.BattleSlots);
