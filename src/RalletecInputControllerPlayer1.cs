@@ -4,7 +4,8 @@ using UnityEngine;
 /// <summary>
 /// The player's input: the gestures the touch layer reports (tap, swipes, two-finger hold, the HUD's
 /// special and taunt buttons, walking) pressed as engine buttons. While a quick-time event runs the
-/// gestures go to it instead; with DisableUserInput they are dropped. Taps and swipes are also passed to
+/// gestures go to it instead; with DisableUserInput, or outside the fight (the level's controls,
+/// LevelController.m_goControls, off), they are dropped. Taps and swipes are also passed to
 /// CallOnTap and CallBackSwipe, which the AI watches for spamming.
 /// </summary>
 public class RalletecInputControllerPlayer1 : AbstractInputController
@@ -120,6 +121,9 @@ public class RalletecInputControllerPlayer1 : AbstractInputController
 			l_qte.OnInput(a_button);
 			return;
 		}
-		Press(a_button);
+		if (m_levelController.m_goControls.activeSelf)
+		{
+			Press(a_button);
+		}
 	}
 }

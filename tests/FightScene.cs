@@ -5,7 +5,8 @@ using UnityEngine;
 
 /// <summary>
 /// The fight as its scenes hold it. The fight scene: "(Level Controller)" with the level controller,
-/// the auto movement, the in-game audio and the voice-overs; the fighters' objects "Player1" and
+/// the auto movement, the in-game audio, the voice-overs and the player's controls (off until the
+/// fight starts); the fighters' objects "Player1" and
 /// "Player2" with their health and gauge managers; both input controllers, the challenge notification
 /// and the effects pool. Then the HUD scene (InGameFightUIManager with the HUD) and the arena
 /// (FightArenaManager with its camera and lighting), each started in the frame after the one asking for
@@ -69,6 +70,7 @@ public class FightScene
     public FightScene(Action<InGameFightUIManager> a_hudScene = null)
     {
         Level = Scene.Create<LevelController>("(Level Controller)");
+        Level.m_goControls.SetActive(false);
         Level.gameObject.AddComponent<AutoMovementPlayerNew>();
         Level.gameObject.AddComponent<AudioControllerInGame>();
         Scene.Set(Level, "m_voiceOverHandler", Scene.Activate(Scene.Create<VoiceOverHandler>("VoiceOver", Level)));

@@ -68,12 +68,16 @@ public class FightTests
         Assert.True(l_scene.StepUntil(() => l_scene.State == eInGameStates.PLAYER2_INTRO));
         Assert.True(l_scene.StepUntil(() => l_scene.State == eInGameStates.COUNTDOWN321));
         l_scene.Level.AIBrain.ChangeBrainState(Brain.eBrainState.DORMANT);
-        Assert.False(l_scene.StepUntil(() => l_scene.State == eInGameStates.FIGHT, 80));
+        // A bite swiped during the countdown does nothing.
+        l_scene.Swipe(eSwipeDirection.DOWN, 3);
+        l_scene.Swipe(eSwipeDirection.UP, 30);
+        Assert.Equal(l_scene.P2.HealthMgr.MaxHealth, l_scene.P2.HealthMgr.CurrentHealth);
+        Assert.False(l_scene.StepUntil(() => l_scene.State == eInGameStates.FIGHT, 80 - 33));
         Assert.True(l_scene.StepUntil(() => l_scene.State == eInGameStates.FIGHT, 20));
         Assert.Equal("FIGHT!", Scene.Get<UILabel>(l_scene.Hud.InGameTextHandler, "m_label").text);
         int l_silver = l_profile.Currency.SilverCoins;
 
-        // A bite meets a challenge at once: its reward is paid and its notice shown.
+        // After "FIGHT!" the same bite lands and meets a challenge at once: its reward is paid and its notice shown.
         l_scene.Swipe(eSwipeDirection.DOWN, 3);
         l_scene.Swipe(eSwipeDirection.UP, 30);
         SecondaryObjective l_bite = l_game.SecObjMgr.CollectionCurrentFightSecObj["OBJ_BITE_1"];
