@@ -13,7 +13,7 @@ public class FightTests
     }
 
     /// <summary>Player 1 swipes until player 2 is out, then follows the rip-off hints.</summary>
-    static void KnockOutAndRipOff(FightScene a_scene)
+    internal static void KnockOutAndRipOff(FightScene a_scene)
     {
         while (a_scene.State == eInGameStates.FIGHT)
         {
@@ -24,7 +24,7 @@ public class FightTests
     }
 
     /// <summary>Steps until the fight asks for the menu; the menu's first screen.</summary>
-    static eMenuStates MenuAskedFor(FightScene a_scene)
+    internal static eMenuStates MenuAskedFor(FightScene a_scene)
     {
         int l_loads = EngineLoop.LoadedScenes.Count;
         Assert.True(a_scene.StepUntil(() => EngineLoop.LoadedScenes.LastIndexOf("MenuScene") >= l_loads));
@@ -43,9 +43,22 @@ public class FightTests
         int l_slots = l_weapon.BattleSlots;
         BoostBase l_boost = l_profile.Inventory.BoostMgr.GetBoostByStringID("HEALTH_REFILL");
         l_boost.PurchaseThisBoost(1);
-        l_profile.Inventory.BoostMgr.CurrentNormalBoost = l_boost;
         FightModeBase l_fight = League(0).AllFights[1];
-        FightScene.Choose(l_fight);
+
+        // On the pre-fight screen an owned boost is taken only by a tap on its kind's slot; a tap past the last takes none.
+        PrefightScreenController l_prefight = new LeagueScene().OpenPrefight(l_fight).Screen;
+        PreFightBoostHandler l_boosts = l_prefight.PrefightBoostHandler;
+        UISprite l_slot = Scene.Get<UISprite>(l_boosts, "m_playerNormalBoost");
+        Assert.False(l_slot.gameObject.activeSelf);
+        l_boosts.OnPlayerSPBoostClicked();
+        Assert.Null(l_profile.Inventory.BoostMgr.CurrentSPBoost);
+        l_boosts.OnPlayerNormalBoostClicked();
+        l_boosts.OnPlayerNormalBoostClicked();
+        Assert.False(l_slot.gameObject.activeSelf);
+        l_boosts.OnPlayerNormalBoostClicked();
+        Assert.Equal(l_boost.BoostIconName, l_slot.spriteName);
+        l_prefight.OnFightClicked();
+        GameBoot.Step(1);
         FightScene l_scene = new FightScene();
 
         // Both zombies: the player's selected config and the opponent from the fight's data.
@@ -55,12 +68,16 @@ public class FightTests
         Assert.True(l_scene.StepUntil(() => l_scene.State == eInGameStates.PLAYER2_INTRO));
         Assert.True(l_scene.StepUntil(() => l_scene.State == eInGameStates.COUNTDOWN321));
         l_scene.Level.AIBrain.ChangeBrainState(Brain.eBrainState.DORMANT);
-        Assert.False(l_scene.StepUntil(() => l_scene.State == eInGameStates.FIGHT, 80));
+        // A bite swiped during the countdown does nothing.
+        l_scene.Swipe(eSwipeDirection.DOWN, 3);
+        l_scene.Swipe(eSwipeDirection.UP, 30);
+        Assert.Equal(l_scene.P2.HealthMgr.MaxHealth, l_scene.P2.HealthMgr.CurrentHealth);
+        Assert.False(l_scene.StepUntil(() => l_scene.State == eInGameStates.FIGHT, 80 - 33));
         Assert.True(l_scene.StepUntil(() => l_scene.State == eInGameStates.FIGHT, 20));
         Assert.Equal("FIGHT!", Scene.Get<UILabel>(l_scene.Hud.InGameTextHandler, "m_label").text);
         int l_silver = l_profile.Currency.SilverCoins;
 
-        // A bite meets a challenge at once: its reward is paid and its notice shown.
+        // After "FIGHT!" the same bite lands and meets a challenge at once: its reward is paid and its notice shown.
         l_scene.Swipe(eSwipeDirection.DOWN, 3);
         l_scene.Swipe(eSwipeDirection.UP, 30);
         SecondaryObjective l_bite = l_game.SecObjMgr.CollectionCurrentFightSecObj["OBJ_BITE_1"];
@@ -71,6 +88,7 @@ public class FightTests
         Assert.True(l_scene.StepUntil(() => l_scene.Level.SecObjNotifHandler.IsNotificationActive, 30));
         Assert.Equal("Land a cinematic bite", Scene.Get<UILabel>(l_scene.Level.SecObjNotifHandler, "m_challengeInfo").text);
         l_scene.Hud.PlayerHud.OnNormalBoostClicked();
+        Assert.True(l_boost.IsConsumed);
 
         // The gauge fills with hits until the special can be used; it takes more than a hit.
         while (!l_scene.P1.GaugeMgr.IsSPAvailable(CharacterController.eSpecialMoves.SP1))
