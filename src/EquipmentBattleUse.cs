@@ -1,6 +1,8 @@
 using UnityEngine;
 using System;
 using SecureData;
+using SecureDataConstants;
+using QuickStats;
 
 /// <summary>
 /// Battle use whose parent is an Equipment; all behaviour comes from BattleUseBase.

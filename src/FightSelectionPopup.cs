@@ -2,8 +2,10 @@ using UnityEngine;
 using SecureData;
 using System.Collections.Generic;
 using System;
+using GamePlayAttributes;
 using I2.Loc;
 using RG.POPUP;
+using Engine3d;
 
 /// <summary>
 /// Pre-fight overview popup. It marks a dialog as open from Start until OnDestroy. It fills the
@@ -382,7 +384,7 @@ public class FightSelectionPopup : PopUp
 			buttons[i].enabled = true;	
 		}
 
-		Color tempcolor = new Color(a_label.color.r , a_label.color.g , a_label.color.b , 1f);
+		Color tempcolor = new Color(a_label.color.r , a_label.color.g , a_label.color.b , 255);
 		a_label.color = tempcolor;
 	}
 }

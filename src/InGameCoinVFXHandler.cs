@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Custom.UFE;
 using UnityEngine;
+using BansheeGz.BGSpline.Components;
 
 /// <summary>
 /// Spawns a coin effect the first time each listed combo attack lands. Each one pays out again only

@@ -1,4 +1,5 @@
 using UnityEngine;
+using GamePlayAttributes;
 using I2.Loc;
 
 /// <summary>

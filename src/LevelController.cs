@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Custom.UFE;
+using DBDefinitions;
 using GalneLin;
 using SecureData;
 using UnityEngine;

@@ -4,7 +4,7 @@ using SecureData;
 using UnityEngine;
 
 /// <summary>
-/// Shows the player's zombie model in the menu (home screen, lab, pre-fight, gacha). The model is
+/// Shows the player's zombie model in the menu (pre-fight, lab, home screen, gacha). The model is
 /// loaded from the zombie's prefab under m_playerRoot and placed at the spot of the screen asking
 /// for it; its tint shows whether the zombie is owned.
 /// </summary>

@@ -2,6 +2,8 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using SecureData;
+using SecureDataConstants;
+using QuickStats;
 
 /// <summary>
 /// Builds an Equipment from an EquipmentSO. One Equipment is created per reader, so every call to

@@ -1,12 +1,13 @@
-/// <summary>
-/// The menu screens that show a zombie model, each with its own spot for it
-/// (Player3DController's placements, in this order).
-/// </summary>
 public enum eUICharLocation
 {
-	HomeScreen,
-	Store,
-	Bio,
 	Prefight,
-	Gacha_Screen
+	Store,
+	Result,
+	Bio,
+	HomeScreen,
+	Gacha_Screen,
+	/// <summary>
+	/// Max is 6, the number of locations above it.
+	/// </summary>
+	Max
 }

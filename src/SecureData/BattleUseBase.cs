@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using SecureDataConstants;
 using CodeStage.AntiCheat.ObscuredTypes;
 //////////////////////////////////////////////////////////////////////////
 //// <filename>

@@ -1,5 +1,7 @@
 using UnityEngine;
 using System;
+using SecureDataConstants;
+using QuickStats;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 namespace SecureData

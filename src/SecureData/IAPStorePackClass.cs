@@ -269,7 +269,7 @@ namespace SecureData
                                 GameManager.Instance.SkipBoostFTUE();
                                 break;
                             }
-                        // WEAPON_BLUEPRINT, UPGRADE_POINTS, SPIN and RANDOM_OFFER items grant
+                        // ENERGY_FILL and ENERGY_SLOTS items grant
                         // nothing here.
                         default:
                             {

@@ -1,8 +1,10 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
+using SecureDataConstants;
 using CodeStage.AntiCheat.ObscuredTypes;
 
+using QuickStats;
 //////////////////////////////////////////////////////////////////////////
 //// <filename>
 ////      UpgradeBase.cs

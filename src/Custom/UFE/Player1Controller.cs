@@ -1,6 +1,7 @@
 using Custom.UFE;
 using UnityEngine;
 using SecureData;
+using HutongGames.PlayMaker;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 namespace Custom.UFE
