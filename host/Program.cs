@@ -37,7 +37,7 @@ internal static class Program
     {
         IAPManager l_manager = new GameObject("IAPManager").AddComponent<IAPManager>();
         typeof(IAPManager).GetField("m_productsData", BindingFlags.Instance | BindingFlags.NonPublic)
-            .SetValue(l_manager, Resources.Load("IAP/UFZProductsdata", typeof(UFZProductsdata)));
+            .SetValue(l_manager, Resources.Load("IAP/Productsdata", typeof(UFZProductsdata)));
     }
 
     private static void PrintStartUp(GameManager a_game)

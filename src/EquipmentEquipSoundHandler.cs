@@ -8,9 +8,9 @@ public class EquipmentEquipSoundHandler : MonoBehaviour
     [SerializeField]
     private string m_soundGroup = "lab";
     [SerializeField]
-    private string m_weaponEquipSound = "ufz_sfx_weapon_equip";
+    private string m_weaponEquipSound = "sfx_weapon_equip";
     [SerializeField]
-    private string m_armorEquipSound = "ufz_sfx_armor_equip";
+    private string m_armorEquipSound = "sfx_armor_equip";
 
     /// <summary>
     /// The weapon sound on the Weapons tab, the armor sound on any other.

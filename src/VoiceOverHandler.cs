@@ -16,7 +16,7 @@ public class VoiceOverHandler : MonoBehaviour
 	{
 		if (a_type == eVOType.NONE)
 			return;
-		MasterAudio.PlaySound(m_soundGroup, 1f, null, 0f, "ufz_vo_" + a_type.ToString().ToLower());
+		MasterAudio.PlaySound(m_soundGroup, 1f, null, 0f, "vo_" + a_type.ToString().ToLower());
 	}
 
 	/// <summary>The fighters are in: the announcer welcomes them.</summary>

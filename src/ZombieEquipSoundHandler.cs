@@ -13,7 +13,7 @@ public class ZombieEquipSoundHandler : MonoBehaviour
     /// Indexed by (int)eZombieType: BRUTE, MAULER, STALKER, IMMOLATOR.
     /// </summary>
     [SerializeField]
-    private string[] m_equipSounds = { "ufz_sfx_brute_equip", "ufz_sfx_mauler_equip", "ufz_sfx_stalker_equip", "ufz_sfx_immolator_equip" };
+    private string[] m_equipSounds = { "sfx_brute_equip", "sfx_mauler_equip", "sfx_stalker_equip", "sfx_immolator_equip" };
 
     /// <summary>
     /// Plays the sound of a_type's class.

@@ -60,7 +60,7 @@ public static class GameBoot
     {
         GameObject l_controller = new GameObject("(GameManagerController)");
         l_controller.AddComponent<GameController>();
-        Scene.Set(new GameObject("IAPManager").AddComponent<IAPManager>(), "m_productsData", Resources.Load("IAP/UFZProductsdata", typeof(UFZProductsdata)));
+        Scene.Set(new GameObject("IAPManager").AddComponent<IAPManager>(), "m_productsData", Resources.Load("IAP/Productsdata", typeof(UFZProductsdata)));
         Step(a_frames);
     }
 
