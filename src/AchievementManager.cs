@@ -3,12 +3,10 @@ using SecureData;
 
 /// <summary>
 /// The player's achievements. Definitions come from "Achievements/AchievementData" (one
-/// "ID,Type,Param,Target,GoldReward,SilverReward,TitleKey" a line, '#' lines skipped); Param is
-/// ANY, an item key or a zombie class. Counting types complete when their count reaches Target;
-/// HEALTH completes on a win with at least Target percent health left, FIGHT_TIME on a win within
-/// Target seconds; FIGHTS_WON counts wins and RIP_OFFS fights ended by a rip-off. A completed
-/// achievement pays its reward when claimed. Progress is saved by SaveAllAchievementData (a claim is
-/// saved at once).
+/// "ID,Type,Param,Target" a line, '#' lines skipped); Param is ANY, an item key or a zombie class.
+/// Counting types complete when their count reaches Target; HEALTH completes on a win with at least
+/// Target percent health left, FIGHT_TIME on a win within Target seconds; FIGHTS_WON counts wins and
+/// RIP_OFFS fights ended by a rip-off. Progress is saved by SaveAllAchievementData.
 /// </summary>
 public class AchievementManager
 {
@@ -44,8 +42,6 @@ public class AchievementManager
 		public eAchievementType m_type;
 		public string m_param;
 		public int m_target;
-		public CurrencyHolder m_reward;
-		public string m_titleKey;
 		public int m_progress;
 		public eAchievementState m_state;
 	}
@@ -75,7 +71,7 @@ public class AchievementManager
 		m_newlyCompleted.Clear();
 		foreach (string[] l_parts in TextReaderBase.ReadRows("Achievements/AchievementData"))
 		{
-			if (l_parts.Length < 7)
+			if (l_parts.Length < 4)
 				continue;
 
 			Achievement l_achievement = new Achievement();
@@ -83,8 +79,6 @@ public class AchievementManager
 			l_achievement.m_type = Utility.ParseEnum<eAchievementType>(eAchievementType.MAX, l_parts[1]);
 			l_achievement.m_param = l_parts[2];
 			l_achievement.m_target = Utility.ParseStrToInt(l_parts[3], 1);
-			l_achievement.m_reward = new CurrencyHolder(Utility.ParseStrToInt(l_parts[4], 0), Utility.ParseStrToInt(l_parts[5], 0));
-			l_achievement.m_titleKey = l_parts[6];
 			l_achievement.m_progress = DataUtility.GetInt(l_achievement.m_id + m_progressKey, 0);
 			l_achievement.m_state = (eAchievementState)DataUtility.GetInt(l_achievement.m_id + m_stateKey, (int)eAchievementState.OPEN);
 			m_achievements.Add(l_achievement);
@@ -103,7 +97,7 @@ public class AchievementManager
 	}
 
 	/// <summary>
-	/// Completed achievements whose reward has not been claimed (the top bar's badge).
+	/// Completed achievements (the top bar's badge).
 	/// </summary>
 	public int GetUnclaimedAchievementCount()
 	{

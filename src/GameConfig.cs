@@ -1,6 +1,6 @@
 /// <summary>
-/// The game's own settings: first launch, build version and the sound volumes, saved through
-/// DataSaveUtility.
+/// The game's own settings: the build version, and the first launch and the sound volumes, saved
+/// through DataSaveUtility.
 /// </summary>
 public class GameConfig
 {
@@ -21,16 +21,12 @@ public class GameConfig
 	}
 
 	/// <summary>
-	/// The running build's version; saved, so the next run can tell an update.
+	/// The running build's version.
 	/// </summary>
 	public string VersionNo
 	{
 		get { return m_versionNo; }
-		set
-		{
-			m_versionNo = value;
-			DataSaveUtility.Instance.SetString(StringIdentifier.VERSION_NUMBER, m_versionNo);
-		}
+		set { m_versionNo = value; }
 	}
 
 	/// <summary>
