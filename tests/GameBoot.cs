@@ -11,24 +11,45 @@ using Xunit;
 /// </summary>
 public static class GameBoot
 {
-    /// <summary>Points saved data at a new empty folder and forgets the running game.</summary>
-    public static string NewDataFolder()
+    private static string m_folder;
+
+    /// <summary>Points saved data at a new empty folder, forgets the running game and removes the previous folder
+    /// (the last one goes when the tests end).</summary>
+    public static void NewDataFolder()
     {
-        string l_folder = Path.Combine(Path.GetTempPath(), "gametest_" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(l_folder);
-        Environment.SetEnvironmentVariable("GAME_DATA_PATH", l_folder);
+        string l_previous = m_folder;
+        m_folder = Path.Combine(Path.GetTempPath(), "gametest_" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(m_folder);
+        Environment.SetEnvironmentVariable("GAME_DATA_PATH", m_folder);
         Restart();
-        return l_folder;
+        if (l_previous == null)
+        {
+            AppDomain.CurrentDomain.ProcessExit += (a_sender, a_args) => Directory.Delete(m_folder, true);
+        }
+        else
+        {
+            Directory.Delete(l_previous, true);
+        }
     }
 
     /// <summary>As if the process ended and started again: the engine, every singleton of the game, every static
-    /// event handler and flag (static bool), the billing stand-in's state and any remote variable a test set are forgotten.</summary>
+    /// event handler and flag (static bool), the billing stand-in's state and any remote variable a test set are forgotten.
+    /// The old game's finalizers (TimerManager saves its timers in one) run here, and what they store is forgotten too.</summary>
     public static void Restart()
     {
         EngineLoop.Reset();
         Unibiller.TestApprovePurchases = false;
         typeof(Unibiller).GetField("m_initialised", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
         c_remoteVariables.SetValue(null, null);
+        ClearStatics();
+        GC.Collect();
+        GC.WaitForPendingFinalizers();
+        ClearStatics();
+    }
+
+    /// <summary>Forgets every singleton, static event handler and static flag of the game.</summary>
+    private static void ClearStatics()
+    {
         foreach (Type l_type in typeof(GameController).Assembly.GetTypes())
         {
             if (l_type.IsGenericTypeDefinition || l_type.IsValueType)
