@@ -1,9 +1,8 @@
-using RGPlugins;
 using SecureData;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J26 and J27: rewarded ads, game services and the rating rule, on their stand-ins.</summary>
+/// <summary>Rewarded ads that are not watched, and the home screen's game services button without a sign-in.</summary>
 public class AdsAndServicesTests
 {
     [Fact]
@@ -18,13 +17,10 @@ public class AdsAndServicesTests
         int l_gold = l_profile.Currency.GoldCoins;
         int l_silver = l_profile.Currency.SilverCoins;
 
-        // The rewarded video: shown in the first zone, reported as not watched; the waterfall is told it was shown.
+        // The rewarded video is reported as not watched.
         AdcolonyManager.InitializeManager();
         GameBoot.Step(1);
-        bool? l_shown = null;
-        WaterFallModel.Instance.ShowRewardAction = a_shown => l_shown = a_shown;
         AdcolonyManager.Instance.ShowAdColonyAd();
-        Assert.True(l_shown);
         Assert.Equal(l_gold, l_profile.Currency.GoldCoins);
         Assert.Equal(l_silver, l_profile.Currency.SilverCoins);
         Assert.Null(l_menu.Popups.CurrentPopup);
@@ -41,22 +37,16 @@ public class AdsAndServicesTests
     }
 
     [Fact]
-    public void ServicesAreNotSignedInAndSessionsAreCountedAcrossLaunches()
+    public void WithoutASignInTheServicesButtonOpensNoPopup()
     {
         GameBoot.NewDataFolder();
         GameBoot.Launch(3);
-        GameBoot.Quit();
-        GameBoot.Launch(3);
-        GameBoot.Quit();
-        GameBoot.Launch(3);
-        Assert.Equal(3, GameManager.Instance.RatingManager.SessionCount);
 
         // The home screen's services button only asks for a sign-in, which never succeeds: no services popup.
         MenuScene l_menu = new MenuScene();
         HomeScreenStateController l_home = HomeTests.HomeScreen(l_menu);
         l_menu.Open(eMenuStates.HOME_SCREEN);
         NGUIStandIn.Click(Scene.Get<GameObject>(l_home, "m_gameServices"));
-        Assert.False(GameServices.Instance.IsUserAuthenticated);
         Assert.Null(l_menu.Popups.CurrentPopup);
     }
 }

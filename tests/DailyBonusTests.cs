@@ -2,7 +2,7 @@ using SecureData;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J19: the daily bonus wheel. It has no state in the menu, so the test joins its screen to a DailyBonus
+/// <summary>The daily bonus wheel. It has no state in the menu, so the test joins its screen to a DailyBonus
 /// state as the menu's machine joins the others.</summary>
 public class DailyBonusTests
 {

@@ -3,7 +3,7 @@ using SecureData;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J7: the fight-selection popup a tapped fight opens, and the boss fight's gate.</summary>
+/// <summary>The fight-selection popup a tapped fight opens, and the boss fight's gate.</summary>
 public class FightSelectionTests
 {
     [Fact]

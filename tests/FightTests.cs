@@ -4,7 +4,7 @@ using SecureData;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J9, J10, J11: fights played from the fight scene's objects, their result and rewards.</summary>
+/// <summary>Fights played from the fight scene's objects, their result and rewards.</summary>
 public class FightTests
 {
     static LeagueMode League(int a_index)

@@ -4,7 +4,7 @@ using SecureData;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J17: the gacha screen, set up as the menu scene holds it, and the draws under it.</summary>
+/// <summary>The gacha screen, set up as the menu scene holds it, and the draws under it.</summary>
 public class GachaTests
 {
     /// <summary>The gacha screen: the three 3D canisters (tween, collider, positions), the spin's canister slots,

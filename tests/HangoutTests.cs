@@ -3,7 +3,7 @@ using SecureData;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J18: the hangout wheels and their free-spin meter, set up as the menu scene holds them.</summary>
+/// <summary>The hangout wheels and their free-spin meter, set up as the menu scene holds them.</summary>
 public class HangoutTests
 {
     /// <summary>A wheel prefab: a scroll view whose wrap content holds a pool of icons and centres on them, and a

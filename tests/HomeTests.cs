@@ -3,7 +3,7 @@ using SecureData;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J4 and J16: the home screen and its limited-time deal, set up as the menu scene holds them.</summary>
+/// <summary>The home screen and its limited-time deal, set up as the menu scene holds them.</summary>
 public class HomeTests
 {
     /// <summary>The home screen with its zombie model and the deal's button, popup and cell.</summary>

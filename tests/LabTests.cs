@@ -3,7 +3,7 @@ using SecureData;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J12: the lab's zombie store, zombie upgrades, equipment store and upgrades, and durability recharge.</summary>
+/// <summary>The lab's zombie store, zombie upgrades, equipment store and upgrades, and durability recharge.</summary>
 public class LabTests
 {
     /// <summary>

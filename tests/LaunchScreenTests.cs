@@ -2,7 +2,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J1: the launch screens show in ScreenID order, timed or tap-to-skip, then open the next scene.</summary>
+/// <summary>The launch screens show in ScreenID order, timed or tap-to-skip, then open the next scene.</summary>
 public class LaunchScreenTests
 {
     private static LaunchScreens Screen(int a_id, float a_seconds, bool a_skippable, out GameObject a_base)

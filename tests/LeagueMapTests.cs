@@ -3,7 +3,7 @@ using SecureData;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J6: the league map, its league unlock, lock states, totals and fight type icons.</summary>
+/// <summary>The league map, its league unlock, lock states, totals and fight type icons.</summary>
 public class LeagueMapTests
 {
     [Fact]

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using SecureData;
 using Xunit;
 
-/// <summary>J6: leagues and their fights read from the data, with the lock states of a first launch.</summary>
+/// <summary>Leagues and their fights read from the data, with the lock states of a first launch.</summary>
 public class LeagueTests
 {
     [Fact]

@@ -3,7 +3,7 @@ using SecureData;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J5, J13, J14 and J24: the menu's top bar, energy, sunshine meter and wrangler level-up popup.</summary>
+/// <summary>The menu's top bar, energy, sunshine meter and wrangler level-up popup.</summary>
 public class MenuTests
 {
     /// <summary>The menu on the home screen, with the store screen and the popups the top bar opens.</summary>

@@ -3,7 +3,7 @@ using SecureData;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J23.3 to J23.6: the menu's tutorials, from the lab scene's objects, and the rules they rest on.</summary>
+/// <summary>The menu's tutorials, from the lab scene's objects, and the rules they rest on.</summary>
 public class MenuTutorialTests
 {
     /// <summary>

@@ -4,7 +4,7 @@ using SecureData;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J22: push rewards and the local reminders scheduled when the game goes to the background.</summary>
+/// <summary>Push rewards and the local reminders scheduled when the game goes to the background.</summary>
 public class NotificationTests
 {
     [Fact]

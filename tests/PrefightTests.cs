@@ -4,7 +4,7 @@ using SecureData;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J8: the pre-fight screen, its Fight and the gates before the fight (energy, soft gating, knuckles only).</summary>
+/// <summary>The pre-fight screen, its Fight and the gates before the fight (energy, soft gating, knuckles only).</summary>
 public class PrefightTests
 {
     [Fact]

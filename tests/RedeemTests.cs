@@ -4,7 +4,7 @@ using SecureData;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J20: promo codes on the redeem screen, entered from the home screen as the menu scene holds both.</summary>
+/// <summary>Promo codes on the redeem screen, entered from the home screen as the menu scene holds both.</summary>
 public class RedeemTests
 {
     /// <summary>The home and redeem screens and the redeem popups' prefabs; the menu opened on the home screen and the

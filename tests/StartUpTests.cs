@@ -2,7 +2,7 @@ using SecureData;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J2: the start-up on a first and on a later launch.</summary>
+/// <summary>The start-up on a first and on a later launch.</summary>
 public class StartUpTests
 {
     [Fact]

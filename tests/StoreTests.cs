@@ -3,7 +3,7 @@ using SecureData;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J15: the in-app store, set up as the menu scene holds it.</summary>
+/// <summary>The in-app store, set up as the menu scene holds it.</summary>
 public class StoreTests
 {
     private static readonly eIAPTabs[] c_tabs = { eIAPTabs.GoldCoins, eIAPTabs.SilverCoins, eIAPTabs.FreeCoins, eIAPTabs.Packs };

@@ -2,7 +2,7 @@ using SecureData;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J21: the store suggestion the menu opens after a lost fight, set up as the menu scene holds it.</summary>
+/// <summary>The store suggestion the menu opens after a lost fight, set up as the menu scene holds it.</summary>
 public class SuggestionTests
 {
     /// <summary>brute_1 owned and equipped (with weapon and armor when asked), a fight scored, and the menu with its

@@ -1,7 +1,7 @@
 using SecureData;
 using Xunit;
 
-/// <summary>J3: the persistent countdown timers.</summary>
+/// <summary>The persistent countdown timers.</summary>
 public class TimerTests
 {
     [Fact]

@@ -3,7 +3,7 @@ using SecureData;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J25: a fight that needs another class lends the try-out zombie, while its try-outs last.</summary>
+/// <summary>A fight that needs another class lends the try-out zombie, while its try-outs last.</summary>
 public class TryOutTests
 {
     [Fact]

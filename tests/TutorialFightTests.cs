@@ -53,7 +53,7 @@ public static class FtueWidgets
     }
 }
 
-/// <summary>J23.1, J23.2: the fight tutorial and the rip-off tutorial, from the fight's HUD scene.</summary>
+/// <summary>The fight tutorial and the rip-off tutorial, from the fight's HUD scene.</summary>
 public class TutorialFightTests
 {
     /// <summary>
