@@ -41,19 +41,14 @@ public class FightScene
         return l_scene;
     }
 
-    /// <summary>What the prefight's Fight does: a_fight becomes the current fight, with its challenges and move names.</summary>
+    /// <summary>Opens the pre-fight screen of a_fight and taps its Fight, which asks for the fight scene.</summary>
     public static void Choose(FightModeBase a_fight)
     {
-        GameManager l_game = GameManager.Instance;
-        ((LeagueManager)l_game.CurrentGameModeManager).SetCurrentLeague((LeagueMode)a_fight.ParentMode);
-        l_game.CurrentGameMode.CurrentFight = a_fight;
-        a_fight.OnFightSelected();
-        if (a_fight.FightType != eFightType.WRANGLER_FIGHT)
-        {
-            l_game.InitializeSecondaryObjectivesForFight();
-        }
-        l_game.MoveMgr.PopulateMoveNameInfo(l_game.PlayerProfile.ZombieConfigMgr.SelectedZombieConfig, true);
-        l_game.MoveMgr.PopulateMoveNameInfo(a_fight.OppZombieConfig, false);
+        LeagueScene l_menu = new LeagueScene().OpenPrefight(a_fight);
+        int l_loads = EngineLoop.LoadedScenes.Count;
+        l_menu.Screen.OnFightClicked();
+        GameBoot.Step(2);
+        Xunit.Assert.Contains("FightScene", EngineLoop.LoadedScenes.GetRange(l_loads, EngineLoop.LoadedScenes.Count - l_loads));
     }
 
     /// <summary>Gives the player the zombie of this key and selects it.</summary>

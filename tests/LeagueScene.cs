@@ -100,7 +100,7 @@ public class LeagueScene
         {
             Scene.Get<UIButton>(Screen, l_button).gameObject.AddComponent<BoxCollider>();
         }
-        Scene.Set(Prefight, "m_screenController", Screen);
+        Scene.Set(Prefight, "m_screenController", Scene.Activate(Screen));
 
         // The screen's enter transition, which ends in the screen's OnTransitionDone.
         UIPlayTween l_transition = Scene.Activate(Scene.Create<UIPlayTween>("Transition", Menu.Menu));
@@ -133,6 +133,7 @@ public class LeagueScene
         LeagueMode l_league = (LeagueMode)a_fight.ParentMode;
         ((LeagueManager)GameManager.Instance.CurrentGameModeManager).SetCurrentLeague(l_league);
         l_league.SetCurrentFight(a_fight);
+        l_league.OnFightSelected();
         GameManager.Instance.InitializeSecondaryObjectivesForFight();
         Menu.Open(eMenuStates.PRE_FIGHT);
         GameBoot.Step(20);
