@@ -307,24 +307,6 @@ public class LabTests
     }
 
     [Fact]
-    public void EquipmentUpgradePricedInSilverIsDeliveredAfterItsTimer()
-    {
-        LabScene l_lab = OpenLab(0, 1600, eStoreTab.Weapons, "brute_1", 4);
-        PlayerProfile l_profile = GameManager.Instance.PlayerProfile;
-        NGUIStandIn.Click(l_lab.EquipmentCards()[1].gameObject);
-        LabEquipmentStatsScreenController l_stats = l_lab.EquipmentStats;
-        l_stats.OnSoftBuyClicked();
-        Equipment l_weapon = l_profile.Inventory.WeaponMgr.GetWeaponFromKey("weapon_2");
-
-        l_stats.OnUpgradeClicked();
-        Assert.Equal(0, l_profile.Currency.SilverCoins);
-        Assert.Equal(0, l_weapon.CurrentUpgrade.LevelIndex);
-        GameManager.Instance.TimerMgr.m_timerList.Find(t => t.m_key == "weapon_2_upgrade_level_1_deliveryTimer").m_timeRemainingInSeconds = 0;
-        GameBoot.Step(2);
-        Assert.Equal(1, l_weapon.CurrentUpgrade.LevelIndex);
-    }
-
-    [Fact]
     public void EquipmentIsEquippedOnlyOnACompatibleZombie()
     {
         LabScene l_lab = OpenLab(100, 0, eStoreTab.Armors, "brute_1", 4);

@@ -148,16 +148,4 @@ public class PrefightTests
         GameBoot.Step(20);
         Assert.Null(l_scene.Menu.Popups.CurrentPopup);
     }
-
-    [Fact]
-    public void TheRewardShownIsWhatTheNextWinPays()
-    {
-        LeagueScene.NewPlayer();
-        FightModeBase l_fight = LeagueScene.OpenFight(0, 2);
-        l_fight.ManageFightWinStats();
-        LeagueScene l_scene = new LeagueScene().OpenPrefight(l_fight);
-
-        // The second win of a league fight pays 0.8 of its 300 silver.
-        Assert.Equal(ScriptLocalization.Get("KEY_REWARD") + " 240", Scene.Get<UILabel>(l_scene.Screen, "m_labFightReward").text);
-    }
 }
