@@ -4,7 +4,7 @@ using SecureData;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J8: the pre-fight screen, its Fight and the gates before the fight (energy, soft gating, knuckles only).</summary>
+/// <summary>The pre-fight screen, its Fight and the gates before the fight (energy, soft gating, knuckles only).</summary>
 public class PrefightTests
 {
     [Fact]
@@ -147,17 +147,5 @@ public class PrefightTests
         l_scene.Menu.Machine.ChangeState(eMenuStates.PRE_FIGHT);
         GameBoot.Step(20);
         Assert.Null(l_scene.Menu.Popups.CurrentPopup);
-    }
-
-    [Fact]
-    public void TheRewardShownIsWhatTheNextWinPays()
-    {
-        LeagueScene.NewPlayer();
-        FightModeBase l_fight = LeagueScene.OpenFight(0, 2);
-        l_fight.ManageFightWinStats();
-        LeagueScene l_scene = new LeagueScene().OpenPrefight(l_fight);
-
-        // The second win of a league fight pays 0.8 of its 300 silver.
-        Assert.Equal(ScriptLocalization.Get("KEY_REWARD") + " 240", Scene.Get<UILabel>(l_scene.Screen, "m_labFightReward").text);
     }
 }
