@@ -152,12 +152,15 @@ public class AdcolonyManager : MonoBehaviour
                     strDescription = "Get " + amount + " Gold Coin";
                 }
             }
-            // Undoes the pause made before showing the ad; audio only resumes after a successful
-            // reward.
+            // Undoes the pause made before showing the ad.
             MasterAudio.UnpauseEverything();
 
             SDkManager.UpDateHud();
             SDkManager.ShowRewardPopUp(strTilte, strDescription);
+        }
+        else
+        {
+            MasterAudio.UnpauseEverything();
         }
     }
 
