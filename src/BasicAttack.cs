@@ -258,7 +258,7 @@ public class BasicAttack : FtuePhaseBase
     }
     void setFinish()
     {
-        SetFinish(SWIP_ARROW_DIRCTION.TAP_2FINGER);
+        m_state = GesturePhase.FINISH;
     }
 
     /// <summary>

@@ -86,8 +86,8 @@ public class TutorialFightTests
             Ok = Scene.Get<GameObject>(Popup, "m_OkButton");
             Cancel = Scene.Get<GameObject>(Popup, "m_cancelButton");
             Scene.Set(Popup, "m_displayMessage", FtueWidgets.Message(Popup, Ok, Cancel));
-            Swipes = Lesson(SWIP_ARROW_DIRCTION.LEFT, 3);
-            Block = Lesson(SWIP_ARROW_DIRCTION.TAP_2FINGER, 0);
+            Swipes = Lesson(SWIP_ARROW_DIRCTION.LEFT);
+            Block = Lesson(SWIP_ARROW_DIRCTION.TAP_2FINGER);
             ExcellentFtueMessage l_wellDone = FtueWidgets.Phase<ExcellentFtueMessage>(Manager, "m_inGameFtue");
             WellDoneOk = Scene.Get<GameObject>(l_wellDone, "m_OkButton");
             WellDoneOk.SetActive(false);
@@ -104,11 +104,10 @@ public class TutorialFightTests
         }
 
         /// <summary>A gesture's lesson: hint, messages, attacks panel (slots 2-6 praise, 7 hides, 8 shows).</summary>
-        BasicAttack Lesson(SWIP_ARROW_DIRCTION a_gesture, int a_moves)
+        BasicAttack Lesson(SWIP_ARROW_DIRCTION a_gesture)
         {
             BasicAttack l_lesson = FtueWidgets.Phase<BasicAttack>(Manager, "m_inGameFtue");
             Scene.Set(l_lesson, "_dirction", a_gesture);
-            Scene.Set(l_lesson, "m_TotalPlay", a_moves);
             Scene.Set(l_lesson, "m_attacklistDisableIndex", 7);
             Scene.Set(l_lesson, "m_messageEnableIndex", 8);
             Scene.Set(l_lesson, "m_messageWithLabel", new[] { FtueWidgets.Label(l_lesson), FtueWidgets.Label(l_lesson) });
