@@ -93,6 +93,9 @@ namespace Custom.UFE
             else
             {
                 m_fTargetSeparation = m_optimalSepration;
+                m_fP1OneFrameMove = ( m_p1Control.myInfo.physics.moveForwardSpeed - m_p1Control.myInfo.physics.friction * Time.fixedDeltaTime ) * Time.fixedDeltaTime;
+                m_fP2OneFrameMove = ( m_p2Control.myInfo.physics.moveForwardSpeed - m_p2Control.myInfo.physics.friction * Time.fixedDeltaTime ) * Time.fixedDeltaTime;
+                m_fUFEMoveSeparationFar = m_fTargetSeparation + m_fP1OneFrameMove + m_fP2OneFrameMove;
             }
 
             if ( m_useSameStatesForBoth )
