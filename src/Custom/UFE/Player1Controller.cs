@@ -130,7 +130,7 @@ namespace Custom.UFE
 
         public override void MySpecialMove2Cancelled()
         {
-			base.MySpecialMove1Cancelled ();
+			base.MySpecialMove2Cancelled ();
             LvlController.CurrentInGameFightMode.Player1SpecialMove2Cancelled_FightMode();
         }
 
@@ -150,7 +150,7 @@ namespace Custom.UFE
 
         public override void MySpecialMove3Cancelled()
         {
-			base.MySpecialMove1Cancelled ();
+			base.MySpecialMove3Cancelled ();
             LvlController.CurrentInGameFightMode.Player1SpecialMove3Cancelled();
         }
 
