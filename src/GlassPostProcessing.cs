@@ -174,7 +174,7 @@ public class GlassPostProcessing : MonoBehaviour
             RenderTexture.ReleaseTemporary(l_iLayerTwo);
         }
 
-        fastDOFMat.SetTexture("_Bloom", l_iBloomTexture);
+        fastDOFMat.SetTexture("_Bloom", UseBlur ? l_iBloomTexture : l_iLayerOne);
         fastDOFMat.SetTexture("_WaterDropletNormal1", WaterDropletNormal);
         fastDOFMat.SetTexture("_GlassDistortBase", GlassDistortBase);
         fastDOFMat.SetTexture("_WaterMaskTexture", WaterMaskTexture);
