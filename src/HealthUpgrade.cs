@@ -248,6 +248,9 @@ public class HealthUpgrade : FtuePhaseBase
         	ub.enabled = true;
 		}
 
+		EnableDisableSpButton(m_sp2Button, true);
+		EnableDisableSpButton(m_sp3Button, true);
+
 		SecureData.GameManager.Instance.MyFtueManager.CurrentStage = SecureData.eFtuePhases.FTUE_COMPLET;
 		
     	base.EndPhase();
@@ -617,6 +620,8 @@ public class HealthUpgrade : FtuePhaseBase
 		m_handler.OnObjState(true);
 		CallToActionIsEnabled(m_UpgradebuyCallToAction, false);
 		OnButtonEnable(m_upgradeCashButton, true);
+		EnableDisableSpButton(m_sp2Button, true);
+		EnableDisableSpButton(m_sp3Button, true);
 		CallToActionIsEnabled(m_Sp1BuyCallToAction, false);
 		CallToActionIsEnabled(m_spbuttonCallToAction, false);
         OnButtonEnabledWithParent(m_Sp1BuyCallToAction, true);
