@@ -72,11 +72,12 @@ public class LabOptionsController : MonoBehaviour
         {
             m_labButtons[5].gameObject.SetActive(true);
         }
-        // The zombie, weapon and armor tags start hidden on every enable. The checks below turn
+        // The zombie, weapon, armor and pack tags start hidden on every enable. The checks below turn
         // them back on.
         m_ZombieSaleTag.SetActive(false);
         m_WeaponSaleTag.SetActive(false);
         m_ArmorSaleTag.SetActive(false);
+        m_PackSaleTag.SetActive(false);
         m_btnGrid.Reposition();
 
         // With purchase display disabled, no sale tag is turned on.
