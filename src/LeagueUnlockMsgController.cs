@@ -114,8 +114,8 @@ public class LeagueUnlockMsgController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// ISDialogPop is cleared only on the Ok path with no follow-up callback. The tap handler is
-	/// added with += on every call, so each call adds another handler.
+	/// ISDialogPop is cleared when the popup finishes with no follow-up callback. The tap handler is
+	/// removed before it is added, so only one handler stays attached.
 	/// </summary>
 	public void SetAnim(ref string a_initialText)
 	{
@@ -125,6 +125,7 @@ public class LeagueUnlockMsgController : MonoBehaviour
 			m_okBtn.gameObject.SetActive(m_useOkBtn);
 		if(m_useTapOnScreen)
 		{
+			UIEventListener.Get(gameObject).onClick -= OnClicked;
 			UIEventListener.Get(gameObject).onClick += OnClicked;
 		}
 		m_labelANim.gameObject.SetActive (true);
@@ -217,6 +218,7 @@ public class LeagueUnlockMsgController : MonoBehaviour
 						CallBackOnMsgOver();
 					}
 				}
+				GameManager.Instance.ISDialogPop = false;
 			}
 		}
 	}
