@@ -379,7 +379,7 @@ public class MenuTopBarController : MonoBehaviour
                             }
                         }
 
-                        if (m_uiController.CurrentMenuState == eMenuStates.LAB)
+                        else if (m_uiController.CurrentMenuState == eMenuStates.LAB)
                         {
                             if (Input.GetKeyUp(KeyCode.Escape))
                             {
