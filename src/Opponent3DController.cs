@@ -273,6 +273,8 @@ public class Opponent3DController : MonoBehaviour
         {
             Destroy(m_oppZombie);
             m_oppZombie = null;
+            m_oppConfig = null;
+            m_showRandomIdleAfter = -1.0f;
         }
     }
 
