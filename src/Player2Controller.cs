@@ -117,7 +117,7 @@ public class Player2Controller : CharacterController
 
     public override void MySpecialMove2End()
     {
-		base.MySpecialMove1End();
+		base.MySpecialMove2End();
 
 		// Same rule as special move 1: zero life gives player one the win; otherwise the state
 		// advances only in PLAYER2_SPMOVE2.
@@ -133,7 +133,7 @@ public class Player2Controller : CharacterController
 
     public override void MySpecialMove2Cancelled()
     {
-		base.MySpecialMove1Cancelled ();
+		base.MySpecialMove2Cancelled ();
         LvlController.CurrentInGameFightMode.Player2SpecialMove2Cancelled_FightMode();
     }
 
@@ -145,7 +145,7 @@ public class Player2Controller : CharacterController
 
     public override void MySpecialMove3End()
     {
-		base.MySpecialMove1End();
+		base.MySpecialMove3End();
 
 		// Same rule: zero life gives player one the win; otherwise the state advances only in
 		// PLAYER2_SPMOVE3.
@@ -161,7 +161,7 @@ public class Player2Controller : CharacterController
 
     public override void MySpecialMove3Cancelled()
     {
-		base.MySpecialMove1Cancelled ();
+		base.MySpecialMove3Cancelled ();
         LvlController.CurrentInGameFightMode.Player2SpecialMove3Cancelled();
     }
 
