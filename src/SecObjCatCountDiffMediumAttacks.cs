@@ -113,12 +113,13 @@ public class SecObjCatCountDiffMediumAttacks : SecondaryObjective
 
         // medium attacks = 47 to 50, with weapon = 86 to 89
         if (m_DictUniqueAttackMonitor.Count(d => (((int)d.Key >= 47 && (int)d.Key <= 50) || d.Key == eAnimationMovesState.comboAttack_9) && d.Value == true) >= IntParam ||
-            m_DictUniqueAttackMonitor.Count(d => (((int)d.Key >= 86 && (int)d.Key <= 89) || d.Key == eAnimationMovesState.comboAttack_9) && d.Value == true) >= IntParam )
+            m_DictUniqueAttackMonitor.Count(d => (((int)d.Key >= 86 && (int)d.Key <= 89) || d.Key == eAnimationMovesState.comboAttack_9_weapon) && d.Value == true) >= IntParam )
 
         {
-            // comboAttack_9 counts toward both groups, whatever its enum value. With IntParam 3,
-            // two unarmed medium attacks plus comboAttack_9 reach 3, and so do two armed ones plus
-            // comboAttack_9. The ranges compare raw enum values, so renumbering
+            // comboAttack_9 counts toward the unarmed group and comboAttack_9_weapon toward the
+            // armed group, whatever their enum values. With IntParam 3, two unarmed medium attacks
+            // plus comboAttack_9 reach 3, and so do two armed ones plus comboAttack_9_weapon.
+            // The ranges compare raw enum values, so renumbering
             // eAnimationMovesState shifts which keys count.
             if (CheckForAdditionalZombieConditions() && CheckForAdditionalWeaponConditions())
             {
