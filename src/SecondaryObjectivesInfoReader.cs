@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// Builds SecondaryObjective definitions from a comma-separated text file, one row per objective,
@@ -277,8 +278,8 @@ public class SecondaryObjectivesInfoReader : TextReaderBase
             // 10000.
             if (arrLineColumns[(int)eSecondaryObjParserConsts.FLOAT_PARAM_COL].Trim() != "NULL")
             {
-                // Convert.ToSingle(string) parses using the current culture's number format.
-                tempSecObjective.FloatParam = Convert.ToSingle(arrLineColumns[(int)eSecondaryObjParserConsts.FLOAT_PARAM_COL].Trim());
+                // Convert.ToSingle parses using the invariant culture's number format.
+                tempSecObjective.FloatParam = Convert.ToSingle(arrLineColumns[(int)eSecondaryObjParserConsts.FLOAT_PARAM_COL].Trim(), CultureInfo.InvariantCulture);
             }
             else
             {
