@@ -109,7 +109,7 @@ public static class StringIdentifier
 
     public const string MaulerClassAdvantage = "MaulerClassAdvantage";
 
-    public const string MaulerClassDisAdvantage = "MaulerClassDisAdvantage ";
+    public const string MaulerClassDisAdvantage = "MaulerClassDisAdvantage";
 
     public const string BruteClassAdvantage = "BruteClassAdvantage";
 
