@@ -168,7 +168,7 @@ public class TweenAnimation
                 {
                     // Null entries are skipped by recursing to the next index.
                     currentIndex++;
-                    PlayAnimation(true);
+                    PlayAnimation(m_isRevese);
                 }
             }
             else
