@@ -28,7 +28,7 @@ public class TweenAnimation
     UITweener _tween;
     int _tweenCounterPlayAll;
     int currentIndex;
-    bool m_isRevese;
+    bool m_isForward;
     EventDelegate m_Finish;
     #endregion
 
@@ -148,7 +148,7 @@ public class TweenAnimation
     /// </summary>
     public void PlayAnimation(bool _flage = true)
     {
-        m_isRevese = _flage;
+        m_isForward = _flage;
         m_isAnimationStart = true;
 
         if (!m_IsPlayAll)
@@ -159,7 +159,7 @@ public class TweenAnimation
                 if (_tween != null)
                 {
                     _tween.gameObject.SetActive(true);
-                    if (m_isRevese)
+                    if (m_isForward)
                         _tween.PlayForward();
                     else
                         _tween.PlayReverse();
@@ -168,7 +168,7 @@ public class TweenAnimation
                 {
                     // Null entries are skipped by recursing to the next index.
                     currentIndex++;
-                    PlayAnimation(m_isRevese);
+                    PlayAnimation(m_isForward);
                 }
             }
             else
@@ -185,7 +185,7 @@ public class TweenAnimation
                 if (tween != null)
                 {
                     tween.gameObject.SetActive(true);
-                    if (m_isRevese)
+                    if (m_isForward)
                         tween.PlayForward();
                     else
                         tween.PlayReverse();
@@ -236,7 +236,7 @@ public class TweenAnimation
             {
                 restoreTweenObject(_tween);
                 currentIndex++;
-                PlayAnimation(m_isRevese);
+                PlayAnimation(m_isForward);
             }
         }
         else
