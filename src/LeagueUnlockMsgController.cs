@@ -83,7 +83,7 @@ public class LeagueUnlockMsgController : MonoBehaviour
 		}
 	}
 	
-	private float a_labelAnimIndex;
+	private float m_labelAnimIndex;
 	
 	#region Major methods
 	
@@ -132,7 +132,7 @@ public class LeagueUnlockMsgController : MonoBehaviour
 		m_labelANim.Reset();
 		m_anim.Reset();
 		// Counts messages shown. The first Ok or label end reports 1.
-		a_labelAnimIndex = 0;
+		m_labelAnimIndex = 0;
 		m_rootGO.SetActive(true);
 		PlayNPCAnim();			
 		SetLabel(ref a_initialText);
@@ -186,10 +186,10 @@ public class LeagueUnlockMsgController : MonoBehaviour
 	{
 		if(!m_useOkBtn)
 		{
-			a_labelAnimIndex ++;
+			m_labelAnimIndex ++;
 			if(CallBackOnLabelAnimOver != null)
 			{
-				CallBackOnLabelAnimOver(((int)a_labelAnimIndex));
+				CallBackOnLabelAnimOver(((int)m_labelAnimIndex));
 			}
 			else
 			{
@@ -249,17 +249,17 @@ public class LeagueUnlockMsgController : MonoBehaviour
 		m_leaguePopupIsActive = false;
 
 		// Fires only on the Ok after the first message.
-		if(a_labelAnimIndex == 1)
+		if(m_labelAnimIndex == 1)
 		{
 			AnalyticsEventHandler.JubalHass_Ok();
 		}
 		
-		a_labelAnimIndex ++;
+		m_labelAnimIndex ++;
 		// A callback means more messages follow, so the popup stays open and ISDialogPop stays
 		// set.
 		if(CallBackOnOkClicked != null)
 		{
-			CallBackOnOkClicked(((int)a_labelAnimIndex));
+			CallBackOnOkClicked(((int)m_labelAnimIndex));
 		}
 		else
 		{
