@@ -131,7 +131,9 @@ public class PrefightTests
         l_prefab.m_knucklesOnlyFirstTimeMsg = Scene.Create<LeagueUnlockMsgController>("Msg", l_prefab);
         foreach (string l_anim in new[] { "m_anim", "m_labelANim", "m_reverseAnim" })
         {
-            Scene.Set(l_prefab.m_knucklesOnlyFirstTimeMsg, l_anim, Scene.Activate(Scene.Create<AnimationsCustom>(l_anim, l_prefab.m_knucklesOnlyFirstTimeMsg)));
+            AnimationsCustom l_timeline = Scene.Activate(Scene.Create<AnimationsCustom>(l_anim, l_prefab.m_knucklesOnlyFirstTimeMsg));
+            l_timeline.TotalTimeInSeconds = 0.5f;
+            Scene.Set(l_prefab.m_knucklesOnlyFirstTimeMsg, l_anim, l_timeline);
         }
         Scene.Activate(l_prefab.m_knucklesOnlyFirstTimeMsg);
 
@@ -140,7 +142,10 @@ public class PrefightTests
         Assert.Equal(ScriptLocalization.Get("KNCKLSONLY_INTRO"), Scene.Get<UILabel>(l_popup.m_knucklesOnlyFirstTimeMsg, "m_label").text);
         Assert.Null(l_player.MyWeapon);
         Assert.Equal(ScriptLocalization.Get("KEY_NO_WEAPON").ToUpper(), Scene.Get<UILabel>(l_scene.Screen, "m_playerWeaponName").text);
-        l_popup.Close();
+        // The message closes itself once told, and leaves no dialog marked open.
+        GameBoot.Step(60);
+        Assert.Null(l_scene.Menu.Popups.CurrentPopup);
+        Assert.False(GameManager.Instance.ISDialogPop);
 
         // Back on the map and in again: no second message.
         l_scene.Menu.Machine.ChangeState(eMenuStates.LEAGUE_SELECTION);
