@@ -112,14 +112,13 @@ public class SecObjCatCountDiffHeavyComboX : SecondaryObjective
     {
         base.CheckForObjectiveConditionCompletion();
 
-        // heavy attacks = 51 to 56, with weapon = 90 to 95
-        if (m_DictUniqueAttackMonitor.Count(d => (int)d.Key >= 51 && (int)d.Key <= 56 && d.Value == true) >= IntParam ||
-            m_DictUniqueAttackMonitor.Count(d => (int)d.Key >= 90 && (int)d.Key <= 95 && d.Value == true) >= IntParam )
+        // heavy attacks = combos 5 to 8, with weapon = their weapon versions
+        if (m_DictUniqueAttackMonitor.Count(d => d.Key >= eAnimationMovesState.comboAttack_5_ShortCinematic && d.Key <= eAnimationMovesState.comboAttack_8_KnockDown && d.Value == true) >= IntParam ||
+            m_DictUniqueAttackMonitor.Count(d => d.Key >= eAnimationMovesState.comboAttack_5_ShortCinematic_weapon && d.Key <= eAnimationMovesState.comboAttack_8_KnockDown_weapon && d.Value == true) >= IntParam )
 
         {
             // Reached only when one group alone holds IntParam flags. With IntParam 3, two unarmed
-            // and two armed heavy attacks give 2 and 2, which do not pass. The ranges compare raw
-            // enum values, so renumbering eAnimationMovesState changes which keys count.
+            // and two armed heavy attacks give 2 and 2, which do not pass.
             if (CheckForAdditionalZombieConditions() && CheckForAdditionalWeaponConditions())
             {
                 // Set before the first-time check so the attack handler stops re-evaluating this

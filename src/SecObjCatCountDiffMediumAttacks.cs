@@ -111,16 +111,14 @@ public class SecObjCatCountDiffMediumAttacks : SecondaryObjective
     {
         base.CheckForObjectiveConditionCompletion();
 
-        // medium attacks = 47 to 50, with weapon = 86 to 89
-        if (m_DictUniqueAttackMonitor.Count(d => (((int)d.Key >= 47 && (int)d.Key <= 50) || d.Key == eAnimationMovesState.comboAttack_9) && d.Value == true) >= IntParam ||
-            m_DictUniqueAttackMonitor.Count(d => (((int)d.Key >= 86 && (int)d.Key <= 89) || d.Key == eAnimationMovesState.comboAttack_9_weapon) && d.Value == true) >= IntParam )
+        // medium attacks = combos 1 to 4, with weapon = their weapon versions
+        if (m_DictUniqueAttackMonitor.Count(d => ((d.Key >= eAnimationMovesState.comboAttack_1 && d.Key <= eAnimationMovesState.comboAttack_4) || d.Key == eAnimationMovesState.comboAttack_9) && d.Value == true) >= IntParam ||
+            m_DictUniqueAttackMonitor.Count(d => ((d.Key >= eAnimationMovesState.comboAttack_1_weapon && d.Key <= eAnimationMovesState.comboAttack_4_weapon) || d.Key == eAnimationMovesState.comboAttack_9_weapon) && d.Value == true) >= IntParam )
 
         {
             // comboAttack_9 counts toward the unarmed group and comboAttack_9_weapon toward the
             // armed group, whatever their enum values. With IntParam 3, two unarmed medium attacks
             // plus comboAttack_9 reach 3, and so do two armed ones plus comboAttack_9_weapon.
-            // The ranges compare raw enum values, so renumbering
-            // eAnimationMovesState shifts which keys count.
             if (CheckForAdditionalZombieConditions() && CheckForAdditionalWeaponConditions())
             {
                 // Set before the first-time check so later attacks in this attempt no longer
