@@ -81,22 +81,19 @@ namespace Custom.UFE
                 // and 1.2 with offsets 0.2 and 0.5 give 2.2 + 0.3 = 2.5.
                 m_fTargetSeparation = m_p2Control.myInfo.physics.AvgHitReach + m_p1Control.myInfo.physics.AvgHitReach;
                 m_fTargetSeparation += Mathf.Abs( m_separationOffsetP2 - m_separationOffsetP1 );
-
-                // Forward travel in one fixed step. For example, speed 5, friction 10 and a 0.02 s
-                // step give (5 - 0.2) * 0.02 = 0.096.
-                m_fP1OneFrameMove = ( m_p1Control.myInfo.physics.moveForwardSpeed - m_p1Control.myInfo.physics.friction * Time.fixedDeltaTime ) * Time.fixedDeltaTime;
-                m_fP2OneFrameMove = ( m_p2Control.myInfo.physics.moveForwardSpeed - m_p2Control.myInfo.physics.friction * Time.fixedDeltaTime ) * Time.fixedDeltaTime;
-                // Beyond this both fighters walk, and between the target and this they are
-                // snapped. The total snap therefore stays under one fixed step of each fighter.
-                m_fUFEMoveSeparationFar = m_fTargetSeparation + m_fP1OneFrameMove + m_fP2OneFrameMove;
             }
             else
             {
                 m_fTargetSeparation = m_optimalSepration;
-                m_fP1OneFrameMove = ( m_p1Control.myInfo.physics.moveForwardSpeed - m_p1Control.myInfo.physics.friction * Time.fixedDeltaTime ) * Time.fixedDeltaTime;
-                m_fP2OneFrameMove = ( m_p2Control.myInfo.physics.moveForwardSpeed - m_p2Control.myInfo.physics.friction * Time.fixedDeltaTime ) * Time.fixedDeltaTime;
-                m_fUFEMoveSeparationFar = m_fTargetSeparation + m_fP1OneFrameMove + m_fP2OneFrameMove;
             }
+
+            // Forward travel in one fixed step. For example, speed 5, friction 10 and a 0.02 s
+            // step give (5 - 0.2) * 0.02 = 0.096.
+            m_fP1OneFrameMove = ( m_p1Control.myInfo.physics.moveForwardSpeed - m_p1Control.myInfo.physics.friction * Time.fixedDeltaTime ) * Time.fixedDeltaTime;
+            m_fP2OneFrameMove = ( m_p2Control.myInfo.physics.moveForwardSpeed - m_p2Control.myInfo.physics.friction * Time.fixedDeltaTime ) * Time.fixedDeltaTime;
+            // Beyond this both fighters walk, and between the target and this they are
+            // snapped. The total snap therefore stays under one fixed step of each fighter.
+            m_fUFEMoveSeparationFar = m_fTargetSeparation + m_fP1OneFrameMove + m_fP2OneFrameMove;
 
             if ( m_useSameStatesForBoth )
             {
