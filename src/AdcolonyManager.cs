@@ -134,6 +134,9 @@ public class AdcolonyManager : MonoBehaviour
             Debug.Log("Alex :  Adcolony OnV4Vresult -> Success : " + success + " <=> Name : " + name + " <=> Amount : " + amount);
         }
 
+        // Undoes the pause made before showing the ad, whether or not it was watched.
+        MasterAudio.UnpauseEverything();
+
         if (success)
         {
             string strTilte = ScriptLocalization.Get("KEY_REWARD", false);
@@ -152,15 +155,9 @@ public class AdcolonyManager : MonoBehaviour
                     strDescription = "Get " + amount + " Gold Coin";
                 }
             }
-            // Undoes the pause made before showing the ad.
-            MasterAudio.UnpauseEverything();
 
             SDkManager.UpDateHud();
             SDkManager.ShowRewardPopUp(strTilte, strDescription);
-        }
-        else
-        {
-            MasterAudio.UnpauseEverything();
         }
     }
 
