@@ -89,8 +89,8 @@ public class TabController : MonoBehaviour
 
     public void ChangeTab(int tabIndex)
     {
-        // Out-of-range indexes are ignored. Choosing the current tab again toggles it off and back
-        // on and fires the callbacks again. ChangeTabValue skips that case.
+        // Out-of-range indexes are ignored. Choosing the current tab again resets it and toggles it
+        // back on and fires the callbacks again. ChangeTabValue skips that case.
         if (null != m_tabs && tabIndex >= 0 && tabIndex < m_tabs.Length)
         {
             ChangeTab(m_tabs[tabIndex]);
@@ -112,7 +112,7 @@ public class TabController : MonoBehaviour
 	{
 		if(null != m_currentTab)
 		{
-			m_currentTab.Toggle ();
+			m_currentTab.Reset ();
 		}
 
 		tab.Toggle ();

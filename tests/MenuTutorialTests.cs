@@ -219,6 +219,8 @@ public class MenuTutorialTests
         GameBoot.Step(1);
         LabZombieHealthUpgradeController l_health = l_ftue.Lab.Part<LabZombieHealthUpgradeController>();
         NGUIStandIn.Click(Scene.Get<GameObject>(l_health, "m_buttonObj"));
+        // Only the health tab shows selected, though the tabs woke after their controller.
+        Assert.Equal(new[] { false, true, false }, System.Array.ConvertAll(Scene.Get<TabController>(l_ftue.Health, "m_tabController").Tabs, t => t.Toggled));
         Assert.True(Scene.Get<CallToAction>(l_ftue.Health, "m_UpgradebuyCallToAction").gameObject.activeSelf);
         l_health.OnBuyClicked();
         Assert.Equal(l_silver + l_grant - (int)l_zombie.NextHealthUpgrade.Cost.SilverCoins, l_game.PlayerProfile.Currency.SilverCoins);
