@@ -196,8 +196,8 @@ public class LabEquipmentselectionScreen : MonoBehaviour
         if (m_labMgrController.IsToSnapCard(m_labMgrController.LabManager.SelectedTab))
         {
             m_gridEquipment.hideInactive = false;
-            m_gridEquipment.Reposition();
             m_gridEquipment.onReposition = OnRepose;
+            m_gridEquipment.Reposition();
         }
         else
         {

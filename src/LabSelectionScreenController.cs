@@ -311,10 +311,10 @@ public class LabSelectionScreenController : UIControllerBase
             // Inactive cards are included while the grid repositions. OnRepose restores
             // hideInactive and centres on the chosen card when the grid reports repositioning.
             m_gridZombies.hideInactive = false;
-            m_gridZombies.Reposition();
 
             // when changing to this repose on snap.
             m_gridZombies.onReposition = OnRepose;
+            m_gridZombies.Reposition();
         }
         else
         {
