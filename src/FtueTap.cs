@@ -36,7 +36,7 @@ public class FtueTap : MonoBehaviour
     void Start()
     {
         m_Animation.OnReset();
-        // Start marks the hint finished, so IsFinish is true until SetState is called.
+        // OnReset runs after AnimationFinish, so IsFinish is false until a hint has played to its end.
         AnimationFinish();
         OnReset();
     }
