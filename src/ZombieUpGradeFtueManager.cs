@@ -81,7 +81,6 @@ public class ZombieUpGradeFtueManager : FtueManagerBase
 		base.OnReset();
 		
         SecureData.GameManager.Instance.MyFtueManager.CurrentStage = SecureData.eFtuePhases.FTUE_ZOMBIE_UPGRADE;
-        m_currentPhase = 0;
 		m_currentPhase = SecureData.GameManager.Instance.MyFtueManager.FtuePrefData.ZombieUpgradePhase;
         
     }
